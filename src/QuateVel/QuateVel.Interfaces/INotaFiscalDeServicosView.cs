@@ -1,0 +1,12 @@
+using System;
+using System.Collections.Generic;
+using GRBase.generico;
+using DataTransfer.DTO;
+
+namespace QuateVel.Interfaces
+{
+    public interface INotaFiscalDeServicosView : IView
+    {
+        Boolean EditaReeembolsos(List<NotaFiscalDeServicosDTO.Reembolso> reembolsos, Boolean isModoConsulta);
+    }
+}
