@@ -264,7 +264,7 @@ namespace QuateVel.ViewModels {
         var representante = Cache.ClienteFornecedorCache.Consulta(contratoDTO.IdRepresentante);
         var item1 = new ContratoVM(item, empresa, unidadeDeNegocio, cliente, representante);
         item1.Adapta(contratoDTO);
-        Contratos.Add(item1);
+        Contratos.InsertNewItem(Contratos.LastIndex, item1);
         CacheLocal.ContratosDeServicosAtivos = null;
         Sumario.NotifyAll();
       }
@@ -451,10 +451,10 @@ namespace QuateVel.ViewModels {
           var representante = Cache.ClienteFornecedorCache.Consulta(contratoDTO.IdRepresentante);
           Contratos.AddItem(new ContratoVM(contratoDTO, empresa, unidadeDeNegocio, cliente, representante));
         }
-        Contratos.AddItem(new SumarioVM(Contratos));
         filterManager.ReplaceOriginalData(Contratos);
+        Contratos.AddItem(new SumarioVM(Contratos));
         if (!string.IsNullOrEmpty(textoBusca))
-          Contratos.Search(textoBusca);
+          Contratos.Search(textoBusca, 1);
         Contratos.RaiseListChangedEvents = true;
         Contratos.ResetBindings();
       } catch (Exception ex) {

@@ -53,16 +53,18 @@ namespace QuateVel.Views {
     private void view_KeyDown(object sender, KeyEventArgs e) {
       switch (e.KeyCode) {
       case Keys.Insert:
+        if (!btIncluir.Enabled) return;
         btIncluir_Click(btIncluir, e);
         break;
       case Keys.F2:
+        if (!btEditar.Enabled) return;
         btEditar_Click(btEditar, e);
         break;
       case Keys.F5:
         btAtualizar_Click(btAtualizar, e);
         break;
       case Keys.Delete:
-        if (!grid.Focused) return;
+        if (!grid.Focused || !btExcluir.Enabled) return;
         btExcluir_Click(btExcluir, e);
         break;
       case Keys.Escape:

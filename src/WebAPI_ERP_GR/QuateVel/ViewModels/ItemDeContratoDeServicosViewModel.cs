@@ -225,6 +225,8 @@ namespace QuateVel.ViewModels
                     return;
 
                 var servico = view.SelecionaServico();
+                if (servico == null)
+                    return;
 
                 IdServico = servico.Id;
                 NomeDoServico = servico.NomeEUnidade;
@@ -468,7 +470,7 @@ namespace QuateVel.ViewModels
             if (DiaDeVencimento == 0)
                 return;
 
-            var vencimento = new DateTime(VencimentoPrimeiraFatura.Value.Year, VencimentoPrimeiraFatura.Value.Month, DiaDeVencimento);
+            var vencimento = new DateTime(VencimentoPrimeiraFatura.Value.Year, VencimentoPrimeiraFatura.Value.Month, Math.Min(DiaDeVencimento, DateTime.DaysInMonth(VencimentoPrimeiraFatura.Value.Year, VencimentoPrimeiraFatura.Value.Month)));
 
             while (DateTime.Compare(vencimento, Contrato.DataTermino) <= 0)
             {
@@ -543,6 +545,9 @@ namespace QuateVel.ViewModels
                     Item.NomeDoServico = servico.NomeEUnidade;
                     Item.AbreviaturaDaUnidadeDeMedida = servico.AbreviaturaDaUnidadeDeMedida;
                     Item.DescricaoParaNF = string.IsNullOrEmpty(Item.DescricaoParaNF) ? servico.Nome : Item.DescricaoParaNF;
+                    notify("NomeDoServico");
+                    notify("DescricaoParaNF");
+                    notify("AbreviaturaDaUnidadeDeMedida");
 
                     break;
             }

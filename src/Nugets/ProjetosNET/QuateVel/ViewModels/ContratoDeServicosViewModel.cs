@@ -295,7 +295,7 @@ namespace QuateVel.ViewModels
                 if (string.Equals(DataDoUltimoReajuste, value, StringComparison.Ordinal))
                     return;
 
-                contrato.DataDoUltimoReajuste = value.FormatAndParse();
+                contrato.DataDoUltimoReajuste = string.IsNullOrWhiteSpace(value) ? (DateTime?)null : value.FormatAndParse();
                 NotifyPropertyChanged(nameof(DataDoUltimoReajuste));
             }
         }

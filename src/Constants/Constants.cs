@@ -1,0 +1,20 @@
+using System.Collections.Generic;
+
+namespace Constants.Constants {
+  public static class FormasDeCobranca {
+    public static List<string> Opcoes { get; } = new List<string> { "Boleto", "Depósito em conta", "Cartão de crédito", "Dinheiro", "Cheque" };
+  }
+
+  public static class FormasDeRemuneracaoDeServicos {
+    public static List<string> Formas { get; } = new List<string> {
+      "Mensalidade fixa", "Valor fixo - bimestral", "Valor fixo - trimestral", "Valor fixo - semestral", "Valor fixo - anual",
+      "Apuração mensal", "Orçamento", "Sem faturamento" };
+
+    public static List<string> FormasComValorFixo { get; } = new List<string> {
+      "Mensalidade fixa", "Valor fixo - bimestral", "Valor fixo - trimestral", "Valor fixo - semestral", "Valor fixo - anual" };
+
+    public static List<string> FormasComDiaDeVencimento { get; } = new List<string> {
+      "Mensalidade fixa", "Valor fixo - bimestral", "Valor fixo - trimestral", "Valor fixo - semestral", "Valor fixo - anual",
+      "Apuração mensal" };
+  }
+}

@@ -1,0 +1,7 @@
+namespace DataTransfer.DTO {
+  public class UnidadeDeNegocioDTO {
+    public int Id { get; set; }
+    public string Nome { get; set; }
+    public bool Ativo { get; set; }
+  }
+}

@@ -1,0 +1,2 @@
+// The proxies (list rows) of the server; nothing here is used by the contracts yet.
+namespace DataTransfer.Proxy { }

@@ -1,0 +1,6 @@
+namespace Domain.selectable {
+  public class SelectableItem {
+    public string Caption { get; set; }
+    public bool Selected { get; set; }
+  }
+}

@@ -1,0 +1,20 @@
+using System;
+using System.IO;
+
+namespace Facilities.classes {
+  /// <summary>Grava documentos gerados em arquivos temporários do aplicativo.</summary>
+  public static class FileWriter {
+    /// <summary>Grava todo o conteúdo de <paramref name="stream"/> num arquivo novo em %TEMP%/QuateVel e devolve o caminho.</summary>
+    public static string Write(MemoryStream stream, string extensao = ".pdf") {
+      var pasta = Path.Combine(Path.GetTempPath(), "QuateVel");
+      Directory.CreateDirectory(pasta);
+      if (!string.IsNullOrEmpty(extensao) && !extensao.StartsWith("."))
+        extensao = "." + extensao;
+      var caminho = Path.Combine(pasta, DateTime.Now.ToString("yyyyMMdd-HHmmss-") + Guid.NewGuid().ToString("N").Substring(0, 8) + extensao);
+      using (var arquivo = new FileStream(caminho, FileMode.CreateNew)) {
+        stream.WriteTo(arquivo);
+      }
+      return caminho;
+    }
+  }
+}

@@ -1,0 +1,32 @@
+using System;
+using DataTransfer.DTO;
+using WebserviceClients.Rest;
+
+namespace Facilities.classes {
+  /// <summary>A sessão do usuário: permissões e preferências.</summary>
+  public static class Login {
+    private static SessaoDTO sessao;
+
+    public static string SessionId => sessao?.SessionId;
+
+    public static string NomeDoUsuario => sessao?.NomeDoUsuario;
+
+    public static void AbreSessao() {
+      sessao = RestClient.Post<SessaoDTO>("AdministracaoAPI/Sessao/Abre", null);
+    }
+
+    public static bool PodeAcessar(int idFuncao) => sessao != null && sessao.Funcoes.Contains(idFuncao);
+
+    public static string GetPreferencia(string chave, string valorPadrao = null) =>
+      sessao != null && sessao.Preferencias.TryGetValue(chave, out var valor) ? valor : valorPadrao;
+
+    public static int GetPreferenciaAsInt(string chave, int valorPadrao) =>
+      int.TryParse(GetPreferencia(chave), out var valor) ? valor : valorPadrao;
+
+    public static void SetPreferencia(string chave, object valor) {
+      var texto = Convert.ToString(valor);
+      RestClient.Post("AdministracaoAPI/Preferencias/Salva", new PreferenciaDTO { Chave = chave, Valor = texto });
+      if (sessao != null) sessao.Preferencias[chave] = texto;
+    }
+  }
+}

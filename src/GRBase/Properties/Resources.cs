@@ -1,0 +1,8 @@
+using System.Drawing;
+
+namespace GRBase.Properties {
+  /// <summary>As imagens do framework. A arte original não acompanha o código: cada imagem é um espaço vazio de 16x16.</summary>
+  public static class Resources {
+    public static Bitmap attach => new Bitmap(16, 16);
+  }
+}

@@ -1,0 +1,94 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using Domain.selectable;
+
+namespace GRBase.generico {
+  /// <summary>Base das telas: mensagens, cursor, ciclo AtribuiDataSources / AtribuiDataBindings / AtribuiPermissoes / AplicaModoConsulta.</summary>
+  public class GenericForm : Form, IView {
+    public virtual void AtribuiDataSources() { }
+
+    public virtual void AtribuiDataBindings() { }
+
+    public virtual void AtribuiPermissoes() { }
+
+    public virtual void AplicaModoConsulta() {
+      AplicaModoConsulta(this);
+    }
+
+    /// <summary>Deixa somente para leitura os campos do contêiner; só os botões de fechar/cancelar continuam ativos.</summary>
+    public void AplicaModoConsulta(Control container) {
+      foreach (Control c in container.Controls) {
+        switch (c) {
+          case TextBoxBase t:
+            t.ReadOnly = true;
+            break;
+          case DataGridView g:
+            g.ReadOnly = true;
+            g.AllowUserToAddRows = false;
+            g.AllowUserToDeleteRows = false;
+            break;
+          case Button b:
+            b.Enabled = b.DialogResult == DialogResult.Cancel || b == CancelButton;
+            break;
+          case ComboBox _:
+          case CheckBox _:
+          case RadioButton _:
+          case DateTimePicker _:
+          case NumericUpDown _:
+          case LinkLabel _:
+            c.Enabled = false;
+            break;
+          default:
+            AplicaModoConsulta(c);
+            break;
+        }
+      }
+    }
+
+    public void showWaitCursor() {
+      Cursor.Current = Cursors.WaitCursor;
+    }
+
+    public void showDefaultCursor() {
+      Cursor.Current = Cursors.Default;
+    }
+
+    public void showMessage(Exception ex) {
+      MessageBox.Show(this, ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+    }
+
+    public void showMessage(string mensagem) {
+      MessageBox.Show(this, mensagem, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+    }
+
+    public void showInfo(string mensagem) {
+      MessageBox.Show(this, mensagem, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
+    }
+
+    public bool Confirma(string pergunta) =>
+      MessageBox.Show(this, pergunta, Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes;
+
+    public void Fecha(bool ok) {
+      DialogResult = ok ? DialogResult.OK : DialogResult.Cancel;
+      Close();
+    }
+
+    public bool SelecionaOpcoesDeAutoFiltro(SelectableList opcoes) =>
+      new selecao.FSelecionaOpcoes(opcoes, false).ShowDialog(this) == DialogResult.OK;
+
+    public void ApresentaHistoricoDeTransacoes(string objeto, int idObjeto, string titulo) {
+      new FHistoricoDeTransacoesPorObjeto(objeto, idObjeto, titulo).ShowDialog(this);
+    }
+
+    public void ConsultaDocumentosVinculados(string titulo, string tipoDeDocumento, int idDocumento) {
+      new servicos.FConsultaDocumentosVinculados(titulo, tipoDeDocumento, idDocumento).ShowDialog(this);
+    }
+
+    /// <summary>Grava as linhas visíveis da grade num PDF e o abre.</summary>
+    public void exportToPdf(DataGridView grid, string titulo, Dictionary<string, string> filtros, string nomeDoAplicativo, bool paisagem = false) {
+      var stream = PdfUtility.PdfBuilder.GeraPdfDaGrade(grid, titulo, filtros, nomeDoAplicativo, paisagem);
+      PdfUtility.PdfViewer.View(stream);
+    }
+  }
+}

@@ -1,0 +1,5 @@
+namespace Presentation.Infra.Context {
+  public static class Context {
+    public static string NomeDoAplicativo => "QuateVel";
+  }
+}

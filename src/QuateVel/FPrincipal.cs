@@ -1,0 +1,30 @@
+using System;
+using System.Windows.Forms;
+using QuateVel.Views;
+
+namespace QuateVel {
+  /// <summary>A janela principal: as telas do menu "Serviços" abrem como filhas MDI.</summary>
+  public class FPrincipal : Form {
+    internal readonly ToolStripMenuItem mnServicos = new ToolStripMenuItem("&Serviços");
+
+    public FPrincipal() {
+      Text = Presentation.Infra.Context.Context.NomeDoAplicativo + " - Faturamento de serviços - " + Facilities.classes.Login.NomeDoUsuario;
+      IsMdiContainer = true;
+      Size = new System.Drawing.Size(1200, 800);
+      WindowState = FormWindowState.Maximized;
+      var menu = new MenuStrip();
+      menu.Items.Add(mnServicos);
+      adiciona("Contratos de serviços", () => new ContratosDeServicosView());
+      MainMenuStrip = menu;
+      Controls.Add(menu);
+    }
+
+    private void adiciona(string texto, Func<Form> cria) {
+      mnServicos.DropDownItems.Add(texto, null, (s, e) => {
+        var f = cria();
+        f.MdiParent = this;
+        f.Show();
+      });
+    }
+  }
+}

@@ -1,0 +1,19 @@
+using System.Drawing;
+
+namespace QuateVel.Properties {
+  /// <summary>As imagens do módulo. A arte original não acompanha o código: cada imagem é um espaço vazio de 16x16.</summary>
+  internal static class Resources {
+    private static Bitmap imagem() => new Bitmap(16, 16);
+
+    internal static Bitmap refresh => imagem();
+    internal static Bitmap baseline_get_app_black_18dp => imagem();
+    internal static Bitmap page_white_excel => imagem();
+    internal static Bitmap page_white_acrobat => imagem();
+    internal static Bitmap baseline_menu_black_18dp => imagem();
+    internal static Bitmap text_columns => imagem();
+    internal static Bitmap page_white_find => imagem();
+    internal static Bitmap script => imagem();
+    internal static Bitmap attach => imagem();
+    internal static Bitmap printPreview => imagem();
+  }
+}

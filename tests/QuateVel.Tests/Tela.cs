@@ -1,0 +1,48 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using WebserviceClients.Servidor;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QuateVel.Tests {
+  /// <summary>Abre o programa como o usuário: dados da semente recarregados, sessão aberta, janela principal.</summary>
+  public static class Tela {
+    public static FPrincipal AbrePrograma() {
+      Banco.Reinicia();
+      Facilities.Caches.CacheLocal.Servicos = null;
+      Program.Inicia();
+      var principal = new FPrincipal { WindowState = FormWindowState.Normal };
+      principal.Show();
+      Application.DoEvents();
+      return principal;
+    }
+
+    /// <summary>Clica o item do menu "Serviços" e devolve a tela filha aberta.</summary>
+    public static T AbreTela<T>(this FPrincipal principal, string item) where T : Form {
+      principal.Campo<ToolStripMenuItem>("mnServicos").DropDownItems.Cast<ToolStripItem>().Single(i => i.Text == item).PerformClick();
+      Application.DoEvents();
+      return principal.MdiChildren.OfType<T>().Last();
+    }
+
+    public static T Campo<T>(this object objeto, string nome) =>
+      (T)objeto.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(objeto);
+
+    public static void Chama(this object objeto, string metodo, params object[] args) =>
+      objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(objeto, args);
+
+    /// <summary>Responde o próximo diálogo do tipo indicado assim que ele aparecer (o código do diálogo roda normalmente).</summary>
+    public static void QuandoAbrir<T>(Action<T> resposta) where T : Form {
+      var timer = new Timer { Interval = 50 };
+      timer.Tick += (s, e) => {
+        var f = Application.OpenForms.OfType<T>().LastOrDefault(x => x.Visible && x.Modal);
+        if (f == null) return;
+        timer.Stop();
+        timer.Dispose();
+        resposta(f);
+      };
+      timer.Start();
+    }
+  }
+}
