@@ -33,16 +33,36 @@ namespace QuateVel.Tests {
       objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(objeto, args);
 
     /// <summary>Responde o próximo diálogo do tipo indicado assim que ele aparecer (o código do diálogo roda normalmente).</summary>
-    public static void QuandoAbrir<T>(Action<T> resposta) where T : Form {
+    public static void QuandoAbrir<T>(Action<T> resposta, Func<T, bool> filtro = null) where T : Form {
       var timer = new Timer { Interval = 50 };
       timer.Tick += (s, e) => {
-        var f = Application.OpenForms.OfType<T>().LastOrDefault(x => x.Visible && x.Modal);
+        var f = Application.OpenForms.OfType<T>().LastOrDefault(x => x.Visible && x.Modal && (filtro == null || filtro(x)));
         if (f == null) return;
         timer.Stop();
         timer.Dispose();
         resposta(f);
       };
       timer.Start();
+    }
+
+    /// <summary>Responde a próxima caixa de mensagem com o botão indicado e guarda o seu texto.</summary>
+    public static void RespondeMensagem(DialogResult resposta, System.Collections.Generic.List<string> textos = null) {
+      QuandoAbrir<Form>(f => {
+        textos?.Add(f.Campo<string>("msgbox_text"));
+        f.DialogResult = resposta;
+      }, f => f.GetType().Name == "MessageBoxForm");
+    }
+
+    /// <summary>Digita no campo e sai dele: o texto vai para o view model pela ligação (binding).</summary>
+    public static void Digita(this Control campo, string texto) {
+      campo.Text = texto;
+      foreach (Binding b in campo.DataBindings) b.WriteValue();
+    }
+
+    /// <summary>Num seletor (cliente, serviço...): busca o texto e confirma a primeira linha.</summary>
+    public static void Seleciona(this Form seletor, string busca) {
+      seletor.Campo<TextBox>("tbBusca").Text = busca;
+      seletor.Campo<Button>("btOk").PerformClick();
     }
   }
 }

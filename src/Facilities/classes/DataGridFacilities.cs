@@ -18,18 +18,12 @@ namespace Facilities.classes {
       return indices.Count == 0 ? -1 : indices[0];
     }
 
-    /// <summary>Quebra em duas linhas os títulos de coluna com mais de uma palavra.</summary>
+    /// <summary>Quebra os títulos das colunas no "_" que o designer marca.</summary>
     public static void WrapColumnHeaders(DataGridView grid) {
       grid.ColumnHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.True;
       grid.ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-      foreach (DataGridViewColumn c in grid.Columns) {
-        var texto = c.HeaderText ?? string.Empty;
-        if (texto.Contains("\n")) continue;
-        var espacos = Enumerable.Range(0, texto.Length).Where(i => texto[i] == ' ').ToList();
-        if (espacos.Count == 0) continue;
-        var meio = espacos.OrderBy(i => System.Math.Abs(i - texto.Length / 2)).First();
-        c.HeaderText = texto.Substring(0, meio) + "\n" + texto.Substring(meio + 1);
-      }
+      foreach (DataGridViewColumn c in grid.Columns)
+        c.HeaderText = c.HeaderText?.Replace("_", "\n");
     }
   }
 }

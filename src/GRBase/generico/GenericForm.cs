@@ -6,6 +6,33 @@ using Domain.selectable;
 namespace GRBase.generico {
   /// <summary>Base das telas: mensagens, cursor, ciclo AtribuiDataSources / AtribuiDataBindings / AtribuiPermissoes / AplicaModoConsulta.</summary>
   public class GenericForm : Form, IView {
+    private static readonly bool emMono = Type.GetType("Mono.Runtime") != null;
+
+    /// <summary>Sob o Mono, um formulário AutoSize cujos painéis são ancorados no topo encolhe para a largura zero;
+    /// lá o formulário fica com o tamanho do designer.</summary>
+    public override bool AutoSize {
+      get => base.AutoSize;
+      set => base.AutoSize = value && !emMono;
+    }
+
+    /// <summary>Sob o Mono, um painel AutoSize que só tem controles ancorados à direita fica com altura zero;
+    /// lá ele toma a altura dos seus controles.</summary>
+    protected override void OnLoad(EventArgs e) {
+      if (emMono) ajustaPaineis(this);
+      base.OnLoad(e);
+    }
+
+    private static void ajustaPaineis(Control container) {
+      foreach (Control c in container.Controls) {
+        ajustaPaineis(c);
+        if (!(c is Panel) || !c.AutoSize || c.Height > 0 || c.Controls.Count == 0) continue;
+        var altura = 0;
+        foreach (Control filho in c.Controls) altura = Math.Max(altura, filho.Bottom);
+        c.AutoSize = false;
+        c.Height = altura + c.Padding.Bottom;
+      }
+    }
+
     public virtual void AtribuiDataSources() { }
 
     public virtual void AtribuiDataBindings() { }
