@@ -64,5 +64,18 @@ namespace QuateVel.Tests {
       seletor.Campo<TextBox>("tbBusca").Text = busca;
       seletor.Campo<Button>("btOk").PerformClick();
     }
+
+    /// <summary>Responde a próxima janela de abrir arquivos com o caminho indicado.</summary>
+    public static void EscolheArquivo(string caminho) {
+      QuandoAbrir<Form>(f => {
+        f.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = caminho;
+        f.Controls.OfType<Button>().First(b => b.Text == "Open").PerformClick();
+      }, f => f.GetType().Name == "DialogForm");
+    }
+
+    /// <summary>O arquivo mais novo que uma exportação gravou.</summary>
+    public static string UltimoArquivo(string extensao) =>
+      System.IO.Directory.GetFiles(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "QuateVel"), "*" + extensao)
+        .OrderBy(System.IO.File.GetLastWriteTimeUtc).Last();
   }
 }

@@ -8,9 +8,6 @@ using WebserviceClients.Rest;
 namespace GRBase.servicos {
   /// <summary>Anexa arquivos escolhidos pelo usuário a um documento (contrato, nota...).</summary>
   public class ImportadorDeDocumentosCompartilhados {
-    /// <summary>Pergunta ao usuário quais arquivos anexar (null: desistiu). Os testes respondem por aqui no lugar do usuário.</summary>
-    internal static Func<IView, string[]> EscolheArquivos = mostraDialogo;
-
     private readonly IView view;
 
     public ImportadorDeDocumentosCompartilhados(IView view) {
@@ -19,7 +16,7 @@ namespace GRBase.servicos {
 
     public bool Importa(string descricao, string tipoDeDocumento, int idDocumento) {
       try {
-        var arquivos = EscolheArquivos(view);
+        var arquivos = escolheArquivos(view);
         if (arquivos == null || arquivos.Length == 0) return false;
         view.showWaitCursor();
         foreach (var f in arquivos)
@@ -41,7 +38,8 @@ namespace GRBase.servicos {
       }
     }
 
-    private static string[] mostraDialogo(IView view) {
+    /// <summary>Pergunta ao usuário quais arquivos anexar (null: desistiu).</summary>
+    private static string[] escolheArquivos(IView view) {
       using (var dialogo = new OpenFileDialog { Multiselect = true, Title = "Anexar arquivos" }) {
         var resultado = view is IWin32Window dono ? dialogo.ShowDialog(dono) : dialogo.ShowDialog();
         return resultado == DialogResult.OK ? dialogo.FileNames : null;
