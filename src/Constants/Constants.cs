@@ -17,4 +17,15 @@ namespace Constants.Constants {
       "Mensalidade fixa", "Valor fixo - bimestral", "Valor fixo - trimestral", "Valor fixo - semestral", "Valor fixo - anual",
       "Apuração mensal" };
   }
+
+  public static class OrigensDeFaturaveis {
+    public static List<string> Origens { get; } = new List<string> {
+      "Contrato de serviços", "Ordem de serviço", "Rebate", "Taxa de administração", "Serviço avulso" };
+  }
+
+  public static class SituacoesDeFaturaveis {
+    public static List<string> Situacoes { get; } = new List<string> {
+      "Aguardando encaminhamento", "Aguardando autorização", "Faturamento autorizado", "Faturado",
+      "Recebido por adiantamento", "Cancelado", "Compensado" };
+  }
 }

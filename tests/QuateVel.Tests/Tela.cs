@@ -13,6 +13,7 @@ namespace QuateVel.Tests {
       Banco.Reinicia();
       Facilities.Caches.CacheLocal.Servicos = null;
       Program.Inicia();
+      vigiaMensagens();
       var principal = new FPrincipal { WindowState = FormWindowState.Normal };
       principal.Show();
       Application.DoEvents();
@@ -77,5 +78,26 @@ namespace QuateVel.Tests {
     public static string UltimoArquivo(string extensao) =>
       System.IO.Directory.GetFiles(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "QuateVel"), "*" + extensao)
         .OrderBy(System.IO.File.GetLastWriteTimeUtc).Last();
+
+    /// <summary>As mensagens e diálogos que nenhum teste esperava: o vigia fecha o que fica três segundos no topo, para o teste não travar.</summary>
+    public static readonly System.Collections.Generic.List<string> MensagensInesperadas = new System.Collections.Generic.List<string>();
+    private static Timer vigia;
+
+    private static void vigiaMensagens() {
+      MensagensInesperadas.Clear();
+      if (vigia != null) return;
+      Form vista = null;
+      var vezes = 0;
+      vigia = new Timer { Interval = 1000 };
+      vigia.Tick += (s, e) => {
+        var f = Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Modal && x.Visible);
+        vezes = f != null && f == vista ? vezes + 1 : 0;
+        vista = f;
+        if (vezes < 3) return;
+        MensagensInesperadas.Add(f.GetType().Name == "MessageBoxForm" ? f.Campo<string>("msgbox_text") : f.GetType().Name);
+        f.DialogResult = DialogResult.Cancel;
+      };
+      vigia.Start();
+    }
   }
 }

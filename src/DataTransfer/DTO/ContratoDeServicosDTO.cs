@@ -75,7 +75,7 @@ namespace DataTransfer.DTO {
       public int IdContaDeReceita { get; set; }
       public BindingList<ParcelaDTO> Parcelas { get; set; } = new BindingList<ParcelaDTO>();
 
-      public decimal ValorTotalDasParcelas => Parcelas.Where(p => p.Situacao != "Cancelado").Sum(p => p.Valor);
+      public decimal ValorTotalDasParcelas => Parcelas.Sum(p => p.Valor);
 
       public ItemDTO Clona() {
         var clone = new ItemDTO { Contrato = Contrato };

@@ -8,6 +8,7 @@ namespace Facilities.Caches {
     public static UnidadeDeNegocioCacheType UnidadeDeNegocioCache { get; } = new UnidadeDeNegocioCacheType();
     public static UnidadeDeMedidaCacheType UnidadeDeMedidaCache { get; } = new UnidadeDeMedidaCacheType();
     public static ContaContabilCacheType ContaContabilCache { get; } = new ContaContabilCacheType();
+    public static ParametroDeSistemaCacheType ParametroDeSistemaCache { get; } = new ParametroDeSistemaCacheType();
 
     public static void Atualiza(List<CacheBase> caches) {
       foreach (var c in caches) c.Atualiza();

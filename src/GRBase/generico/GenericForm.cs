@@ -20,6 +20,22 @@ namespace GRBase.generico {
     protected override void OnLoad(EventArgs e) {
       if (emMono) ajustaPaineis(this);
       base.OnLoad(e);
+      if (emMono) ligaNotificacoes(this);
+    }
+
+    /// <summary>O Mono não atualiza um controle ligado a um objeto quando este avisa PropertyChanged;
+    /// lá cada ligação feita na carga da tela relê o valor quando a sua propriedade muda.</summary>
+    private static void ligaNotificacoes(Control container) {
+      foreach (Control c in container.Controls) {
+        foreach (Binding b in c.DataBindings) {
+          if (!(b.DataSource is System.ComponentModel.INotifyPropertyChanged fonte) || b.DataSource is System.ComponentModel.IBindingList) continue;
+          var ligacao = b;
+          fonte.PropertyChanged += (s, e) => {
+            if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == ligacao.BindingMemberInfo.BindingField) ligacao.ReadValue();
+          };
+        }
+        ligaNotificacoes(c);
+      }
     }
 
     private static void ajustaPaineis(Control container) {

@@ -23,6 +23,8 @@ namespace WebserviceClients.Servidor {
     public static List<ContratoDeServicosDTO> Contratos;
     public static List<TransacaoDTO> Transacoes;
     public static List<DocumentoCompartilhadoDTO> Documentos;
+    public static List<ParametroDeSistemaDTO> Parametros;
+    public static List<FaturavelGravado> Faturaveis;
 
     static Banco() {
       Reinicia();
@@ -41,6 +43,9 @@ namespace WebserviceClients.Servidor {
         Transacoes = new List<TransacaoDTO>();
         Documentos = new List<DocumentoCompartilhadoDTO>();
         foreach (var c in Contratos) c.TimeStamp = NovoTimeStamp();
+        Parametros = Carrega<List<ParametroDeSistemaDTO>>("parametros");
+        Faturaveis = Carrega<List<FaturavelGravado>>("faturaveis");
+        foreach (var f in Faturaveis) f.TimeStamp = NovoTimeStamp();
       }
     }
 

@@ -11,6 +11,7 @@ namespace WebserviceClients.Servidor {
       RotasDeAdministracao.Registra();
       RotasDeCadastros.Registra();
       RotasDeContratos.Registra();
+      RotasDeFaturaveis.Registra();
     }
 
     public static void Get(string rota, Func<object[], object> operacao) => gets[rota] = operacao;

@@ -1,0 +1,12 @@
+namespace DataTransfer.DTO {
+  /// <summary>As situações marcadas no filtro da fila de faturamento.</summary>
+  public class SituacoesDeFaturaveisDTO {
+    public bool AguardandoEncaminhamento { get; set; }
+    public bool AguardandoAutorizacao { get; set; }
+    public bool FaturamentoAutorizado { get; set; }
+    public bool RecebidoPorAdiantamento { get; set; }
+    public bool Faturado { get; set; }
+    public bool Cancelado { get; set; }
+    public bool Compensado { get; set; }
+  }
+}
