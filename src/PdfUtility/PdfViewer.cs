@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using Facilities.classes;
 
@@ -9,6 +10,15 @@ namespace PdfUtility {
       var caminho = FileWriter.Write(stream, ".pdf");
       AbridorDeArquivo.Abre(caminho);
       return caminho;
+    }
+
+    /// <summary>Abre o PDF já gravado em <paramref name="caminho"/>.</summary>
+    public static void View(string caminho) {
+      if (string.IsNullOrEmpty(caminho))
+        throw new ArgumentNullException(nameof(caminho));
+      if (!File.Exists(caminho))
+        throw new FileNotFoundException("Arquivo PDF não encontrado: " + caminho, caminho);
+      AbridorDeArquivo.Abre(caminho);
     }
   }
 }

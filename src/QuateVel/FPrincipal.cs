@@ -15,6 +15,7 @@ namespace QuateVel {
       var menu = new MenuStrip();
       menu.Items.Add(mnServicos);
       adiciona("Contratos de serviços", () => new ContratosDeServicosView());
+      adiciona("Fila de faturamento de serviços", () => new FaturaveisView());
       MainMenuStrip = menu;
       Controls.Add(menu);
     }

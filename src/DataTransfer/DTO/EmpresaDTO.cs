@@ -3,6 +3,7 @@ namespace DataTransfer.DTO {
     public int Id { get; set; }
     public string Nome { get; set; }
     public string RazaoSocial { get; set; }
+    public string CnpjCpf { get; set; }
     public bool Ativo { get; set; }
   }
 }

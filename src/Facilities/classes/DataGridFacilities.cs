@@ -18,6 +18,16 @@ namespace Facilities.classes {
       return indices.Count == 0 ? -1 : indices[0];
     }
 
+    /// <summary>Seleciona as linhas indicadas (as que existem) e põe a primeira como corrente.</summary>
+    public static void SelectRows(DataGridView grid, IEnumerable<int> indices) {
+      var validos = indices.Where(i => i >= 0 && i < grid.Rows.Count).ToList();
+      grid.ClearSelection();
+      if (validos.Count == 0) return;
+      var primeira = grid.Rows[validos[0]].Cells.Cast<DataGridViewCell>().FirstOrDefault(c => c.Visible);
+      if (primeira != null) grid.CurrentCell = primeira;
+      foreach (var i in validos) grid.Rows[i].Selected = true;
+    }
+
     /// <summary>Quebra os títulos das colunas no "_" que o designer marca.</summary>
     public static void WrapColumnHeaders(DataGridView grid) {
       grid.ColumnHeadersDefaultCellStyle.WrapMode = DataGridViewTriState.True;

@@ -16,5 +16,15 @@ namespace Facilities.classes {
       }
       return caminho;
     }
+
+    /// <summary>Grava o conteúdo na pasta escolhida pelo usuário, com o nome dado (a barra inicial do nome é ignorada).</summary>
+    public static string Write(MemoryStream stream, string pasta, string nomeDoArquivo) {
+      Directory.CreateDirectory(pasta);
+      var caminho = Path.Combine(pasta, nomeDoArquivo.TrimStart('\\', '/'));
+      using (var arquivo = new FileStream(caminho, FileMode.Create)) {
+        stream.WriteTo(arquivo);
+      }
+      return caminho;
+    }
   }
 }

@@ -56,6 +56,23 @@ namespace Facilities.classes {
       FilteredData.Insert(Math.Min(Math.Max(indice, 0), FilteredData.Count), item);
     }
 
+    /// <summary>Uma cópia das opções marcadas, para desfazer uma filtragem que não deu certo.</summary>
+    public FilterManager<T> Clone() {
+      var copia = new FilterManager<T>(dadosOriginais);
+      Copy(this, copia);
+      return copia;
+    }
+
+    public static void Copy(FilterManager<T> origem, FilterManager<T> destino) {
+      destino.opcoes.Clear();
+      foreach (var o in origem.opcoes) {
+        var lista = new SelectableList();
+        lista.AddRange(o.Value.Select(i => new SelectableItem { Caption = i.Caption, Selected = i.Selected }));
+        destino.opcoes[o.Key] = lista;
+      }
+      destino.ApplyFilters();
+    }
+
     public const string Vazio = "(Vazio)";
 
     private static string Caption(T item, string nomeDaPropriedade) {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
+using DataTransfer.DTO;
 using Domain.selectable;
 
 namespace GRBase.generico {
@@ -119,6 +120,26 @@ namespace GRBase.generico {
 
     public bool SelecionaOpcoesDeAutoFiltro(SelectableList opcoes) =>
       new selecao.FSelecionaOpcoes(opcoes, false).ShowDialog(this) == DialogResult.OK;
+
+    public List<EmpresaDTO> SelecionaEmpresas(List<EmpresaDTO> empresas, List<int> idsSelecionados) {
+      using (var form = new selecao.FSelecionaEmpresas(empresas, idsSelecionados))
+        return form.ShowDialog(this) == DialogResult.OK ? form.EmpresasSelecionadas : null;
+    }
+
+    public List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList itens, List<int> idsSelecionados) {
+      using (var form = new selecao.FSelecionaMultiplosItens(titulo, itens, idsSelecionados))
+        return form.ShowDialog(this) == DialogResult.OK ? form.IdsSelecionados : null;
+    }
+
+    public bool EditaPeriodo(BasicPeriodoDTO periodo) {
+      using (var form = new FEditaPeriodo(periodo))
+        return form.ShowDialog(this) == DialogResult.OK;
+    }
+
+    public DateTime? EditaData(DateTime data, DateTime? dataMinima, DateTime? dataMaxima) {
+      using (var form = new FEditaData(data, dataMinima, dataMaxima))
+        return form.ShowDialog(this) == DialogResult.OK ? form.Data : (DateTime?)null;
+    }
 
     public void ApresentaHistoricoDeTransacoes(string objeto, int idObjeto, string titulo) {
       new FHistoricoDeTransacoesPorObjeto(objeto, idObjeto, titulo).ShowDialog(this);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using DataTransfer.DTO;
 using Domain.selectable;
 
 namespace GRBase.generico {
@@ -12,6 +14,10 @@ namespace GRBase.generico {
     bool Confirma(string pergunta);
     void Fecha(bool ok);
     bool SelecionaOpcoesDeAutoFiltro(SelectableList opcoes);
+    List<EmpresaDTO> SelecionaEmpresas(List<EmpresaDTO> empresas, List<int> idsSelecionados);
+    List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList itens, List<int> idsSelecionados);
+    bool EditaPeriodo(BasicPeriodoDTO periodo);
+    DateTime? EditaData(DateTime data, DateTime? dataMinima, DateTime? dataMaxima);
     void ApresentaHistoricoDeTransacoes(string objeto, int idObjeto, string titulo);
     void ConsultaDocumentosVinculados(string titulo, string tipoDeDocumento, int idDocumento);
     void AtribuiDataSources();

@@ -18,6 +18,8 @@ namespace GRBase.viewModel {
 
     protected void NotifyPropertyChanged(string propertyName) => notify(propertyName);
 
+    protected void OnPropertyChanged([CallerMemberName] string propertyName = null) => notify(propertyName);
+
     public void NotifyAll() => notify(string.Empty);
 
     private class Notificador : DynamicObject {

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 
 namespace Infra.TypeExtension {
@@ -12,5 +13,9 @@ namespace Infra.TypeExtension {
                ? data
                : DateTime.MinValue;
     }
+
+    public static string FromList(this IEnumerable<string> itens, string separador) => string.Join(separador, itens);
+
+    public static string ToSeparatedString(this IEnumerable<string> itens) => string.Join(", ", itens);
   }
 }

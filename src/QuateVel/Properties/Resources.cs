@@ -15,5 +15,19 @@ namespace QuateVel.Properties {
     internal static Bitmap script => imagem();
     internal static Bitmap attach => imagem();
     internal static Bitmap printPreview => imagem();
+    internal static Bitmap accept => imagem();
+    internal static Bitmap application_add => imagem();
+    internal static Bitmap application_form_magnify => imagem();
+    internal static Bitmap cancel => imagem();
+    internal static Bitmap date_edit16 => imagem();
+    internal static Bitmap documents_stack => imagem();
+    internal static Bitmap error => imagem();
+    internal static Bitmap list_accept => imagem();
+    internal static Bitmap page_white_edit => imagem();
+    internal static Bitmap page_white_gear => imagem();
+    internal static Bitmap page_white_go => imagem();
+    internal static Bitmap page_white_stack => imagem();
+    internal static Bitmap page_white_text => imagem();
+    internal static Bitmap preferences_system => imagem();
   }
 }

@@ -1,7 +1,7 @@
 using DataTransfer.DTO;
 using Facilities.classes;
-using IxsaVan.generico;
-using IxsaVan.viewModel;
+using GRBase.generico;
+using GRBase.viewModel;
 using QuateVel.PdfBuilders;
 using System;
 using System.Collections.Generic;

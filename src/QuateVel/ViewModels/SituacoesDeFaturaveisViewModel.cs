@@ -1,7 +1,7 @@
 using System;
 using Constants;
 using DataTransfer.DTO;
-using Facilities.Caches.Cache;
+using static Facilities.Caches.Cache;
 using Facilities.classes;
 using GRBase.generico;
 using GRBase.viewModel;

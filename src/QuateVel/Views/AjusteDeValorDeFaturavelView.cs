@@ -1,8 +1,8 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using IxsaVan.components;
-using IxsaVan.generico;
+using GRBase.components;
+using GRBase.generico;
 using QuateVel.ViewModels;
 using DataTransfer.DTO;
 
@@ -81,15 +81,15 @@ namespace QuateVel.Views
             this.panelExterno = new System.Windows.Forms.TableLayoutPanel();
             this.panelBotoes = new System.Windows.Forms.FlowLayoutPanel();
             this.panelDados = new System.Windows.Forms.Panel();
-            this.tbValorTotal = new IxsaVan.components.NumericTextBox();
+            this.tbValorTotal = new GRBase.components.NumericTextBox();
             this.lbValorTotal = new System.Windows.Forms.Label();
-            this.tbValorServicos = new IxsaVan.components.NumericTextBox();
+            this.tbValorServicos = new GRBase.components.NumericTextBox();
             this.lbValorServicos = new System.Windows.Forms.Label();
-            this.tbValorMateriais = new IxsaVan.components.NumericTextBox();
+            this.tbValorMateriais = new GRBase.components.NumericTextBox();
             this.lbValorMateriais = new System.Windows.Forms.Label();
-            this.tbValorAjuste = new IxsaVan.components.NumericTextBox();
+            this.tbValorAjuste = new GRBase.components.NumericTextBox();
             this.label1 = new System.Windows.Forms.Label();
-            this.tbValorTotalAjustado = new IxsaVan.components.NumericTextBox();
+            this.tbValorTotalAjustado = new GRBase.components.NumericTextBox();
             this.label2 = new System.Windows.Forms.Label();
             this.tbJustificativa = new System.Windows.Forms.RichTextBox();
             this.label3 = new System.Windows.Forms.Label();

@@ -11,6 +11,7 @@ using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
   public static class Servicos2 {
+    private const string ObjetoRequisitos = "REQUISITOS PARA FATURAMENTO";
     private static readonly CultureInfo ptBR = CultureInfo.GetCultureInfo("pt-BR");
     private static readonly string[] situacoesAplicaveis = {
       "Aguardando encaminhamento", "Aguardando autorização", "Faturamento autorizado", "Faturado", "Recebido por adiantamento", "Cancelado" };
@@ -132,6 +133,209 @@ namespace WebserviceClients.Services {
       });
     }
 
+    /// <summary>O que o serviço a faturar tem (valores de peças e de serviços, notas fiscais de entrada válidas com os seus
+    /// arquivos) e o que o seu cliente exige; a comparação com a tolerância de diferenças é feita na tela.</summary>
+    public static VerificacaoDeFaturavelDTO VerificaFaturavel(string sessionId, int idFaturavel) => executa(() => {
+      var f = RotasDeFaturaveis.Busca(idFaturavel);
+      var requisitos = requisitosDo(f.IdCliente);
+      return new VerificacaoDeFaturavelDTO {
+        ValorPecas = f.ValorMateriais,
+        ValorServicos = f.ValorServicos,
+        ExigeNotaFiscalEmPdf = requisitos?.NotaFiscalEmPdf ?? false,
+        ExigeNotaFiscalEmXml = requisitos?.NotaFiscalEmXml ?? false,
+        ExigeRequisicaoDeServicoExterno = requisitos?.RequisicaoDeServicoExterno ?? false,
+        NotasFiscais = f.NotasFiscaisDeEntrada.Where(n => !n.Cancelada).Select(n => new VerificacaoDeFaturavelDTO.NotaFiscal {
+          IdNota = n.IdNota,
+          NumeroDaNota = n.NumeroDaNota,
+          DataDeEntrada = n.DataDeEntrada,
+          NomeDoFornecedor = n.NomeDoFornecedor,
+          CnpjDoFornecedor = n.CnpjDoFornecedor,
+          ValorPecas = n.ValorPecas,
+          ValorServicos = n.ValorServicos,
+          IdArquivoPdf = n.IdArquivoPdf,
+          IdArquivoXml = n.IdArquivoXml,
+          IdArquivoRSE = n.IdArquivoRSE
+        }).ToList()
+      };
+    });
+
+    /// <summary>Os requisitos gravados do cliente, ou nenhum requisito se ele ainda não os tem.</summary>
+    public static RequisitosParaFaturamentoDTO ConsultaRequisitosParaFaturamento(string sessionId, int idCliente) => executa(() => {
+      var cliente = Banco.ClientesFornecedores.FirstOrDefault(c => c.Id == idCliente)
+                    ?? throw new Exception($"Cliente {idCliente} não encontrado!");
+      var requisitos = Banco.Copia<RequisitosParaFaturamentoDTO>(requisitosDo(idCliente))
+                       ?? new RequisitosParaFaturamentoDTO { IdCliente = idCliente };
+      requisitos.NomeDoCliente = cliente.Nome;
+      return requisitos;
+    });
+
+    /// <summary>Grava os requisitos do cliente; valem para todos os seus serviços a faturar a partir da próxima consulta.</summary>
+    public static void SalvaRequisitosParaFaturamento(string sessionId, RequisitosParaFaturamentoDTO requisitos) {
+      requisitos = Banco.Copia<RequisitosParaFaturamentoDTO>(requisitos) ?? throw new Exception("Informe os requisitos!");
+      executa<object>(() => {
+        var cliente = Banco.ClientesFornecedores.FirstOrDefault(c => c.Id == requisitos.IdCliente)
+                      ?? throw new Exception($"Cliente {requisitos.IdCliente} não encontrado!");
+        var gravados = requisitosDo(cliente.Id);
+        var antes = gravados == null ? "nenhum" : descricao(gravados);
+        requisitos.NomeDoCliente = null;
+        if (gravados == null) Banco.RequisitosParaFaturamento.Add(requisitos);
+        else {
+          gravados.NotaFiscalEmPdf = requisitos.NotaFiscalEmPdf;
+          gravados.NotaFiscalEmXml = requisitos.NotaFiscalEmXml;
+          gravados.RequisicaoDeServicoExterno = requisitos.RequisicaoDeServicoExterno;
+          gravados.AutorizacaoDeServico = requisitos.AutorizacaoDeServico;
+        }
+        var depois = descricao(requisitos);
+        if (antes != depois)
+          Banco.RegistraTransacao(ObjetoRequisitos, cliente.Id, gravados == null ? "Inclusão" : "Alteração",
+                                  $"Requisitos para faturamento do cliente {cliente.Nome} alterados de {antes} para {depois}");
+        return null;
+      });
+    }
+
+    /// <summary>Divide o serviço a faturar nas partes pedidas, que somam os valores de peças e de serviços do original;
+    /// cada parte é um novo serviço a faturar com os dados de origem do original, que deixa a fila.
+    /// Devolve as partes na ordem dos segmentos.</summary>
+    public static List<FaturavelDTO> SegmentaFaturavel(string sessionId, SegmentosDeFaturavelDTO segmentos) {
+      segmentos = Banco.Copia<SegmentosDeFaturavelDTO>(segmentos) ?? throw new Exception("Informe as partes!");
+      return executa(() => {
+        var f = RotasDeFaturaveis.Busca(segmentos.IdFaturavel);
+        Banco.VerificaTimeStamp(f.TimeStamp, segmentos.TimeStamp);
+        verificaAlteravel(f);
+        var partes = segmentos.Segmentos ?? new List<SegmentosDeFaturavelDTO.Segmento>();
+        if (partes.Count < 2) throw new Exception("Informe ao menos duas partes!");
+        var erros = new List<string>();
+        for (var i = 0; i < partes.Count; i++) {
+          var s = partes[i];
+          if (s.DataDeVencimento == DateTime.MinValue) erros.Add($"Informe a data de vencimento da parte {i + 1}!");
+          if (!situacoesAplicaveis.Contains(s.Situacao)) erros.Add($"Situação inválida na parte {i + 1}: {s.Situacao}!");
+          if (s.ValorMateriais < 0) erros.Add($"Valor das peças da parte {i + 1} inferior a zero!");
+          if (s.ValorServicos < 0) erros.Add($"Valor dos serviços da parte {i + 1} inferior a zero!");
+          if (s.ValorTotal == 0) erros.Add($"Valor total da parte {i + 1} igual a zero!");
+        }
+        var pecasDiferentes = segmentos.ValorTotalMateriais != (f.ValorMateriais ?? 0m);
+        var servicosDiferentes = segmentos.ValorTotalServicos != (f.ValorServicos ?? 0m);
+        if (pecasDiferentes) erros.Add("Valor das peças está diferente do original!");
+        if (servicosDiferentes) erros.Add("Valor dos serviços está diferente do original!");
+        if (!pecasDiferentes && !servicosDiferentes && segmentos.ValorTotal != f.ValorTotal)
+          erros.Add("Valor total está diferente do original!");
+        if (partes[0].ValorTotal + f.ValorAjuste < 0)
+          erros.Add($"O ajuste de valor ({valor(f.ValorAjuste)}) torna negativo o valor total da parte 1!");
+        if (erros.Any()) throw new Exception(string.Join(Environment.NewLine, erros));
+
+        var novos = new List<FaturavelGravado>();
+        for (var i = 0; i < partes.Count; i++) {
+          var s = partes[i];
+          var p = Banco.Copia<FaturavelGravado>(f);
+          p.Id = Banco.NovoId(Banco.Faturaveis.Concat(novos), x => x.Id);
+          p.DataDeVencimento = s.DataDeVencimento.Date;
+          p.Situacao = s.Situacao;
+          p.ValorMateriais = s.ValorMateriais;
+          p.ValorServicos = s.ValorServicos;
+          p.ValorTotal = s.ValorTotal;
+          p.ValorAjuste = i == 0 ? f.ValorAjuste : 0m;
+          p.ValorUnitario = p.Quantidade > 0 ? Math.Round(p.ValorTotal / p.Quantidade, 2) : p.ValorTotal;
+          // As notas fiscais de entrada ficam com as partes cujos valores elas cobrem.
+          p.NotasFiscaisDeEntrada = p.NotasFiscaisDeEntrada
+            .Where(n => (n.ValorPecas == 0 && n.ValorServicos == 0) ||
+                        (n.ValorPecas != 0 && s.ValorMateriais != 0) || (n.ValorServicos != 0 && s.ValorServicos != 0))
+            .ToList();
+          novos.Add(p);
+        }
+        RotasDeFaturaveis.VerificaRetiradaDeAdiantamentos(new[] {
+          (f, f.ValorTotalAjustado - novos.Where(p => p.Situacao == f.Situacao).Sum(p => p.ValorTotalAjustado)) });
+
+        var indice = Banco.Faturaveis.IndexOf(f);
+        Banco.Faturaveis.RemoveAt(indice);
+        Banco.Faturaveis.InsertRange(indice, novos);
+        Banco.RegistraTransacao(RotasDeFaturaveis.Objeto, f.Id, "Segmentação",
+                                $"Segmentado nos serviços a faturar {string.Join(", ", novos.Select(p => p.Id))}");
+        for (var i = 0; i < novos.Count; i++) {
+          var p = novos[i];
+          registra(p, "Inclusão", $"Parte {i + 1} do serviço a faturar {f.Id} (segmentação): vencimento {p.DataDeVencimento:dd/MM/yyyy}, " +
+                                  $"{p.Situacao}, {valores(p)}");
+        }
+        return novos.Select(faturavel).ToList();
+      });
+    }
+
+    /// <summary>Junta num só os serviços a faturar de uma mesma ordem de serviço e cliente: os valores se somam, as notas
+    /// fiscais de entrada se reúnem, os demais dados vêm do primeiro; os originais deixam a fila.</summary>
+    public static FaturavelDTO ConsolidaFaturaveis(string sessionId, List<IdentificadorDTO> identificadores) {
+      identificadores = Banco.Copia<List<IdentificadorDTO>>(identificadores) ?? new List<IdentificadorDTO>();
+      return executa(() => {
+        var unicos = identificadores.GroupBy(i => i.Id).Select(g => g.First()).ToList();
+        if (unicos.Count < 2) throw new Exception("Para esta operação selecione dois ou mais itens!");
+        var originais = new List<FaturavelGravado>();
+        foreach (var id in unicos) {
+          var f = RotasDeFaturaveis.Busca(id.Id);
+          Banco.VerificaTimeStamp(f.TimeStamp, id.TimeStamp);
+          originais.Add(f);
+        }
+        if (originais.Any(f => f.Origem != "Ordem de serviço"))
+          throw new Exception("Para esta operação selecione apenas itens originados em ordens de serviços!");
+        if (originais.Select(f => f.IdOrigem).Distinct().Count() > 1)
+          throw new Exception("Operação não permitida para ordens de serviços diferentes!");
+        if (originais.Select(f => f.IdCliente).Distinct().Count() > 1)
+          throw new Exception("Operação não permitida para clientes diferentes!");
+        if (originais.Select(f => f.IdEmpresa).Distinct().Count() > 1)
+          throw new Exception("Operação não permitida para empresas diferentes!");
+        foreach (var f in originais) {
+          verificaAlteravel(f);
+          if (f.Situacao == "Cancelado") throw new Exception($"O serviço a faturar {f.Id} está cancelado e não pode ser consolidado!");
+        }
+
+        var primeiro = originais[0];
+        var c = Banco.Copia<FaturavelGravado>(primeiro);
+        c.Id = Banco.NovoId(Banco.Faturaveis, x => x.Id);
+        c.Descricao = juntos(originais.Select(f => f.Descricao), " / ");
+        c.Observacoes = juntos(originais.Select(f => f.Observacoes), "; ");
+        c.ValorMateriais = originais.Any(f => f.ValorMateriais.HasValue) ? originais.Sum(f => f.ValorMateriais ?? 0m) : (decimal?)null;
+        c.ValorServicos = originais.Any(f => f.ValorServicos.HasValue) ? originais.Sum(f => f.ValorServicos ?? 0m) : (decimal?)null;
+        c.ValorTotal = originais.Sum(f => f.ValorTotal);
+        c.ValorAjuste = originais.Sum(f => f.ValorAjuste);
+        c.ValorUnitario = c.Quantidade > 0 ? Math.Round(c.ValorTotal / c.Quantidade, 2) : c.ValorTotal;
+        c.NotasFiscaisDeEntrada = Banco.Copia<List<FaturavelGravado.NotaFiscalDeEntrada>>(
+          originais.SelectMany(f => f.NotasFiscaisDeEntrada).GroupBy(n => n.IdNota).Select(g => g.First()).ToList());
+        RotasDeFaturaveis.VerificaRetiradaDeAdiantamentos(originais
+          .Where(f => f.Situacao != c.Situacao || f.IdSacado != c.IdSacado)
+          .Select(f => (f, f.ValorTotalAjustado)));
+
+        var indice = Banco.Faturaveis.IndexOf(primeiro);
+        foreach (var f in originais) Banco.Faturaveis.Remove(f);
+        Banco.Faturaveis.Insert(Math.Min(indice, Banco.Faturaveis.Count), c);
+        foreach (var f in originais)
+          Banco.RegistraTransacao(RotasDeFaturaveis.Objeto, f.Id, "Consolidação", $"Consolidado no serviço a faturar {c.Id}");
+        registra(c, "Inclusão", $"Consolidação dos serviços a faturar {string.Join(", ", originais.Select(f => f.Id))}: {valores(c)}");
+        return faturavel(c);
+      });
+    }
+
+    /// <summary>Grava o ajuste (positivo ou negativo) do valor do serviço a faturar e a justificativa, que passa a ser
+    /// a sua observação; devolve a nova versão do faturável.</summary>
+    public static byte[] AjustaValorDeFaturavel(string sessionId, AjusteDeValorDeFaturavelDTO ajuste) {
+      ajuste = Banco.Copia<AjusteDeValorDeFaturavelDTO>(ajuste) ?? throw new Exception("Informe o ajuste!");
+      return executa(() => {
+        var f = RotasDeFaturaveis.Busca(ajuste.IdFaturavel);
+        Banco.VerificaTimeStamp(f.TimeStamp, ajuste.TimeStamp);
+        verificaAlteravel(f);
+        var justificativa = string.IsNullOrWhiteSpace(ajuste.Justificativa) ? null : ajuste.Justificativa;
+        if (ajuste.ValorAjuste != 0 && justificativa == null) throw new Exception("Informe a justificativa do ajuste!");
+        if (f.ValorTotal + ajuste.ValorAjuste < 0)
+          throw new Exception($"O ajuste ({valor(ajuste.ValorAjuste)}) torna negativo o valor total ({valor(f.ValorTotal)})!");
+        if (ajuste.ValorAjuste == f.ValorAjuste && justificativa == f.Observacoes) return f.TimeStamp;
+        RotasDeFaturaveis.VerificaRetiradaDeAdiantamentos(new[] { (f, f.ValorAjuste - ajuste.ValorAjuste) });
+
+        var texto = $"Ajuste de valor alterado de {valor(f.ValorAjuste)} para {valor(ajuste.ValorAjuste)} " +
+                    $"(valor total ajustado {valor(f.ValorTotal + ajuste.ValorAjuste)})" +
+                    (justificativa == null ? "" : ": " + justificativa);
+        f.ValorAjuste = ajuste.ValorAjuste;
+        f.Observacoes = justificativa;
+        registra(f, "Ajuste de valor", texto);
+        return f.TimeStamp;
+      });
+    }
+
     private static T executa<T>(Func<T> operacao) {
       lock (Banco.Trava) return Banco.Copia<T>(operacao());
     }
@@ -174,5 +378,66 @@ namespace WebserviceClients.Services {
     }
 
     private static string valor(decimal? v) => (v ?? 0m).ToString("C2", ptBR);
+
+    private static RequisitosParaFaturamentoDTO requisitosDo(int idCliente) =>
+      Banco.RequisitosParaFaturamento.FirstOrDefault(r => r.IdCliente == idCliente);
+
+    private static string descricao(RequisitosParaFaturamentoDTO r) {
+      var exigidos = new List<string>();
+      if (r.NotaFiscalEmPdf) exigidos.Add("NF em PDF");
+      if (r.NotaFiscalEmXml) exigidos.Add("NF em XML");
+      if (r.RequisicaoDeServicoExterno) exigidos.Add("requisição de serviço externo");
+      if (r.AutorizacaoDeServico) exigidos.Add("autorização de serviço");
+      return exigidos.Any() ? string.Join(", ", exigidos) : "nenhum";
+    }
+
+    private static string valores(FaturavelGravado f) =>
+      $"peças {valor(f.ValorMateriais)} + serviços {valor(f.ValorServicos)} = {valor(f.ValorTotal)}" +
+      (f.ValorAjuste == 0 ? "" : $", ajuste {valor(f.ValorAjuste)}");
+
+    private static string juntos(IEnumerable<string> textos, string separador) {
+      var texto = string.Join(separador, textos.Where(t => !string.IsNullOrWhiteSpace(t)).Distinct());
+      return texto.Length == 0 ? null : texto;
+    }
+
+    /// <summary>O serviço a faturar como o servidor o devolve.</summary>
+    private static FaturavelDTO faturavel(FaturavelGravado f) {
+      var numeroDoContrato = Banco.Contratos.FirstOrDefault(c => c.Id == f.IdContrato)?.NumeroContrato ?? f.NumeroDoContrato;
+      return new FaturavelDTO {
+        Id = f.Id,
+        IdEmpresa = f.IdEmpresa,
+        IdCliente = f.IdCliente,
+        IdSacado = f.IdSacado,
+        Origem = f.Origem,
+        IdOrigem = f.IdOrigem,
+        NumeroDoContrato = numeroDoContrato,
+        NumeroOuIdDoContrato = string.IsNullOrEmpty(numeroDoContrato) ? f.IdContrato?.ToString() : numeroDoContrato,
+        Descricao = f.Descricao,
+        DataDeCriacao = f.DataDeCriacao,
+        DataDeVencimento = f.DataDeVencimento,
+        Situacao = f.Situacao,
+        Quantidade = f.Quantidade,
+        UnidadeDeMedida = f.UnidadeDeMedida,
+        ValorUnitario = f.ValorUnitario,
+        ValorMateriais = f.ValorMateriais,
+        ValorServicos = f.ValorServicos,
+        ValorTotal = f.ValorTotal,
+        ValorAjuste = f.ValorAjuste,
+        NumeroDaOS = f.NumeroDaOS,
+        NomeDoDepartamento = f.NomeDoDepartamento,
+        NomeDaUnidade = f.NomeDaUnidade,
+        NomeDoCentroDeCustos = f.NomeDoCentroDeCustos,
+        NumeroDaNotaDeEmpenho = f.NumeroDaNotaDeEmpenho,
+        NumeroDaDotacao = f.NumeroDaDotacao,
+        PlacaOuIdentificacao = f.PlacaOuIdentificacao,
+        NumeroDaNotaFiscal = f.NumeroDaNotaFiscal,
+        DataDeEmissaoNFSe = f.DataDeEmissaoNFSe,
+        IdItemDeNotaFiscal = f.IdItemDeNotaFiscal,
+        IdItemDeRecibo = f.IdItemDeRecibo,
+        NumeroDoRecibo = f.NumeroDoRecibo,
+        SaldoFaturamentoAntecipado = RotasDeFaturaveis.SaldoFaturamentoAntecipado(f.IdEmpresa, f.IdSacado),
+        TimeStamp = f.TimeStamp
+      };
+    }
   }
 }

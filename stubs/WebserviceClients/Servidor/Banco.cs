@@ -25,6 +25,7 @@ namespace WebserviceClients.Servidor {
     public static List<DocumentoCompartilhadoDTO> Documentos;
     public static List<ParametroDeSistemaDTO> Parametros;
     public static List<FaturavelGravado> Faturaveis;
+    public static List<RequisitosParaFaturamentoDTO> RequisitosParaFaturamento;
 
     static Banco() {
       Reinicia();
@@ -46,6 +47,7 @@ namespace WebserviceClients.Servidor {
         Parametros = Carrega<List<ParametroDeSistemaDTO>>("parametros");
         Faturaveis = Carrega<List<FaturavelGravado>>("faturaveis");
         foreach (var f in Faturaveis) f.TimeStamp = NovoTimeStamp();
+        RequisitosParaFaturamento = Carrega<List<RequisitosParaFaturamentoDTO>>("requisitos");
       }
     }
 

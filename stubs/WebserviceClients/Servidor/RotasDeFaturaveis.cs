@@ -52,6 +52,7 @@ namespace WebserviceClients.Servidor {
       var validas = f.NotasFiscaisDeEntrada.Where(n => !n.Cancelada).ToList();
       var fornecedor = validas.FirstOrDefault();
       var numeroDoContrato = Banco.Contratos.FirstOrDefault(c => c.Id == f.IdContrato)?.NumeroContrato ?? f.NumeroDoContrato;
+      var requisitos = Banco.RequisitosParaFaturamento.FirstOrDefault(r => r.IdCliente == f.IdCliente);
       return new FilaDeFaturamentoDTO.Item {
         Id = f.Id,
         IdEmpresa = f.IdEmpresa,
@@ -101,6 +102,9 @@ namespace WebserviceClients.Servidor {
         Observacoes = f.Observacoes,
         PossuiObservacoes = !string.IsNullOrEmpty(f.Observacoes),
         PossuiRSE = validas.Any(n => n.IdArquivoRSE.HasValue),
+        ExigeNotaFiscalEmPdf = requisitos?.NotaFiscalEmPdf ?? false,
+        ExigeNotaFiscalEmXml = requisitos?.NotaFiscalEmXml ?? false,
+        ExigeRequisicaoDeServicoExterno = requisitos?.RequisicaoDeServicoExterno ?? false,
         SaldoFaturamentoAntecipado = SaldoFaturamentoAntecipado(f.IdEmpresa, f.IdSacado),
         TimeStamp = f.TimeStamp
       };

@@ -28,6 +28,21 @@ namespace iTextSharp.text.pdf {
     public float SpacingBefore { get; set; }
     public float SpacingAfter { get; set; }
 
+    /// <summary>Quantas linhas já estão completas (a linha em preenchimento não conta).</summary>
+    public int Size {
+      get {
+        int completas = 0, ocupadas = 0;
+        foreach (var celula in celulas) {
+          ocupadas += Math.Max(1, celula.Colspan);
+          if (ocupadas >= colunas) {
+            completas++;
+            ocupadas = 0;
+          }
+        }
+        return completas;
+      }
+    }
+
     public void SetWidths(int[] relativas) {
       if (relativas == null || relativas.Length != colunas)
         throw new ArgumentException("Informe uma largura para cada coluna.", nameof(relativas));

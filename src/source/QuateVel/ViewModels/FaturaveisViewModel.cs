@@ -213,7 +213,7 @@ namespace QuateVel.ViewModels {
         view.showWaitCursor();
         var itens = new SelectableListFactory().Cria(Constants.Constants.OrigensDeFaturaveis.Origens);
         itens.ApplySelectedCaptions(filtro.Origens);
-        var alteradas = view.SelecionaOrigens(itens);
+        var alteradas = view.SelecionaOrigens(itens, false);
         if (!alteradas) return;
         filtro.Origens = itens.SelectedCaptions();
         notify("NomesDasOrigens");

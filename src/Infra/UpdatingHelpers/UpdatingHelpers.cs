@@ -1,0 +1,2 @@
+// Namespace only imported by the billing-queue view models; nothing in it is used.
+namespace Infra.UpdatingHelpers { }
