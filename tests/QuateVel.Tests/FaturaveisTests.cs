@@ -303,5 +303,99 @@ namespace QuateVel.Tests {
       Assert.Contains("01/12/2026", rotulo("lkDescricaoDoPeriodoDeCriacao"));
       Assert.Equal(Banco.Faturaveis.Where(f => f.Origem == "Ordem de serviço" && f.DataDeCriacao >= new DateTime(2026, 12, 1)).Select(f => f.Id).OrderBy(i => i), ids.OrderBy(i => i));
     }
+
+    [Fact]
+    public void VerificarRequisitosMostraAsNotasDoFornecedor() {
+      seleciona(13);
+      var linhasDaVerificacao = -1;
+      Tela.QuandoAbrir<VerificacaoDeFaturavelView>(f => {
+        linhasDaVerificacao = f.Campo<DataGridView>("grid").Rows.Count;
+        f.Campo<Button>("btFechar").PerformClick();
+      });
+      tela.Campo<ToolStripButton>("btVerificarRequisitosParaFaturamento").PerformClick();
+      Assert.True(linhasDaVerificacao > 0);
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    /// <summary>A janela WPF não roda no Mono: o trabalho é o do seu view model, com os serviços de tela que ela seria.</summary>
+    private class ServicosDaJanela : GRBase.Interfaces.IViewServices {
+      public readonly List<Exception> Erros = new List<Exception>();
+      public void ShowWaitCursor() { }
+      public void ShowDefaultCursor() { }
+      public void ShowError(Exception ex) => Erros.Add(ex);
+    }
+
+    [Fact]
+    public void DefinirRequisitosDoClienteGravaEPassaAValerNaFila() {
+      var requisitos = WebserviceClients.Services.Servicos2.ConsultaRequisitosParaFaturamento(Facilities.classes.Login.SessionId, 13);
+      var janela = new ServicosDaJanela();
+      var vm = new DefinicaoDeRequisitosParaFaturamentoViewModel(janela, requisitos) { NotaFiscalEmPdf = true, NotaFiscalEmXml = true };
+      Assert.True(vm.Salva());
+      Assert.Empty(janela.Erros);
+      var gravados = Banco.RequisitosParaFaturamento.Single(r => r.IdCliente == 13);
+      Assert.True(gravados.NotaFiscalEmPdf && gravados.NotaFiscalEmXml && !gravados.RequisicaoDeServicoExterno);
+      tela.Campo<ToolStripButton>("btAtualizar").PerformClick();
+      Assert.True(linhas.Single(l => l.Item?.Id == 6).Item.ExigeNotaFiscalEmPdf);
+    }
+
+    [Fact]
+    public void SegmentarTrocaOFaturavelPelasPartesComOsMesmosValores() {
+      var original = gravado(12);
+      var (pecas, servicos) = (original.ValorMateriais, original.ValorServicos);
+      seleciona(12);
+      Tela.QuandoAbrir<SegmentosDeFaturavelView>(f => f.Campo<Button>("btOk").PerformClick());
+      clica("miSegmentar");
+      Assert.DoesNotContain(Banco.Faturaveis, f => f.Id == 12);
+      var partes = Banco.Faturaveis.Where(f => f.NumeroDaOS == original.NumeroDaOS && f.Id > 17).ToList();
+      Assert.Equal(2, partes.Count);
+      Assert.Equal((pecas, servicos), (partes.Sum(p => p.ValorMateriais), partes.Sum(p => p.ValorServicos)));
+      Assert.Equal(partes.Select(p => p.Id).OrderBy(i => i), ids.Where(i => i > 17).OrderBy(i => i));
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void UnirJuntaFaturaveisDaMesmaOrdemDeServico() {
+      var total = gravado(13).ValorTotal + gravado(14).ValorTotal;
+      seleciona(13, 14);
+      Tela.RespondeMensagem(DialogResult.Yes);
+      clica("miConsolidar");
+      Assert.DoesNotContain(Banco.Faturaveis, f => f.Id == 13 || f.Id == 14);
+      var unido = Banco.Faturaveis.Single(f => f.Id > 17);
+      Assert.Equal(total, unido.ValorTotal);
+      Assert.Contains(unido.Id, ids);
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void AjustarValorGravaOAjusteEAJustificativa() {
+      seleciona(12);
+      Tela.QuandoAbrir<AjusteDeValorDeFaturavelView>(f => {
+        f.Campo<Control>("tbValorAjuste").Digita("-70,00");
+        f.Campo<RichTextBox>("tbJustificativa").Digita("Desconto negociado");
+        f.Campo<Button>("btOk").PerformClick();
+      });
+      clica("miAjustarValor");
+      Assert.Equal(-70m, gravado(12).ValorAjuste);
+      Assert.Equal(gravado(12).ValorTotal - 70m, linhas.Single(l => l.Item?.Id == 12).ValorTotalAjustado);
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void RelatorioDeFaturaveisGravaUmPdfPorGrupoNaPastaEscolhida() {
+      var pasta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "relatorio-" + Guid.NewGuid().ToString("N"));
+      seleciona(12, 13, 14, 16);
+      var mensagens = new List<string>();
+      Tela.QuandoAbrir<DialogoDoRelatorioDeFaturaveisView>(f => {
+        f.Campo<TextBox>("tbPeriodo").Digita("Dezembro/2026");
+        f.Campo<TextBox>("tbPastaDeSaida").Digita(pasta);
+        Tela.RespondeMensagem(DialogResult.OK, mensagens);
+        f.Campo<Button>("btOk").PerformClick();
+      });
+      clica("mnEmitirRelatorio");
+      Assert.Equal("Concluído!", mensagens.Single());
+      var arquivos = System.IO.Directory.GetFiles(pasta, "*.pdf");
+      Assert.NotEmpty(arquivos);
+      Assert.All(arquivos, a => Assert.True(PdfSharp.Pdf.IO.PdfReader.Open(a, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount >= 1));
+    }
   }
 }

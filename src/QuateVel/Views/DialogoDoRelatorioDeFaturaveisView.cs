@@ -37,6 +37,8 @@ namespace QuateVel.Views {
       Controls.Add(rodape);
       Controls.Add(campos);
 
+      // A ComboBox não tem evento SelectedItemChanged: a escolha vai para o view model quando muda.
+      cbQuebraDeArquivo.SelectedIndexChanged += (s, e) => cbQuebraDeArquivo.DataBindings["SelectedItem"]?.WriteValue();
       btSelecionarPasta.Click += (s, e) => selecionaPasta();
       btOk.Click += (s, e) => { ValidateChildren(); viewModel.EmiteRelatorio(); };
       Load += (s, e) => {

@@ -36,7 +36,8 @@ namespace QuateVel.Views {
     }
 
     public override void AtribuiDataBindings() {
-      tbObservacoes.DataBindings.Add("Text", viewModel, "Observacoes", true, DataSourceUpdateMode.OnValidation);
+      var gravacao = viewModel.EdicaoHabilitada ? DataSourceUpdateMode.OnValidation : DataSourceUpdateMode.Never;
+      tbObservacoes.DataBindings.Add("Text", viewModel, "Observacoes", true, gravacao);
     }
 
     public override void AplicaModoConsulta() {
