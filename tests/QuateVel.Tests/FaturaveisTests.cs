@@ -230,6 +230,7 @@ namespace QuateVel.Tests {
       clica("mnCompensar");
       Assert.Equal("Compensado", gravado(6).Situacao);
       Assert.Equal("Compensado", linhas.Single(l => l.Item?.Id == 6).Situacao);
+      Assert.Contains("Compensado", rotulo("lkDescricaoDasSituacoes"));
     }
 
     [Fact]
@@ -302,6 +303,11 @@ namespace QuateVel.Tests {
       tela.Chama("lkDescricaoDoPeriodoDeCriacao_Click", null, EventArgs.Empty);
       Assert.Contains("01/12/2026", rotulo("lkDescricaoDoPeriodoDeCriacao"));
       Assert.Equal(Banco.Faturaveis.Where(f => f.Origem == "Ordem de serviço" && f.DataDeCriacao >= new DateTime(2026, 12, 1)).Select(f => f.Id).OrderBy(i => i), ids.OrderBy(i => i));
+      var esperados = ids.OrderBy(i => i).ToArray();
+      tela.Close();
+      var reaberta = principal.AbreTela<FaturaveisView>("Fila de faturamento de serviços");
+      Assert.Equal(esperados, reaberta.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>()
+        .Select(r => ((FaturaveisViewModel.Detalhe)r.DataBoundItem).Item?.Id).Where(i => i != null).Select(i => i.Value).OrderBy(i => i));
     }
 
     [Fact]
@@ -350,6 +356,7 @@ namespace QuateVel.Tests {
       Assert.Equal(2, partes.Count);
       Assert.Equal((pecas, servicos), (partes.Sum(p => p.ValorMateriais), partes.Sum(p => p.ValorServicos)));
       Assert.Equal(partes.Select(p => p.Id).OrderBy(i => i), ids.Where(i => i > 17).OrderBy(i => i));
+      Assert.All(linhas.Where(l => l.Item?.Id > 17), l => Assert.Equal(original.NumeroDaOS, l.NumeroDaOS));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 

@@ -25,15 +25,18 @@ namespace GRBase.generico {
     }
 
     /// <summary>O Mono não atualiza um controle ligado a um objeto quando este avisa PropertyChanged;
-    /// lá cada ligação feita na carga da tela relê o valor quando a sua propriedade muda.</summary>
+    /// lá cada ligação feita na carga da tela relê o valor quando a sua propriedade muda (o campo em que se digita, ao sair dele).</summary>
     private static void ligaNotificacoes(Control container) {
       foreach (Control c in container.Controls) {
         foreach (Binding b in c.DataBindings) {
           if (!(b.DataSource is System.ComponentModel.INotifyPropertyChanged fonte) || b.DataSource is System.ComponentModel.IBindingList) continue;
           var ligacao = b;
+          var enquantoDigita = b.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged;
           fonte.PropertyChanged += (s, e) => {
+            if (enquantoDigita && ligacao.Control.Focused) return;
             if (string.IsNullOrEmpty(e.PropertyName) || e.PropertyName == ligacao.BindingMemberInfo.BindingField) ligacao.ReadValue();
           };
+          if (enquantoDigita) c.Validated += (s, e) => ligacao.ReadValue();
         }
         ligaNotificacoes(c);
       }

@@ -385,6 +385,7 @@ namespace QuateVel.ViewModels {
         view.showDefaultCursor();
 
         filtro.ConsiderarCompensado = true;
+        notify("DescricaoDasSituacoes");
         carregaFaturaveis();
       }
       catch(ArgumentOutOfRangeException) {}
@@ -705,7 +706,7 @@ namespace QuateVel.ViewModels {
         filtro.PeriodoDeVencimento  = filtro.PeriodoDeVencimento ?? new BasicPeriodoDTO(DateTime.Today.AddMonths(-1),DateTime.Today);
       }
       filtro.PeriodoDeCriacao.ConsiderarDataInicial  = filtro.PeriodoDeCriacao.ConsiderarDataInicial && IsCustomizacaoFrotas;
-      filtro.PeriodoDeCriacao.ConsiderarDataFinal    = filtro.PeriodoDeCriacao.ConsiderarDataInicial && IsCustomizacaoFrotas;
+      filtro.PeriodoDeCriacao.ConsiderarDataFinal    = filtro.PeriodoDeCriacao.ConsiderarDataFinal && IsCustomizacaoFrotas;
     }
     private void carregaFaturaveis() {
       try {                    
@@ -793,6 +794,7 @@ namespace QuateVel.ViewModels {
       item.NumeroDaDotacao                = dto.NumeroDaDotacao;
       item.NumeroDaNotaDeEmpenho          = dto.NumeroDaNotaDeEmpenho;
       item.NumeroDaNotaFiscal             = dto.NumeroDaNotaFiscal;
+      item.NumeroDaOS                     = dto.NumeroDaOS;
       item.NumeroDoContrato               = dto.NumeroDoContrato;
       item.NumeroDoRecibo                 = dto.NumeroDoRecibo;
       item.NumeroOuIdDoContrato           = dto.NumeroOuIdDoContrato;
