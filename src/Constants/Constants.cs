@@ -28,4 +28,10 @@ namespace Constants.Constants {
       "Aguardando encaminhamento", "Aguardando autorização", "Faturamento autorizado", "Faturado",
       "Recebido por adiantamento", "Cancelado", "Compensado" };
   }
+
+  /// <summary>As variáveis que o modelo de e-mail de envio de NFS-e pode conter.</summary>
+  public static class VariaveisDeNotaFiscalDeServicos {
+    public static List<string> Variaveis { get; } = new List<string> {
+      "[LinkConsulta]", "[NomeDaEmpresa]", "[NomeDoCliente]", "[NumeroDaNota]", "[DataDeVencimento]", "[ValorTotalLiquido]" };
+  }
 }

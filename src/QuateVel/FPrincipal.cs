@@ -16,6 +16,7 @@ namespace QuateVel {
       menu.Items.Add(mnServicos);
       adiciona("Contratos de serviços", () => new ContratosDeServicosView());
       adiciona("Fila de faturamento de serviços", () => new FaturaveisView());
+      adiciona("Notas fiscais de serviços", () => new NotasFiscaisDeServicosView());
       MainMenuStrip = menu;
       Controls.Add(menu);
     }

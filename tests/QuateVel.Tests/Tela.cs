@@ -27,8 +27,14 @@ namespace QuateVel.Tests {
       return principal.MdiChildren.OfType<T>().Last();
     }
 
-    public static T Campo<T>(this object objeto, string nome) =>
-      (T)objeto.GetType().GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(objeto);
+    /// <summary>O campo do objeto, declarado no tipo dele ou numa base (os seletores herdam tbBusca, grid, btOk...).</summary>
+    public static T Campo<T>(this object objeto, string nome) {
+      for (var tipo = objeto.GetType(); tipo != null; tipo = tipo.BaseType) {
+        var campo = tipo.GetField(nome, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+        if (campo != null) return (T)campo.GetValue(objeto);
+      }
+      throw new MissingFieldException(objeto.GetType().Name, nome);
+    }
 
     public static void Chama(this object objeto, string metodo, params object[] args) =>
       objeto.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(objeto, args);

@@ -36,5 +36,9 @@ namespace DataTransfer.DTO {
     public int? NumeroDoRecibo { get; set; }
     public decimal SaldoFaturamentoAntecipado { get; set; }
     public byte[] TimeStamp { get; set; }
+    /// <summary>O total das notas fiscais de entrada (fornecedores) válidas da ordem de serviço.</summary>
+    public decimal ValorNFsFornecedores { get; set; }
+    public decimal ValorRetencoes { get; set; }
+    public decimal ValorTotalAjustado => ValorTotal + ValorAjuste;
   }
 }

@@ -18,6 +18,8 @@ namespace Facilities.classes {
       return indices.Count == 0 ? -1 : indices[0];
     }
 
+    public static void SelectRow(DataGridView grid, int indice) => SelectRows(grid, new[] { indice });
+
     /// <summary>Seleciona as linhas indicadas (as que existem) e põe a primeira como corrente.</summary>
     public static void SelectRows(DataGridView grid, IEnumerable<int> indices) {
       var validos = indices.Where(i => i >= 0 && i < grid.Rows.Count).ToList();

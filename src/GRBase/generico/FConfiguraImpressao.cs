@@ -1,5 +1,6 @@
 using System.Drawing;
 using System.Windows.Forms;
+using GRBase.selecao;
 
 namespace GRBase.generico {
   /// <summary>Papel e orientação da impressão. O chamador lê <see cref="cbPapel"/> (índice: 0 A4, 1 Carta, 2 Ofício)
@@ -26,19 +27,12 @@ namespace GRBase.generico {
       cbOrientacao.Items.AddRange(new object[] { "Retrato", "Paisagem" });
       cbOrientacao.SelectedIndex = 0;
 
-      btOk = new Button { Text = "OK", DialogResult = DialogResult.OK };
-      btCancelar = new Button { Text = "Cancelar", DialogResult = DialogResult.Cancel };
-      var botoes = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-      botoes.Controls.Add(btCancelar);
-      botoes.Controls.Add(btOk);
-
       Controls.Add(lbPapel);
       Controls.Add(cbPapel);
       Controls.Add(lbOrientacao);
       Controls.Add(cbOrientacao);
-      Controls.Add(botoes);
-      AcceptButton = btOk;
-      CancelButton = btCancelar;
+      ControlesDeDialogo.PoeOkCancelar(this, out btOk, out btCancelar);
+      btOk.DialogResult = DialogResult.OK;
     }
   }
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using GRBase.selecao;
 
 namespace GRBase.generico {
   /// <summary>Pede uma data, opcionalmente entre uma mínima e uma máxima.</summary>
@@ -29,17 +30,9 @@ namespace GRBase.generico {
       dtData.Value = valor;
       Data = valor;
 
-      btOk = new Button { Text = "OK" };
-      btCancelar = new Button { Text = "Cancelar", DialogResult = DialogResult.Cancel };
-      var botoes = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-      botoes.Controls.Add(btCancelar);
-      botoes.Controls.Add(btOk);
-
       Controls.Add(lbData);
       Controls.Add(dtData);
-      Controls.Add(botoes);
-      AcceptButton = btOk;
-      CancelButton = btCancelar;
+      ControlesDeDialogo.PoeOkCancelar(this, out btOk, out btCancelar);
 
       btOk.Click += btOk_Click;
     }

@@ -2,6 +2,7 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using DataTransfer.DTO;
+using GRBase.selecao;
 
 namespace GRBase.generico {
   /// <summary>Edita um período de filtro: cada ponta pode ficar em branco (caixa desmarcada = não considerar).
@@ -36,19 +37,11 @@ namespace GRBase.generico {
       dtFinal.Value = data(periodo.DataFinal);
       dtFinal.Checked = periodo.ConsiderarDataFinal;
 
-      btOk = new Button { Text = "OK" };
-      btCancelar = new Button { Text = "Cancelar", DialogResult = DialogResult.Cancel };
-      var botoes = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-      botoes.Controls.Add(btCancelar);
-      botoes.Controls.Add(btOk);
-
       Controls.Add(lbInicial);
       Controls.Add(dtInicial);
       Controls.Add(lbFinal);
       Controls.Add(dtFinal);
-      Controls.Add(botoes);
-      AcceptButton = btOk;
-      CancelButton = btCancelar;
+      ControlesDeDialogo.PoeOkCancelar(this, out btOk, out btCancelar);
 
       btOk.Click += btOk_Click;
     }

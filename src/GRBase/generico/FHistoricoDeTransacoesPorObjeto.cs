@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DataTransfer.DTO;
+using GRBase.selecao;
 using WebserviceClients.Rest;
 
 namespace GRBase.generico {
@@ -23,25 +24,12 @@ namespace GRBase.generico {
       ClientSize = new Size(760, 420);
       MinimizeBox = false;
 
-      grid = new DataGridView {
-        Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
-        AllowUserToResizeRows = false, RowHeadersVisible = false, MultiSelect = false,
-        SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
-      };
-      grid.Columns.Add("DataHora", "Data/hora");
-      grid.Columns.Add("NomeDoUsuario", "Usuário");
-      grid.Columns.Add("Operacao", "Operação");
-      grid.Columns.Add("Descricao", "Descrição");
-      grid.Columns["DataHora"].FillWeight = 20;
-      grid.Columns["NomeDoUsuario"].FillWeight = 20;
-      grid.Columns["Operacao"].FillWeight = 15;
-      grid.Columns["Descricao"].FillWeight = 45;
+      grid = ControlesDeDialogo.GradeSomenteLeitura(
+        ("DataHora", "Data/hora", 20), ("NomeDoUsuario", "Usuário", 20), ("Operacao", "Operação", 15), ("Descricao", "Descrição", 45));
       btCancelar = new Button { Text = "Fechar", DialogResult = DialogResult.Cancel };
-      var botoes = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-      botoes.Controls.Add(btCancelar);
 
       Controls.Add(grid);
-      Controls.Add(botoes);
+      Controls.Add(ControlesDeDialogo.BarraDeBotoes(btCancelar));
       AcceptButton = btCancelar;
       CancelButton = btCancelar;
 

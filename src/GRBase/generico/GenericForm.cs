@@ -1,12 +1,28 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Windows.Forms;
 using DataTransfer.DTO;
 using Domain.selectable;
 
 namespace GRBase.generico {
   /// <summary>Base das telas: mensagens, cursor, ciclo AtribuiDataSources / AtribuiDataBindings / AtribuiPermissoes / AplicaModoConsulta.</summary>
-  public class GenericForm : Form, IView {
+  public class GenericForm : Form, IView, System.ComponentModel.INotifyPropertyChanged {
+    public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;
+
+    protected void NotifyPropertyChanged(string propertyName) =>
+      PropertyChanged?.Invoke(this, new System.ComponentModel.PropertyChangedEventArgs(propertyName));
+
+    /// <summary>As mensagens de validação acumuladas pela tela.</summary>
+    protected readonly List<string> mensagens = new List<string>();
+
+    protected bool hasMessages() => mensagens.Count > 0;
+
+    protected void showMessages() {
+      showMessage(string.Join(Environment.NewLine, mensagens));
+      mensagens.Clear();
+    }
+
     private static readonly bool emMono = Type.GetType("Mono.Runtime") != null;
 
     /// <summary>Sob o Mono, um formulário AutoSize cujos painéis são ancorados no topo encolhe para a largura zero;
@@ -109,6 +125,10 @@ namespace GRBase.generico {
       MessageBox.Show(this, mensagem, Text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
     }
 
+    public void showMessage(string mensagem, MessageBoxIcon icone) {
+      MessageBox.Show(this, mensagem, Text, MessageBoxButtons.OK, icone);
+    }
+
     public void showInfo(string mensagem) {
       MessageBox.Show(this, mensagem, Text, MessageBoxButtons.OK, MessageBoxIcon.Information);
     }
@@ -132,6 +152,25 @@ namespace GRBase.generico {
     public List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList itens, List<int> idsSelecionados) {
       using (var form = new selecao.FSelecionaMultiplosItens(titulo, itens, idsSelecionados))
         return form.ShowDialog(this) == DialogResult.OK ? form.IdsSelecionados : null;
+    }
+
+    public ExtendedSelectableItem SelecionaItem(string titulo, ExtendedSelectableList itens) {
+      using (var form = new selecao.FSelecionaMultiplosItens(titulo, itens, new List<int>()))
+        return form.ShowDialog(this) == DialogResult.OK && form.IdsSelecionados.Count == 1
+                 ? itens.First(i => i.Id == form.IdsSelecionados[0]) : null;
+    }
+
+    public EmpresaDTO SelecionaEmpresa() {
+      using (var form = new selecao.Views.SelecaoDeEmpresaView())
+        return form.ShowDialog(this) == DialogResult.OK ? form.EmpresaSelecionada : null;
+    }
+
+    /// <summary>Ordena as linhas de uma grade ligada a uma lista de <typeparamref name="T"/> pela propriedade.</summary>
+    protected void SortGrid<T>(DataGridView grid, string nomeDaPropriedade) {
+      if (!(grid.DataSource is IEnumerable<T> fonte)) return;
+      var propriedade = typeof(T).GetProperty(nomeDaPropriedade);
+      if (propriedade == null) return;
+      grid.DataSource = new System.ComponentModel.BindingList<T>(fonte.OrderBy(i => propriedade.GetValue(i)).ToList());
     }
 
     public bool EditaPeriodo(BasicPeriodoDTO periodo) {

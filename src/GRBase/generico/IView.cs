@@ -17,6 +17,8 @@ namespace GRBase.generico {
     List<EmpresaDTO> SelecionaEmpresas(List<EmpresaDTO> empresas, List<int> idsSelecionados);
     List<int> SelecionaMultiplosItens(string titulo, ExtendedSelectableList itens, List<int> idsSelecionados);
     bool EditaPeriodo(BasicPeriodoDTO periodo);
+    ExtendedSelectableItem SelecionaItem(string titulo, ExtendedSelectableList itens);
+    EmpresaDTO SelecionaEmpresa();
     DateTime? EditaData(DateTime data, DateTime? dataMinima, DateTime? dataMaxima);
     void ApresentaHistoricoDeTransacoes(string objeto, int idObjeto, string titulo);
     void ConsultaDocumentosVinculados(string titulo, string tipoDeDocumento, int idDocumento);

@@ -35,17 +35,10 @@ namespace GRBase.selecao {
         Dock = DockStyle.Top, Text = "(Selecionar tudo)",
         Checked = this.empresas.Count > 0 && this.empresas.All(e => ids.Contains(e.Id))
       };
-      btOk = new Button { Text = "OK" };
-      btCancelar = new Button { Text = "Cancelar", DialogResult = DialogResult.Cancel };
-      var botoes = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-      botoes.Controls.Add(btCancelar);
-      botoes.Controls.Add(btOk);
 
       Controls.Add(lista);
       Controls.Add(cbTudo);
-      Controls.Add(botoes);
-      AcceptButton = btOk;
-      CancelButton = btCancelar;
+      ControlesDeDialogo.PoeOkCancelar(this, out btOk, out btCancelar);
 
       cbTudo.CheckedChanged += cbTudo_CheckedChanged;
       btOk.Click += btOk_Click;

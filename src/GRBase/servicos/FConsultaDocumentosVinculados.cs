@@ -7,6 +7,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DataTransfer.DTO;
 using GRBase.generico;
+using GRBase.selecao;
 using WebserviceClients.Rest;
 
 namespace GRBase.servicos {
@@ -28,27 +29,14 @@ namespace GRBase.servicos {
       ClientSize = new Size(640, 360);
       MinimizeBox = false;
 
-      grid = new DataGridView {
-        Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, AllowUserToDeleteRows = false,
-        AllowUserToResizeRows = false, RowHeadersVisible = false, MultiSelect = false,
-        SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
-      };
-      grid.Columns.Add("Descricao", "Descrição");
-      grid.Columns.Add("NomeDoArquivo", "Arquivo");
-      grid.Columns.Add("DataDeInclusao", "Data de inclusão");
-      grid.Columns["Descricao"].FillWeight = 45;
-      grid.Columns["NomeDoArquivo"].FillWeight = 35;
-      grid.Columns["DataDeInclusao"].FillWeight = 20;
+      grid = ControlesDeDialogo.GradeSomenteLeitura(
+        ("Descricao", "Descrição", 45), ("NomeDoArquivo", "Arquivo", 35), ("DataDeInclusao", "Data de inclusão", 20));
       btAbrir = new Button { Text = "Abrir" };
       btExcluir = new Button { Text = "Excluir" };
       btCancelar = new Button { Text = "Fechar", DialogResult = DialogResult.Cancel };
-      var botoes = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-      botoes.Controls.Add(btCancelar);
-      botoes.Controls.Add(btExcluir);
-      botoes.Controls.Add(btAbrir);
 
       Controls.Add(grid);
-      Controls.Add(botoes);
+      Controls.Add(ControlesDeDialogo.BarraDeBotoes(btCancelar, btExcluir, btAbrir));
       AcceptButton = btAbrir;
       CancelButton = btCancelar;
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Dynamic;
 using System.Runtime.CompilerServices;
@@ -19,6 +20,15 @@ namespace GRBase.viewModel {
     protected void NotifyPropertyChanged(string propertyName) => notify(propertyName);
 
     protected void OnPropertyChanged([CallerMemberName] string propertyName = null) => notify(propertyName);
+
+    protected void Changed([CallerMemberName] string propertyName = null) => notify(propertyName);
+
+    protected void RaisePropertyChanged(string propertyName) => notify(propertyName);
+
+    /// <summary>Os erros de validação por propriedade.</summary>
+    protected readonly Dictionary<string, List<string>> errors = new Dictionary<string, List<string>>();
+
+    public bool HasErrors => errors.Count > 0;
 
     public void NotifyAll() => notify(string.Empty);
 

@@ -29,5 +29,12 @@ namespace QuateVel.Properties {
     internal static Bitmap page_white_stack => imagem();
     internal static Bitmap page_white_text => imagem();
     internal static Bitmap preferences_system => imagem();
+    internal static Bitmap arrow_up_bold => imagem();
+    internal static Bitmap arrow_down_bold => imagem();
+    internal static Bitmap disk => imagem();
+    internal static Bitmap receipt_text => imagem();
+    internal static Bitmap receipts_text => imagem();
+    internal static Bitmap date_delete => imagem();
+    internal static Bitmap bullet_branco => imagem();
   }
 }

@@ -1,9 +1,9 @@
 using Constants.VO;
 using DataTransfer.DTO;
 using Facilities.classes;
-using Facilities.Caches.Cache;
-using IxsaVan.facilities;
-using IxsaVan.viewModel;
+using static Facilities.Caches.Cache;
+using GRBase.facilities;
+using GRBase.viewModel;
 using QuateVel.Interfaces;
 using QuateVel.Model.Aplicacao;
 using Infra.Email;
@@ -267,7 +267,7 @@ namespace QuateVel.ViewModels
                     {
                         var codigoCidade = nota.ChaveDeAcesso.Substring(18, 3).RemoveZerosAEsquerda();
 
-                        var pdf = CalveRen.Gif.NFSeGifService.ObtemNotaEmPdf(this.Empresa, nota.NumeroDaNota, codigoCidade);
+                        var pdf = GRNFSe.Gif.NFSeGifService.ObtemNotaEmPdf(this.Empresa, nota.NumeroDaNota, codigoCidade);
                         var fileFullName = Path.GetTempPath() + FileNameFacilities.FileNameFromCurrentDateTime() + ".pdf";
 
                         File.WriteAllBytes(fileFullName, Convert.FromBase64String(pdf));

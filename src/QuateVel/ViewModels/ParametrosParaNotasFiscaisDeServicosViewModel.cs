@@ -4,7 +4,7 @@ using System.Linq;
 using Constants.VO;
 using DataTransfer.DTO;
 using Facilities.Caches;
-using Facilities.Caches.Cache;
+using static Facilities.Caches.Cache;
 using GRBase.viewModel;
 using QuateVel.Interfaces;
 using Infra.Type;

@@ -336,6 +336,17 @@ namespace WebserviceClients.Services {
       });
     }
 
+    /// <summary>Os serviços a faturar pedidos, na ordem dos ids, com os totais das notas fiscais de entrada válidas.</summary>
+    public static List<FaturavelDTO> ListaFaturaveisIdentificados(string sessionId, List<int> idsFaturaveis) => executa(() =>
+      (idsFaturaveis ?? new List<int>()).Distinct().OrderBy(id => id).Select(id => {
+        var f = RotasDeFaturaveis.Busca(id);
+        var validas = f.NotasFiscaisDeEntrada.Where(n => !n.Cancelada).ToList();
+        var dto = faturavel(f);
+        dto.ValorNFsFornecedores = validas.Sum(n => n.ValorPecas + n.ValorServicos);
+        dto.ValorRetencoes = validas.Sum(n => n.ValorRetencoes);
+        return dto;
+      }).ToList());
+
     private static T executa<T>(Func<T> operacao) {
       lock (Banco.Trava) return Banco.Copia<T>(operacao());
     }

@@ -26,6 +26,19 @@ namespace WebserviceClients.Servidor {
     public static List<ParametroDeSistemaDTO> Parametros;
     public static List<FaturavelGravado> Faturaveis;
     public static List<RequisitosParaFaturamentoDTO> RequisitosParaFaturamento;
+    public static List<NotaFiscalDeServicosDTO> NotasFiscaisDeServicos;
+    public static List<FaturaGravada> Faturas;
+    public static List<LoteDeRPSDTO> LotesDeRPS;
+    public static List<MunicipioDTO> Municipios;
+    public static List<ServicoISSDTO> ServicosISS;
+    public static List<ImpostoDTO> Impostos;
+    public static List<CfopDTO> Cfops;
+    public static List<ModeloDeDocumentoDTO> ModelosDeDocumentos;
+    public static List<ModeloDeEmailDTO> ModelosDeEmail;
+    public static List<ContaDeEmailDTO> ContasDeEmail;
+    public static List<OrigemDeIntegracaoDTO> OrigensDeIntegracao;
+    public static List<AnoAgricolaDTO> AnosAgricolas;
+    public static List<ContaCorrenteGravada> ContasCorrentes;
 
     static Banco() {
       Reinicia();
@@ -48,6 +61,20 @@ namespace WebserviceClients.Servidor {
         Faturaveis = Carrega<List<FaturavelGravado>>("faturaveis");
         foreach (var f in Faturaveis) f.TimeStamp = NovoTimeStamp();
         RequisitosParaFaturamento = Carrega<List<RequisitosParaFaturamentoDTO>>("requisitos");
+        NotasFiscaisDeServicos = Carrega<List<NotaFiscalDeServicosDTO>>("notasFiscaisDeServicos");
+        foreach (var n in NotasFiscaisDeServicos) n.TimeStamp = NovoTimeStamp();
+        LotesDeRPS = RotasDeNotasFiscais.LotesDasNotasCarregadas(NotasFiscaisDeServicos);
+        Faturas = Carrega<List<FaturaGravada>>("faturas");
+        Municipios = Carrega<List<MunicipioDTO>>("municipios");
+        ServicosISS = Carrega<List<ServicoISSDTO>>("servicosISS");
+        Impostos = Carrega<List<ImpostoDTO>>("impostos");
+        Cfops = Carrega<List<CfopDTO>>("cfops");
+        ModelosDeDocumentos = Carrega<List<ModeloDeDocumentoDTO>>("modelosDeDocumentos");
+        ModelosDeEmail = Carrega<List<ModeloDeEmailDTO>>("modelosDeEmail");
+        ContasDeEmail = Carrega<List<ContaDeEmailDTO>>("contasDeEmail");
+        OrigensDeIntegracao = Carrega<List<OrigemDeIntegracaoDTO>>("origensDeIntegracao");
+        AnosAgricolas = Carrega<List<AnoAgricolaDTO>>("anosAgricolas");
+        ContasCorrentes = Carrega<List<ContaCorrenteGravada>>("contasCorrentes");
       }
     }
 

@@ -12,6 +12,7 @@ namespace WebserviceClients.Servidor {
       RotasDeCadastros.Registra();
       RotasDeContratos.Registra();
       RotasDeFaturaveis.Registra();
+      RotasDeNotasFiscais.Registra();
     }
 
     public static void Get(string rota, Func<object[], object> operacao) => gets[rota] = operacao;

@@ -1,5 +1,5 @@
 using DataTransfer.DTO;
-using DataTransfer.DTO.NotaFiscalDeServicosDTO;
+using static DataTransfer.DTO.NotaFiscalDeServicosDTO;
 using GRBase.Interfaces;
 using GRBase.viewModel;
 using Presentation.Infra.Collections;

@@ -1,0 +1,5 @@
+namespace DataTransfer.DTO {
+  public class EnderecoDTO {
+    public int IdMunicipio { get; set; }
+  }
+}
