@@ -46,10 +46,14 @@ namespace Infra.Type {
       if (raise) ResetBindings();
     }
 
-    /// <summary>Mantém as linhas que contêm o texto em alguma coluna; as últimas <paramref name="itensIgnoradosNoFinal"/> ficam sempre.</summary>
+    /// <summary>Mantém as linhas que contêm o texto em alguma coluna; as últimas <paramref name="itensIgnoradosNoFinal"/> ficam sempre
+    /// (sem indicação, as linhas finais de outro tipo, os totais, como na ordenação).</summary>
     public void Search(string texto, int itensIgnoradosNoFinal = 0) {
       if (semBusca == null) semBusca = this.ToList();
       var todos = semBusca;
+      if (itensIgnoradosNoFinal == 0 && todos.Count > 0 && todos[0] != null)
+        while (itensIgnoradosNoFinal < todos.Count && todos[todos.Count - 1 - itensIgnoradosNoFinal] is T fim && fim.GetType() != todos[0].GetType())
+          itensIgnoradosNoFinal++;
       var corpo = todos.Take(todos.Count - itensIgnoradosNoFinal);
       if (!string.IsNullOrWhiteSpace(texto)) corpo = corpo.Where(i => contem(i, texto.Trim())).ToList();
       var raise = RaiseListChangedEvents;

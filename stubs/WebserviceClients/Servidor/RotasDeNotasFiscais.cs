@@ -1,5 +1,6 @@
 // Stand-in for the GR application server: the service-invoice (nota fiscal de serviços, NFS-e/RPS) routes of
-// ServicosAPI, the e-mail model and account routes of AdministracaoAPI, and the registers that the NFS-e screens' caches
+// ServicosAPI, the e-mail model and account routes of AdministracaoAPI (the models are saved there too, as are the
+// discrimination models), and the registers that the NFS-e screens' caches
 // read (municipalities, ISS services, document models, e-mail accounts, CFOPs, integration origins, agricultural years).
 // The rules over the stored notes that Services.Servicos shares live here too.
 using System;
@@ -35,7 +36,10 @@ namespace WebserviceClients.Servidor {
       Rotas.Get("ServicosAPI/LotesDeRPS", a => lotesDaEmpresa(Convert.ToInt32(a[0])));
       Rotas.Get("AdministracaoAPI/ModelosDeEmail/Modelo", a =>
         Banco.ModelosDeEmail.FirstOrDefault(m => m.Tipo == (string)a[0] && m.IdEmpresa == Convert.ToInt32(a[1])));
+      Rotas.Post<ModeloDeEmailDTO>("AdministracaoAPI/ModelosDeEmail/Salva", salvaModeloDeEmail);
       Rotas.Get("AdministracaoAPI/ContaDeEmail", a => Banco.ContasDeEmail.FirstOrDefault(c => c.Id == Convert.ToInt32(a[0])));
+      Rotas.Post<ModeloDeDocumentoDTO>("AdministracaoAPI/ModelosDeDocumentos/Salva", salvaModeloDeDocumento);
+      Rotas.Post<int>("AdministracaoAPI/ModelosDeDocumentos/Exclui", excluiModeloDeDocumento);
 
       Rotas.Get("CadastrosAPI/Municipios", _ => Banco.Municipios);
       Rotas.Get("CadastrosAPI/ServicosISS", _ => Banco.ServicosISS);
@@ -45,6 +49,69 @@ namespace WebserviceClients.Servidor {
       Rotas.Get("IntegracaoAPI/OrigensDeIntegracao", _ => Banco.OrigensDeIntegracao);
       Rotas.Get("CadastrosAPI/AnosAgricolas", _ => Banco.AnosAgricolas);
     }
+
+    #region Modelos de discriminação e de e-mail
+
+    private const string ObjetoModeloDeDocumento = "MODELOS DE DOCUMENTOS";
+    private const string ObjetoModeloDeEmail = "MODELOS DE E-MAIL";
+
+    /// <summary>Inclui (Id 0) ou altera um modelo de documento; o nome é único no tipo. Devolve o id.</summary>
+    private static object salvaModeloDeDocumento(ModeloDeDocumentoDTO modelo) {
+      modelo = modelo ?? throw new Exception("Informe o modelo!");
+      if (string.IsNullOrWhiteSpace(modelo.TipoDeDocumento)) throw new Exception("Informe o tipo de documento do modelo!");
+      if (string.IsNullOrWhiteSpace(modelo.Nome)) throw new Exception("Informe o nome do modelo!");
+      if (string.IsNullOrWhiteSpace(modelo.Texto)) throw new Exception("Informe o texto do modelo!");
+      modelo.TipoDeDocumento = modelo.TipoDeDocumento.Trim();
+      modelo.Nome = modelo.Nome.Trim();
+      if (Banco.ModelosDeDocumentos.Any(m => m.Id != modelo.Id && string.Equals(m.TipoDeDocumento, modelo.TipoDeDocumento, StringComparison.OrdinalIgnoreCase) &&
+                                             string.Equals(m.Nome?.Trim(), modelo.Nome, StringComparison.CurrentCultureIgnoreCase)))
+        throw new Exception("Já existe um modelo com este nome!");
+      if (modelo.Id == 0) {
+        modelo.Id = Banco.NovoId(Banco.ModelosDeDocumentos, m => m.Id);
+        Banco.ModelosDeDocumentos.Add(modelo);
+        Banco.RegistraTransacao(ObjetoModeloDeDocumento, modelo.Id, "Inclusão", $"Inclusão do modelo {modelo.Nome} ({modelo.TipoDeDocumento})");
+      } else {
+        var gravado = Banco.ModelosDeDocumentos.FirstOrDefault(m => m.Id == modelo.Id) ?? throw new Exception($"Modelo {modelo.Id} não encontrado!");
+        Banco.ModelosDeDocumentos[Banco.ModelosDeDocumentos.IndexOf(gravado)] = modelo;
+        Banco.RegistraTransacao(ObjetoModeloDeDocumento, modelo.Id, "Alteração", $"Alteração do modelo {modelo.Nome} ({modelo.TipoDeDocumento})");
+      }
+      return modelo.Id;
+    }
+
+    private static object excluiModeloDeDocumento(int id) {
+      var modelo = Banco.ModelosDeDocumentos.FirstOrDefault(m => m.Id == id) ?? throw new Exception($"Modelo {id} não encontrado!");
+      Banco.ModelosDeDocumentos.Remove(modelo);
+      Banco.RegistraTransacao(ObjetoModeloDeDocumento, id, "Exclusão", $"Exclusão do modelo {modelo.Nome} ({modelo.TipoDeDocumento})");
+      return null;
+    }
+
+    /// <summary>Grava o modelo de e-mail da empresa para o tipo (um por empresa e tipo): inclui com id novo ou altera o existente.
+    /// Devolve o id.</summary>
+    private static object salvaModeloDeEmail(ModeloDeEmailDTO modelo) {
+      modelo = modelo ?? throw new Exception("Informe o modelo de e-mail!");
+      if (string.IsNullOrWhiteSpace(modelo.Tipo)) throw new Exception("Informe o tipo do modelo de e-mail!");
+      var empresa = Banco.Empresas.FirstOrDefault(e => e.Id == modelo.IdEmpresa) ?? throw new Exception("Empresa do modelo de e-mail não encontrada!");
+      if (Banco.ContasDeEmail.All(c => c.Id != modelo.IdConta)) throw new Exception("Informe a conta de e-mail!");
+      if (string.IsNullOrWhiteSpace(modelo.Assunto)) throw new Exception("Informe o assunto do e-mail!");
+      if (string.IsNullOrWhiteSpace(modelo.Texto)) throw new Exception("Informe o texto do e-mail!");
+      var gravado = modelo.Id > 0
+        ? Banco.ModelosDeEmail.FirstOrDefault(m => m.Id == modelo.Id) ?? throw new Exception($"Modelo de e-mail {modelo.Id} não encontrado!")
+        : Banco.ModelosDeEmail.FirstOrDefault(m => m.Tipo == modelo.Tipo && m.IdEmpresa == modelo.IdEmpresa);
+      if (gravado != null && (gravado.Tipo != modelo.Tipo || gravado.IdEmpresa != modelo.IdEmpresa))
+        throw new Exception("A empresa e o tipo de um modelo de e-mail gravado não podem ser alterados!");
+      if (gravado == null) {
+        modelo.Id = Banco.NovoId(Banco.ModelosDeEmail, m => m.Id);
+        Banco.ModelosDeEmail.Add(modelo);
+      } else {
+        modelo.Id = gravado.Id;
+        Banco.ModelosDeEmail[Banco.ModelosDeEmail.IndexOf(gravado)] = modelo;
+      }
+      Banco.RegistraTransacao(ObjetoModeloDeEmail, modelo.Id, gravado == null ? "Inclusão" : "Alteração",
+                              $"Modelo de e-mail \"{modelo.Tipo}\" de {empresa.Nome}: assunto \"{modelo.Assunto}\"");
+      return modelo.Id;
+    }
+
+    #endregion
 
     internal static NotaFiscalDeServicosDTO Busca(int id) =>
       Banco.NotasFiscaisDeServicos.FirstOrDefault(n => n.Id == id) ?? throw new Exception($"Nota fiscal de serviços {id} não encontrada!");

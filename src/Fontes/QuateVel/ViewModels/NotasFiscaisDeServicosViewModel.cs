@@ -717,7 +717,7 @@ namespace QuateVel.ViewModels {
                 string cfop = GetCFOP(notaSelecionada);
                 var nomeBase = String.IsNullOrEmpty(cfop) ? "{0} - {1}{2}" : "{0} - {1} - {2}";
                 string nomeArquivo = String.Format(nomeBase, notaSelecionada.NumeroDaNota, notaSelecionada.NomeDoCliente, cfop);
-                nomeArquivo = path + "\\" + exp.Replace(nomeArquivo, "") + ".pdf";
+                nomeArquivo = Path.Combine(path, exp.Replace(nomeArquivo, "") + ".pdf");
                 string base64 = NFSeGifService.ObtemNotaEmPdf(Empresa,notaSelecionada.NumeroDaNota,notaSelecionada.Serie);
                 File.WriteAllBytes(nomeArquivo, Convert.FromBase64String(base64));
             }

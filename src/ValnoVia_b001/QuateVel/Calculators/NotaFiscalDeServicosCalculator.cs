@@ -37,13 +37,13 @@ namespace QuateVel.Calculators
                 if (!nota.ClientePessoaJuridica)
                 {
                     imposto.BaseDeCalculoDaRetencao = 0;
-                    return;
+                    continue;
                 }
 
                 if (!isTributado)
                 {
                     imposto.BaseDeCalculoDaRetencao = 0;
-                    return;
+                    continue;
                 }
 
                 if (imposto.NomeDoImposto == "ISS")

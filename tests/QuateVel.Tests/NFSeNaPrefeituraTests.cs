@@ -1,0 +1,480 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Threading;
+using System.Windows.Forms;
+using Constants;
+using DataTransfer.DTO;
+using Facilities.classes;
+using GRBase.contabil.Views;
+using GRBase.financeiro.Views;
+using QuateVel.ViewModels;
+using QuateVel.Views;
+using WebserviceClients.Servidor;
+using WebserviceClients.Services;
+using Xunit;
+
+namespace QuateVel.Tests {
+  /// <summary>"Notas fiscais de serviços" diante da prefeitura: transmissão dos RPS em cada plataforma, lotes e mensagens de
+  /// retorno, visualização e cancelamento da NFS-e, PDFs numa pasta, envio por e-mail, contabilização e remessa bancária.</summary>
+  public class NFSeNaPrefeituraTests : IDisposable {
+    private readonly FPrincipal principal = Tela.AbrePrograma();
+    private NotasFiscaisDeServicosView tela;
+
+    public void Dispose() => principal.Close();
+
+    private void abreTela() => tela = principal.AbreTela<NotasFiscaisDeServicosView>("Notas fiscais de serviços");
+
+    private DataGridView grid => tela.Campo<DataGridView>("grid");
+
+    private NotasFiscaisDeServicosViewModel.NotaVM[] linhas =>
+      grid.Rows.Cast<DataGridViewRow>().Select(r => (NotasFiscaisDeServicosViewModel.NotaVM)r.DataBoundItem).ToArray();
+
+    private NotasFiscaisDeServicosViewModel.NotaVM linha(int idNota) => linhas.Single(l => l.Nota?.Id == idNota);
+
+    private static NotaFiscalDeServicosDTO gravada(int idNota) => Banco.NotasFiscaisDeServicos.Single(n => n.Id == idNota);
+
+    private void clica(string nome) => tela.Campo<ToolStripItem>(nome).PerformClick();
+
+    /// <summary>Clica na árvore o mês de emissão das notas (Notas emitidas › empresa › ano › mês) e as seleciona na grade.</summary>
+    private void seleciona(params int[] idsNotas) {
+      var nota = gravada(idsNotas[0]);
+      var arvore = tela.Campo<TreeView>("treeView");
+      var empresa = arvore.Nodes[0].Nodes.Cast<TreeNode>().Single(n => (int)n.Tag == nota.IdEmpresa);
+      var ano = empresa.Nodes.Cast<TreeNode>().Single(n => (int)n.Tag == nota.DataDeEmissao.Year);
+      arvore.SelectedNode = ano.Nodes.Cast<TreeNode>().Single(n => (int)n.Tag == nota.DataDeEmissao.Month);
+      DataGridFacilities.SelectRows(grid, linhas.Select((l, i) => (l, i)).Where(x => idsNotas.Contains(x.l.Nota?.Id ?? 0)).Select(x => x.i));
+    }
+
+    /// <summary>Responde as próximas caixas de mensagem, uma resposta para cada, na ordem, e guarda os textos.</summary>
+    private static void respondeMensagens(List<string> textos, params DialogResult[] respostas) => respondeMensagens(textos, respostas, 0, null);
+
+    private static void respondeMensagens(List<string> textos, DialogResult[] respostas, int indice, Form anterior) {
+      if (indice >= respostas.Length) return;
+      Tela.QuandoAbrir<Form>(f => {
+        textos.Add(f.Campo<string>("msgbox_text"));
+        respondeMensagens(textos, respostas, indice + 1, f);
+        f.DialogResult = respostas[indice];
+      }, f => f.GetType().Name == "MessageBoxForm" && f != anterior);
+    }
+
+    /// <summary>Responde a próxima janela de escolha de pasta: a pasta indicada e o OK da própria janela.</summary>
+    private static void escolhePasta(FolderBrowserDialog dialogo, string pasta) {
+      Tela.QuandoAbrir<Form>(f => {
+        dialogo.SelectedPath = pasta;
+        botoes(f).First(b => b.Text == "OK").PerformClick();
+      }, f => f.GetType().Name == "DialogForm");
+    }
+
+    private static IEnumerable<Button> botoes(Control c) =>
+      c.Controls.Cast<Control>().SelectMany(x => (x is Button b ? new[] { b } : new Button[0]).Concat(botoes(x)));
+
+    private static string pastaNova() {
+      var pasta = Path.Combine(Path.GetTempPath(), "nfse-" + Guid.NewGuid().ToString("N"));
+      Directory.CreateDirectory(pasta);
+      return pasta;
+    }
+
+    /// <summary>Um RPS novo da empresa, incluído pelo servidor como os gerados da fila: a cópia de uma nota dela, sem a NFS-e.</summary>
+    private static int novoRps(int idEmpresa) {
+      var copia = Banco.Copia<NotaFiscalDeServicosDTO>(Banco.NotasFiscaisDeServicos.First(n => n.IdEmpresa == idEmpresa));
+      copia.Id = 0;
+      Servicos.IncluiRPSs(Login.SessionId, new List<NotaFiscalDeServicosDTO> { copia });
+      return Banco.NotasFiscaisDeServicos.Max(n => n.Id);
+    }
+
+    [Fact]
+    public void TransmitirConverteOsRpsEmNFSeEmCadaPlataforma() {
+      var envios = new[] {
+        (plataforma: "Curitiba", empresa: 1, notas: new[] { 5, 6 }),
+        (plataforma: "Elotech", empresa: 4, notas: new[] { novoRps(4) }),
+        (plataforma: "Gif", empresa: 5, notas: new[] { 11 }),
+        (plataforma: "Ipm", empresa: 6, notas: new[] { novoRps(6) }),
+        (plataforma: "Sonner", empresa: 7, notas: new[] { 13 }),
+        (plataforma: "Betha", empresa: 8, notas: new[] { novoRps(8) })
+      };
+      abreTela();
+      foreach (var (plataforma, empresa, notas) in envios) {
+        var ultimaNFSe = Banco.NotasFiscaisDeServicos.Where(n => n.IdEmpresa == empresa).Max(n => n.NumeroDaNota);
+        var lotesAntes = Banco.LotesDeRPS.Count(l => l.IdEmpresa == empresa);
+        var mensagens = new List<string>();
+        seleciona(notas);
+        respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK);
+        clica("btTransmitir");
+
+        Assert.True(new[] { "Confirma envio do lote?", "Lote enviado e processado com sucesso!" }.SequenceEqual(mensagens), plataforma + ": " + string.Join(" | ", mensagens));
+        var emitidas = notas.Select(gravada).ToList();
+        Assert.Equal(Enumerable.Range(ultimaNFSe + 1, notas.Length), emitidas.Select(n => n.NumeroDaNota));
+        Assert.All(emitidas, n => Assert.False(string.IsNullOrWhiteSpace(n.CodigoDeVerificacao), plataforma));
+        Assert.All(emitidas, n => Assert.Equal((n.NumeroDaNota, n.CodigoDeVerificacao, n.NumeroDoLoteDeRPS), (linha(n.Id).NumeroDaNota.Value, linha(n.Id).CodigoDeVerificacao, linha(n.Id).NumeroDoLoteDeRPS)));
+        if (plataforma == "Ipm") {
+          Assert.Equal(lotesAntes, Banco.LotesDeRPS.Count(l => l.IdEmpresa == empresa));
+          Assert.All(emitidas, n => Assert.Null(n.NumeroDoLoteDeRPS));
+          continue;
+        }
+        var lote = Banco.LotesDeRPS.Single(l => l.IdEmpresa == empresa && l.Notas.Select(n => n.Id).OrderBy(i => i).SequenceEqual(notas));
+        Assert.Equal((SituacaoNFSeEnum.ProcessadoComSucesso, lotesAntes + 1), (lote.Situacao, Banco.LotesDeRPS.Count(l => l.IdEmpresa == empresa)));
+        Assert.False(string.IsNullOrEmpty(lote.Protocolo), plataforma);
+        Assert.All(emitidas, n => Assert.Equal((lote.NumeroDoLote, SituacaoNFSeEnum.ProcessadoComSucesso), (n.NumeroDoLoteDeRPS.Value, n.SituacaoDoLoteDeRPS)));
+        if (plataforma == "Gif") Assert.All(emitidas, n => Assert.Equal(44, n.ChaveDeAcesso.Length));
+      }
+
+      var recusa = new List<string>();
+      seleciona(5);
+      respondeMensagens(recusa, DialogResult.OK);
+      clica("btTransmitir");
+      Assert.Equal("Entre as notas selecionadas há uma ou mais que já foram transmitidas!", recusa.Single());
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void LoteRecusadoMostraAsMensagensDeRetornoEPodeSerReenviado() {
+      var documento = gravada(8).CnpjDoCliente;
+      gravada(8).CnpjDoCliente = "";
+      abreTela();
+      var mensagens = new List<string>();
+      seleciona(8);
+      respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK);
+      clica("btTransmitir");
+      Assert.Equal("Lote enviado e processado com erro!", mensagens.Last());
+      Assert.Equal((0, SituacaoNFSeEnum.ProcessadoComErro), (gravada(8).NumeroDaNota, gravada(8).SituacaoDoLoteDeRPS));
+      Assert.Equal(((int?)null, (int?)2), (linha(8).NumeroDaNota, linha(8).NumeroDoLoteDeRPS));
+      Assert.True(tela.Campo<ToolStripButton>("btConsultarLotesDeRPS").Available);
+
+      string[] lotes = null;
+      List<MensagemDeRetornoNfeDTO> retorno = null;
+      Tela.QuandoAbrir<FListaLotesDeRPS>(f => {
+        lotes = f.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().Select(r => (FListaLotesDeRPS.LoteVM)r.DataBoundItem)
+                 .Select(l => $"{l.NumeroDoLote}|{l.NumerosDosRPS}|{l.NumerosDasNotas}|{l.DescricaoDaSituacao}").ToArray();
+        Tela.QuandoAbrir<FListaMensagensDeLoteDeRPS>(m => {
+          retorno = m.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().Select(r => (MensagemDeRetornoNfeDTO)r.DataBoundItem).ToList();
+          m.Campo<Button>("btFechar").PerformClick();
+        });
+        f.Campo<ToolStripButton>("btMensagens").PerformClick();
+        f.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("btConsultarLotesDeRPS");
+      Assert.Equal(new[] { "2|2||Processado com erro", "1|1|88|Processado com sucesso" }, lotes);
+      var erro = retorno.Single();
+      Assert.Equal("E55", erro.Codigo);
+      Assert.Contains("COOPERATIVA VALE DO IGUACU", erro.Mensagem);
+      Assert.False(string.IsNullOrWhiteSpace(erro.Correcao));
+
+      gravada(8).CnpjDoCliente = documento;
+      mensagens.Clear();
+      seleciona(8);
+      respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK);
+      clica("btTransmitir");
+      Assert.Equal("Lote enviado e processado com sucesso!", mensagens.Last());
+      Assert.Equal((89, 3), (linha(8).NumeroDaNota.Value, linha(8).NumeroDoLoteDeRPS.Value));
+      Assert.Equal(SituacaoNFSeEnum.ProcessadoComSucesso, gravada(8).SituacaoDoLoteDeRPS);
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void VisualizarMostraANFSeComOEnderecoDeValidacaoERecusaORpsNaoConvertido() {
+      abreTela();
+      var mensagens = new List<string>();
+      seleciona(6);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("btVisualizar");
+      Assert.Equal("RPS ainda não convertido em NFSe!", mensagens.Single());
+
+      var campos = new Dictionary<string, string>();
+      seleciona(4);
+      Tela.QuandoAbrir<ConsultaNotaFiscalDeServicosView>(f => {
+        foreach (var nome in new[] { "tbCodigoDeVerificacao", "tbTomador", "tbSituacao", "tbUrl", "tbDestinatarios" })
+          campos[nome] = f.Campo<TextBox>(nome).Text;
+        f.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("btVisualizar");
+      var nota = gravada(4);
+      Assert.Equal(nota.CodigoDeVerificacao, campos["tbCodigoDeVerificacao"]);
+      Assert.Equal("TRANSPORTADORA RIO NEGRO S/A", campos["tbTomador"]);
+      Assert.Equal("Emitida", campos["tbSituacao"]);
+      Assert.Equal($"http://localhost/nfse?doc={nota.CnpjDaEmpresaApenasNumeros}&num=1302&cod={nota.CodigoDeVerificacao}", campos["tbUrl"]);
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void CancelarNotaNaPrefeituraEComJustificativaNoIpm() {
+      abreTela();
+      var mensagens = new List<string>();
+      seleciona(4);
+      var totalAntes = linhas.Last().ValorTotalBruto;
+      respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK);
+      clica("mnCancelarNota");
+      Assert.Equal(new[] {
+        "Ao confirmar o cancelamento, a fatura e respectivas contas a receber relacionadas a esta nota serão excluídas do sistema. Confirma?",
+        "Nota cancelada com sucesso!" }, mensagens);
+      Assert.Equal((DateTime.Today, SituacaoNFSeEnum.ProcessandoCancelamento), (gravada(4).DataDoCancelamento.Value, gravada(4).SituacaoDoLoteDeRPS));
+      Assert.Equal(DateTime.Today, linha(4).DataDoCancelamento);
+      Assert.Equal(totalAntes - gravada(4).ValorTotalDosServicos, linhas.Last().ValorTotalBruto);
+
+      const string justificativa = "Serviço faturado em duplicidade";
+      string caracteres = null;
+      mensagens.Clear();
+      seleciona(12);
+      respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK);
+      Tela.QuandoAbrir<JustificativaDeCancelamentoDeNFSeView>(f => {
+        f.Campo<TextBox>("tbJustificativa").Digita("  " + justificativa + " ");
+        caracteres = f.Campo<Label>("lbNumeroDeCaracteres").Text;
+        f.Campo<Button>("btOk").PerformClick();
+      });
+      clica("mnCancelarNota");
+      Assert.Equal("Nota cancelada com sucesso!", mensagens.Last());
+      Assert.Equal(justificativa.Length.ToString(), caracteres);
+      Assert.Equal(DateTime.Today, gravada(12).DataDoCancelamento);
+      Assert.Equal(DateTime.Today, linha(12).DataDoCancelamento);
+      Assert.Contains(Banco.Transacoes, t => t.IdObjeto == 12 && t.Operacao == "Cancelamento" && t.Descricao.Contains(justificativa));
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void SalvarNotasEmPdfGravaANotaDoGifNaPastaEscolhida() {
+      Servicos.FaturaNotaFiscalDeServicos(Login.SessionId, new List<int> { 10 });
+      abreTela();
+      var mensagens = new List<string>();
+      seleciona(4);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnSalvarNotasEmPdf");
+      Assert.Equal("Operação não disponível para notas fiscais de Curitiba - PR!", mensagens.Single());
+
+      var pasta = pastaNova();
+      mensagens.Clear();
+      seleciona(10);
+      escolhePasta(tela.Campo<FolderBrowserDialog>("folderDialog"), pasta);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnSalvarNotasEmPdf");
+      Assert.Equal("Concluído!", mensagens.Single());
+      var arquivo = Directory.GetFiles(pasta).Single();
+      Assert.Equal("512 - COOPERATIVA VALE DO IGUACU.pdf", Path.GetFileName(arquivo));
+      using (var pdf = PdfSharp.Pdf.IO.PdfReader.Open(arquivo, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+        Assert.Equal("NFS-e 512", pdf.Info.Title);
+      Assert.Equal(pasta, Login.GetPreferencia("NotasFiscaisDeServicosNomeDaPasta"));
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void EnviarPorEmailMandaANotaEmPdfEOsAnexosAoServidorSmtp() {
+      Banco.ModelosDeEmail.Add(new ModeloDeEmailDTO {
+        Id = 2, IdEmpresa = 5, Tipo = "Nota fiscal de serviços", IdConta = 1,
+        Assunto = "Nota fiscal de serviços [NumeroDaNota] - [NomeDaEmpresa]", Texto = "Prezado cliente [NomeDoCliente],\n[LinkConsulta]"
+      });
+      var anexo = Path.Combine(pastaNova(), "condicoes.txt");
+      File.WriteAllText(anexo, "Condições de pagamento");
+      abreTela();
+      using (var caixa = new CaixaDeCorreio()) {
+        var mensagens = new List<string>();
+        seleciona(10);
+        Tela.QuandoAbrir<EnvioDeNotasFiscaisDeServicosPorEmailView>(f => {
+          var clientes = f.Campo<DataGridView>("grid");
+          clientes.CurrentCell = clientes.Rows[0].Cells[0];
+          var emPdf = f.Campo<CheckBox>("ckAnexarNotasEmPdf");
+          emPdf.Checked = emPdf.Visible;
+          foreach (Binding b in emPdf.DataBindings) b.WriteValue();
+          Tela.EscolheArquivo(anexo);
+          f.Campo<Button>("btAnexarArquivos").PerformClick();
+          f.Campo<Button>("btOk").PerformClick();
+        });
+        respondeMensagens(mensagens, DialogResult.OK);
+        clica("btEnviarPorEmail");
+        Assert.Equal("Concluído!", mensagens.Single());
+
+        var enviada = caixa.Mensagens.Single();
+        Assert.Equal(new[] { "nfe@valedoiguacu.coop.br", "contas@valedoiguacu.coop.br" }, enviada.Destinatarios);
+        Assert.Equal("Nota fiscal de serviços 512 - QUATEVEL PONTA GROSSA", enviada.Assunto);
+        var pdf = enviada.Anexos.Single(a => a.nome.EndsWith(".pdf"));
+        using (var documento = PdfSharp.Pdf.IO.PdfReader.Open(new MemoryStream(pdf.conteudo), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+          Assert.Equal("NFS-e 512", documento.Info.Title);
+        Assert.Equal("Condições de pagamento", Encoding.UTF8.GetString(enviada.Anexos.Single(a => a.nome == "condicoes.txt").conteudo).TrimStart('\uFEFF'));
+      }
+      Assert.Equal("True", Login.GetPreferencia("AnexarNotasFiscaisDeServicosEmPdf"));
+      Assert.Contains(Banco.Transacoes, t => t.IdObjeto == 10 && t.Operacao == "Envio por e-mail" && t.Descricao.Contains("condicoes.txt"));
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    /// <summary>O que a tela do lançamento mostra: origem, somente leitura e os valores das partidas.</summary>
+    private static (string origem, bool somenteLeitura, decimal[] valores) lancamento(LancamentoContabilView f) {
+      var partidas = f.Campo<DataGridView>("grid");
+      return (f.Campo<TextBox>("tbOrigem").Text, partidas.ReadOnly && !f.Campo<Button>("btOk").Visible,
+              partidas.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToDecimal(r.Cells["Valor"].Value)).ToArray());
+    }
+
+    [Fact]
+    public void ContabilizacaoDaReceitaSomenteLeituraEDosImpostos() {
+      Banco.Usuario.Funcoes.Remove(252);
+      Login.AbreSessao();
+      abreTela();
+      var mensagens = new List<string>();
+      seleciona(11);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnConsultarContabilizacaoDaReceita");
+      Assert.Equal("Documento não contabilizado!", mensagens.Single());
+
+      var nota = gravada(10);
+      (string origem, bool somenteLeitura, decimal[] valores) receita = default, impostos = default;
+      seleciona(10);
+      Tela.QuandoAbrir<LancamentoContabilView>(f => {
+        receita = lancamento(f);
+        f.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("mnConsultarContabilizacaoDaReceita");
+      Assert.Equal(("NotaFiscalDeServicosReceita 10", true), (receita.origem, receita.somenteLeitura));
+      Assert.Equal(new[] { nota.ValorTotalDosServicos }.Concat(nota.Impostos.Where(i => i.ValorRetido > 0).Select(i => i.ValorRetido)), receita.valores);
+
+      Banco.Usuario.Funcoes.Add(252);
+      Login.AbreSessao();
+      seleciona(10);
+      Tela.QuandoAbrir<LancamentoContabilView>(f => {
+        impostos = lancamento(f);
+        f.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("mnConsultarContabilizacaoDosImpostos");
+      Assert.Equal(("NotaFiscalDeServicosImpostos 10", false), (impostos.origem, impostos.somenteLeitura));
+      Assert.Equal(nota.Impostos.Where(i => i.ValorDevido > 0).Select(i => i.ValorDevido), impostos.valores);
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void GerarArquivoDeRemessaComAsContasAReceberDaNota() {
+      gravada(4).DataDeVencimento = DateTime.Today.AddDays(20);
+      Servicos.FaturaNotaFiscalDeServicos(Login.SessionId, new List<int> { 4 });
+      abreTela();
+      var mensagens = new List<string>();
+      seleciona(1);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnGerarArquivoDeRemessa");
+      Assert.Equal("Para esta operação selecione apenas contas a receber ainda não liquidadas!", mensagens.Single());
+
+      var pasta = pastaNova();
+      var conta = Banco.Faturas.Single(f => f.Id == gravada(4).IdFatura).ContasAReceber.Single();
+      string[] documentos = null;
+      mensagens.Clear();
+      seleciona(4);
+      Tela.QuandoAbrir<GeracaoDeArquivoDeRemessaView>(f => {
+        documentos = f.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["Documento"].Value).ToArray();
+        f.Campo<TextBox>("tbPasta").Text = pasta;
+        respondeMensagens(mensagens, DialogResult.OK);
+        f.Campo<Button>("btOk").PerformClick();
+      });
+      clica("mnGerarArquivoDeRemessa");
+      Assert.Equal(new[] { conta.Documento }, documentos);
+      var arquivo = Directory.GetFiles(pasta, "*.rem").Single();
+      Assert.Equal("Arquivo de remessa gerado em " + arquivo, mensagens.Single());
+      var remessa = File.ReadAllLines(arquivo);
+      Assert.Equal(3, remessa.Length);
+      Assert.All(remessa, l => Assert.Equal(400, l.Length));
+      Assert.StartsWith("01REMESSA01COBRANCA", remessa[0]);
+      Assert.StartsWith("10211222333000181", remessa[1]);
+      Assert.Contains(conta.DataVencimento.ToString("ddMMyy") + (conta.SaldoAReceber * 100).ToString("0").PadLeft(13, '0'), remessa[1]);
+      Assert.StartsWith("9000001" + (conta.SaldoAReceber * 100).ToString("0").PadLeft(13, '0'), remessa[2]);
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+  }
+
+  /// <summary>Um servidor SMTP mínimo em 127.0.0.1:2525, para onde aponta a conta de e-mail da semente: aceita cada mensagem e
+  /// guarda os destinatários, o assunto e os anexos.</summary>
+  internal sealed class CaixaDeCorreio : IDisposable {
+    private static readonly Encoding latin1 = Encoding.GetEncoding(28591);
+    private readonly TcpListener ouvinte = new TcpListener(IPAddress.Loopback, 2525);
+    private readonly List<Mensagem> recebidas = new List<Mensagem>();
+
+    public class Mensagem {
+      public readonly List<string> Destinatarios = new List<string>();
+      public string Texto;
+
+      public string Assunto => decodifica(Regex.Match(Texto, @"^Subject:(.*(?:\r\n[ \t].*)*)", RegexOptions.Multiline).Groups[1].Value);
+
+      /// <summary>As partes com nome de arquivo, decodificadas.</summary>
+      public List<(string nome, byte[] conteudo)> Anexos {
+        get {
+          var anexos = new List<(string, byte[])>();
+          foreach (Match fronteira in Regex.Matches(Texto, "boundary=\"?([^\";\r\n]+)\"?", RegexOptions.IgnoreCase))
+            foreach (var parte in Texto.Split(new[] { "--" + fronteira.Groups[1].Value }, StringSplitOptions.None).Skip(1)) {
+              var fim = parte.IndexOf("\r\n\r\n", StringComparison.Ordinal);
+              if (fim < 0) continue;
+              var cabecalhos = parte.Substring(0, fim);
+              var nome = Regex.Match(cabecalhos, "name=\"?([^\";\r\n]+)\"?", RegexOptions.IgnoreCase);
+              if (!nome.Success) continue;
+              var corpo = parte.Substring(fim + 4);
+              anexos.Add((decodifica(nome.Groups[1].Value), cabecalhos.IndexOf("base64", StringComparison.OrdinalIgnoreCase) >= 0
+                ? Convert.FromBase64String(Regex.Replace(corpo, @"\s", ""))
+                : latin1.GetBytes(corpo.TrimEnd('\r', '\n'))));
+            }
+          return anexos;
+        }
+      }
+
+      private static string decodifica(string texto) =>
+        Regex.Replace(texto.Replace("\r\n", ""), @"=\?([^?]+)\?([BQ])\?([^?]*)\?=\s*", m => {
+          var codificacao = Encoding.GetEncoding(m.Groups[1].Value);
+          if (m.Groups[2].Value.ToUpperInvariant() == "B") return codificacao.GetString(Convert.FromBase64String(m.Groups[3].Value));
+          var bytes = Regex.Replace(m.Groups[3].Value.Replace('_', ' '), "=([0-9A-Fa-f]{2})", h => ((char)Convert.ToByte(h.Groups[1].Value, 16)).ToString());
+          return codificacao.GetString(latin1.GetBytes(bytes));
+        }, RegexOptions.IgnoreCase).Trim();
+    }
+
+    public CaixaDeCorreio() {
+      for (var tentativa = 0; ; tentativa++) {
+        try {
+          ouvinte.Start();
+          break;
+        }
+        catch (SocketException) when (tentativa < 60) {
+          Thread.Sleep(500); // outra execução de testes pode estar com a porta
+        }
+      }
+      new Thread(atende) { IsBackground = true }.Start();
+    }
+
+    public List<Mensagem> Mensagens {
+      get { lock (recebidas) return recebidas.ToList(); }
+    }
+
+    private void atende() {
+      try {
+        while (true)
+          using (var cliente = ouvinte.AcceptTcpClient())
+            conversa(cliente.GetStream());
+      }
+      catch (SocketException) { }
+      catch (ObjectDisposedException) { }
+      catch (InvalidOperationException) { }
+    }
+
+    private void conversa(NetworkStream rede) {
+      var leitor = new StreamReader(rede, latin1);
+      var escritor = new StreamWriter(rede, latin1) { NewLine = "\r\n", AutoFlush = true };
+      var atual = new Mensagem();
+      escritor.WriteLine("220 127.0.0.1 ESMTP");
+      for (string linha; (linha = leitor.ReadLine()) != null;) {
+        var comando = linha.ToUpperInvariant();
+        if (comando.StartsWith("QUIT")) {
+          escritor.WriteLine("221 Bye");
+          return;
+        }
+        if (comando.StartsWith("DATA")) {
+          escritor.WriteLine("354 End data with <CR><LF>.<CR><LF>");
+          var texto = new StringBuilder();
+          for (string l; (l = leitor.ReadLine()) != null && l != ".";)
+            texto.Append(l.StartsWith(".") ? l.Substring(1) : l).Append("\r\n");
+          atual.Texto = texto.ToString();
+          lock (recebidas) recebidas.Add(atual);
+          atual = new Mensagem();
+          escritor.WriteLine("250 OK");
+          continue;
+        }
+        if (comando.StartsWith("RCPT TO:")) atual.Destinatarios.Add(linha.Substring(8).Trim().Trim('<', '>'));
+        escritor.WriteLine("250 OK");
+      }
+    }
+
+    public void Dispose() => ouvinte.Stop();
+  }
+}
