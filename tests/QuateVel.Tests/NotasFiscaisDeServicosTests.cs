@@ -127,6 +127,30 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
+    public void GerarDaFilaSemEditarPedeOsParametrosEIncluiOsRpsDeUmaVez() {
+      Tela.QuandoAbrir<SelecaoDeEmpresaView>(f => f.Seleciona(Matriz));
+      Tela.QuandoAbrir<ServicosAFaturarView>(f => {
+        campo<NumericUpDown>(f, "nuNumeroDeMeses").Value = 3;
+        foreach (var l in campo<DataGridView>(f, "grid").Rows.Cast<DataGridViewRow>().Select(r => (ServicosAFaturarView.Linha)r.DataBoundItem))
+          l.Selecionado = l.Item.Id == 6 || l.Item.Id == 7;
+        campo<CheckBox>(f, "ckEditarNotas").Checked = false;
+        campo<Button>(f, "btOk").PerformClick();
+      });
+      Tela.QuandoAbrir<ParametrosParaNotasFiscaisDeServicosView>(f => {
+        campo<ComboBox>(f, "cbServicoISS").SelectedValue = 3;
+        campo<Button>(f, "btOk").PerformClick();
+      });
+      botao("btIncluirAPartirDaFila");
+
+      var novas = Banco.NotasFiscaisDeServicos.Where(n => n.Id > 15).ToList();
+      Assert.Equal(new[] { 6, 7 }, novas.SelectMany(n => n.Itens).Select(i => i.IdFaturavel.Value).OrderBy(i => i));
+      Assert.All(novas, n => Assert.Equal(3, n.IdServicoISS.Value));
+      Assert.All(new[] { 6, 7 }, id => Assert.Equal("Faturado", Banco.Faturaveis.Single(f => f.Id == id).Situacao));
+      Assert.Equal("3", Banco.Usuario.Preferencias["ID_SERVICO_ISS"]);
+      semMensagensInesperadas();
+    }
+
+    [Fact]
     public void GerarDaFilaEditaCadaNotaGeradaEOsServicosFaturadosDeixamAFila() {
       Tela.QuandoAbrir<SelecaoDeEmpresaView>(f => f.Seleciona(Matriz));
       string[] naFila = null;
