@@ -127,8 +127,16 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
-    public void GerarDaFilaSemEditarPedeOsParametrosEIncluiOsRpsDeUmaVez() {
+    public void GerarDaFilaComModeloSemEditarPedeOsParametrosEIncluiOsRpsDeUmaVez() {
+      Banco.Parametros.Single(p => p.Nome == "DORNEVO_FATURAMENTO_POR_EMPENHO").Valor = "true";
+      Facilities.Caches.Cache.ParametroDeSistemaCache.Atualiza();
+      foreach (var f in Banco.Faturaveis.Where(f => f.Id == 6 || f.Id == 7)) f.NomeDoDepartamento = "FROTA LEVE";
       Tela.QuandoAbrir<SelecaoDeEmpresaView>(f => f.Seleciona(Matriz));
+      Tela.QuandoAbrir<GRBase.selecao.FSelecionaMultiplosItens>(f => {
+        var lista = f.Campo<CheckedListBox>("lista");
+        lista.SetItemChecked(lista.Items.IndexOf(lista.Items.Cast<object>().First(i => i.ToString().Contains("FROTA POR DEPARTAMENTO"))), true);
+        f.Campo<Button>("btOk").PerformClick();
+      });
       Tela.QuandoAbrir<ServicosAFaturarView>(f => {
         campo<NumericUpDown>(f, "nuNumeroDeMeses").Value = 3;
         foreach (var l in campo<DataGridView>(f, "grid").Rows.Cast<DataGridViewRow>().Select(r => (ServicosAFaturarView.Linha)r.DataBoundItem))
@@ -145,6 +153,7 @@ namespace QuateVel.Tests {
       var novas = Banco.NotasFiscaisDeServicos.Where(n => n.Id > 15).ToList();
       Assert.Equal(new[] { 6, 7 }, novas.SelectMany(n => n.Itens).Select(i => i.IdFaturavel.Value).OrderBy(i => i));
       Assert.All(novas, n => Assert.Equal(3, n.IdServicoISS.Value));
+      Assert.All(novas, n => Assert.Contains("Serviços de manutenção da frota do departamento FROTA LEVE", n.DiscriminacaoDosServicos));
       Assert.All(new[] { 6, 7 }, id => Assert.Equal("Faturado", Banco.Faturaveis.Single(f => f.Id == id).Situacao));
       Assert.Equal("3", Banco.Usuario.Preferencias["ID_SERVICO_ISS"]);
       semMensagensInesperadas();
