@@ -2,7 +2,7 @@
 // here: what the six stand-ins share. The "prefeitura" keeps its NFS-e in the notes of the GR server's in-memory
 // store (WebserviceClients.Servidor.Banco.NotasFiscaisDeServicos): a batch turns each of its RPSs into an NFS-e
 // (number per company, verification code, link to its PDF) or is refused with the return messages that
-// FListaMensagensDeLoteDeRPS shows; cancelling marks the note; the PDF of a note is drawn from its data with PDFsharp.
+// FListaMensagensDeLoteDeRPS shows, which a batch queried again also gives; cancelling marks the note; the PDF of a note is drawn from its data with PDFsharp.
 // No network.
 using System;
 using System.Collections.Generic;
@@ -205,6 +205,44 @@ namespace GRNFSe {
     internal static int UltimoNumeroDeNFSe(int idEmpresa) {
       lock (Banco.Trava) {
         return Banco.NotasFiscaisDeServicos.Where(n => n.IdEmpresa == idEmpresa).Select(n => n.NumeroDaNota).DefaultIfEmpty(0).Max();
+      }
+    }
+
+    // ---------------------------------------------------------------------------------------------------------
+    // Consulta do lote
+
+    /// <summary>
+    /// Consulta de novo na prefeitura um lote já enviado pela empresa (número e, quando informado, protocolo): "processado
+    /// com sucesso", sem mensagens, quando todos os seus RPS estão convertidos em NFS-e nele (as notas do lote recebem o
+    /// número, o código de verificação, a chave de acesso e o link), senão a situação e as mensagens de retorno do seu
+    /// processamento. O registro do lote recebido é o do servidor (Banco.LotesDeRPS); recusa o lote não recebido.
+    /// </summary>
+    internal static void ConsultaLote(EmpresaDTO empresa, LoteDeRPSDTO lote) {
+      verificaEnvio(empresa, lote);
+      lock (Banco.Trava) {
+        var recebido = Banco.LotesDeRPS.FirstOrDefault(l => l.IdEmpresa == empresa.Id && l.NumeroDoLote == lote.NumeroDoLote &&
+          (string.IsNullOrWhiteSpace(lote.Serie) || l.Serie == lote.Serie) &&
+          (string.IsNullOrWhiteSpace(lote.Protocolo) || string.IsNullOrWhiteSpace(l.Protocolo) || l.Protocolo == lote.Protocolo.Trim()));
+        if (recebido == null)
+          throw new Exception($"Lote {lote.NumeroDoLote} não localizado na prefeitura para o prestador {empresa.Nome}!");
+        var emitidas = lote.Notas.Select(n => localiza(n.Id))
+          .Where(g => g != null && g.IdEmpresa == empresa.Id && convertida(g) && g.NumeroDoLoteDeRPS == lote.NumeroDoLote).ToList();
+        if (emitidas.Count == lote.Notas.Count) {
+          foreach (var nota in lote.Notas) {
+            var gravada = emitidas.First(g => g.Id == nota.Id);
+            nota.NumeroDaNota = gravada.NumeroDaNota;
+            nota.CodigoDeVerificacao = gravada.CodigoDeVerificacao;
+            nota.ChaveDeAcesso = gravada.ChaveDeAcesso;
+            nota.LinkNFSe = gravada.LinkNFSe;
+          }
+          lote.Situacao = SituacaoNFSeEnum.ProcessadoComSucesso;
+          lote.Mensagens = new List<MensagemDeRetornoNfeDTO>();
+        } else {
+          lote.Situacao = recebido.Situacao;
+          lote.Mensagens = Banco.Copia<List<MensagemDeRetornoNfeDTO>>(recebido.Mensagens ?? new List<MensagemDeRetornoNfeDTO>());
+        }
+        lote.DescricaoDaSituacao = DescricaoDaSituacao(lote.Situacao);
+        if (string.IsNullOrWhiteSpace(lote.Protocolo)) lote.Protocolo = recebido.Protocolo;
       }
     }
 

@@ -133,7 +133,7 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
-    public void LoteRecusadoMostraAsMensagensDeRetornoEPodeSerReenviado() {
+    public void LoteRecusadoMostraAsMensagensDeRetornoEPodeSerReenviadoEConsultadoNaPrefeitura() {
       var documento = gravada(8).CnpjDoCliente;
       gravada(8).CnpjDoCliente = "";
       abreTela();
@@ -148,11 +148,15 @@ namespace QuateVel.Tests {
 
       string[] lotes = null;
       List<MensagemDeRetornoNfeDTO> retorno = null;
+      string planilha = null, impressao = null;
       Tela.QuandoAbrir<FListaLotesDeRPS>(f => {
-        lotes = f.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().Select(r => (FListaLotesDeRPS.LoteVM)r.DataBoundItem)
-                 .Select(l => $"{l.NumeroDoLote}|{l.NumerosDosRPS}|{l.NumerosDasNotas}|{l.DescricaoDaSituacao}").ToArray();
+        lotes = lotesDaLista(f);
         Tela.QuandoAbrir<FListaMensagensDeLoteDeRPS>(m => {
           retorno = m.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().Select(r => (MensagemDeRetornoNfeDTO)r.DataBoundItem).ToList();
+          m.Campo<ToolStripButton>("btExcel").PerformClick();
+          planilha = Tela.UltimoArquivo(".xlsx");
+          m.Campo<ToolStripButton>("btVisualizarImpressao").PerformClick();
+          impressao = Tela.UltimoArquivo(".pdf");
           m.Campo<Button>("btFechar").PerformClick();
         });
         f.Campo<ToolStripButton>("btMensagens").PerformClick();
@@ -164,6 +168,15 @@ namespace QuateVel.Tests {
       Assert.Equal("E55", erro.Codigo);
       Assert.Contains("COOPERATIVA VALE DO IGUACU", erro.Mensagem);
       Assert.False(string.IsNullOrWhiteSpace(erro.Correcao));
+      using (var xlsx = new ClosedXML.Excel.XLWorkbook(planilha)) {
+        var celulas = xlsx.Worksheet(1).CellsUsed().Select(c => c.GetString()).ToList();
+        Assert.Contains("092 - Consulta de erros do lote 2", celulas);
+        Assert.Contains(erro.Codigo, celulas);
+        Assert.Contains(erro.Mensagem, celulas);
+        Assert.Contains(erro.Correcao, celulas);
+      }
+      var texto = textoDoPdf(impressao);
+      Assert.All(new[] { "092 - Consulta de erros do lote 2", erro.Codigo, erro.Mensagem, erro.Correcao }, t => Assert.Contains(umaLinha(t), texto));
 
       gravada(8).CnpjDoCliente = documento;
       mensagens.Clear();
@@ -173,8 +186,58 @@ namespace QuateVel.Tests {
       Assert.Equal("Lote enviado e processado com sucesso!", mensagens.Last());
       Assert.Equal((89, 3), (linha(8).NumeroDaNota.Value, linha(8).NumeroDoLoteDeRPS.Value));
       Assert.Equal(SituacaoNFSeEnum.ProcessadoComSucesso, gravada(8).SituacaoDoLoteDeRPS);
+
+      // Consultar situação: o lote 3 registrado antes de a prefeitura o processar passa a processado com sucesso; o lote 2,
+      // recusado, continua com as mensagens e sem a NFS-e que o RPS recebeu no lote 3; o lote 3 da matriz tem uma nota cancelada.
+      var registrado = Banco.LotesDeRPS.Single(l => l.IdEmpresa == 2 && l.NumeroDoLote == 3);
+      (registrado.Situacao, registrado.DescricaoDaSituacao) = (SituacaoNFSeEnum.NaoProcessado, "Não processado");
+      string[] antes = null, depois = null, daMatriz = null;
+      Tela.QuandoAbrir<FListaLotesDeRPS>(f => {
+        antes = lotesDaLista(f);
+        consultaSituacao(f, 3);
+        consultaSituacao(f, 2);
+        depois = lotesDaLista(f);
+        f.Campo<ComboBox>("cbEmpresa").SelectedItem = f.Campo<ComboBox>("cbEmpresa").Items.Cast<EmpresaDTO>().Single(e => e.Id == 1);
+        consultaSituacao(f, 3);
+        daMatriz = lotesDaLista(f);
+        f.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("btConsultarLotesDeRPS");
+      Assert.Equal("3|2|89|Não processado", antes[0]);
+      Assert.Equal(new[] { "3|2|89|Processado com sucesso", "2|2||Processado com erro", "1|1|88|Processado com sucesso" }, depois);
+      Assert.Equal(SituacaoNFSeEnum.ProcessadoComSucesso, registrado.Situacao);
+      Assert.Equal("E55", Banco.LotesDeRPS.Single(l => l.IdEmpresa == 2 && l.NumeroDoLote == 2).Mensagens.Single().Codigo);
+      Assert.Contains("3|3|1290|Processado com sucesso", daMatriz);
+      Assert.Equal((new DateTime(2026, 10, 8), SituacaoNFSeEnum.ProcessadoComSucesso), (gravada(3).DataDoCancelamento.Value, gravada(3).SituacaoDoLoteDeRPS));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
+
+    private static string[] lotesDaLista(FListaLotesDeRPS f) =>
+      f.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().Select(r => (FListaLotesDeRPS.LoteVM)r.DataBoundItem)
+       .Select(l => $"{l.NumeroDoLote}|{l.NumerosDosRPS}|{l.NumerosDasNotas}|{l.DescricaoDaSituacao}").ToArray();
+
+    /// <summary>Seleciona na lista o lote de número indicado e clica "Consultar situação".</summary>
+    private static void consultaSituacao(FListaLotesDeRPS f, int numeroDoLote) {
+      var grade = f.Campo<DataGridView>("grid");
+      var linhaDoLote = grade.Rows.Cast<DataGridViewRow>().Single(r => ((FListaLotesDeRPS.LoteVM)r.DataBoundItem).NumeroDoLote == numeroDoLote);
+      grade.CurrentCell = linhaDoLote.Cells[0];
+      f.Campo<ToolStripButton>("btConsultarSituacao").PerformClick();
+    }
+
+    /// <summary>O texto que as páginas do PDF mostram (as cadeias dos operadores Tj e TJ), numa linha só.</summary>
+    private static string textoDoPdf(string arquivo) {
+      var textos = new List<string>();
+      void percorre(PdfSharp.Pdf.Content.Objects.CObject objeto) {
+        if (objeto is PdfSharp.Pdf.Content.Objects.CString cadeia) textos.Add(cadeia.Value);
+        else if (objeto is PdfSharp.Pdf.Content.Objects.COperator operador) percorre(operador.Operands);
+        else if (objeto is PdfSharp.Pdf.Content.Objects.CSequence sequencia) foreach (var o in sequencia) percorre(o);
+      }
+      using (var pdf = PdfSharp.Pdf.IO.PdfReader.Open(arquivo, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
+        foreach (var pagina in pdf.Pages) percorre(PdfSharp.Pdf.Content.ContentReader.ReadContent(pagina));
+      return umaLinha(string.Join(" ", textos));
+    }
+
+    private static string umaLinha(string texto) => Regex.Replace(texto, @"\s+", " ").Trim();
 
     [Fact]
     public void VisualizarMostraANFSeComOEnderecoDeValidacaoERecusaORpsNaoConvertido() {
@@ -202,9 +265,17 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
-    public void CancelarNotaNaPrefeituraEComJustificativaNoIpm() {
+    public void CancelarNotaFaturadaNaPrefeituraEComJustificativaNoIpm() {
       abreTela();
       var mensagens = new List<string>();
+      seleciona(4);
+      respondeMensagens(mensagens, DialogResult.Yes);
+      clica("mnFaturar");
+      Assert.Equal("Confirma o faturamento?", mensagens.Single());
+      var idFatura = gravada(4).IdFatura.Value;
+      Assert.Equal(idFatura, linha(4).IdFatura);
+
+      mensagens.Clear();
       seleciona(4);
       var totalAntes = linhas.Last().ValorTotalBruto;
       respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK);
@@ -215,19 +286,25 @@ namespace QuateVel.Tests {
       Assert.Equal((DateTime.Today, SituacaoNFSeEnum.ProcessandoCancelamento), (gravada(4).DataDoCancelamento.Value, gravada(4).SituacaoDoLoteDeRPS));
       Assert.Equal(DateTime.Today, linha(4).DataDoCancelamento);
       Assert.Equal(totalAntes - gravada(4).ValorTotalDosServicos, linhas.Last().ValorTotalBruto);
+      Assert.Equal(((int?)null, (int?)null), (gravada(4).IdFatura, linha(4).IdFatura));
+      Assert.DoesNotContain(Banco.Faturas, f => f.Id == idFatura || f.IdOrigem == 4);
 
       const string justificativa = "Serviço faturado em duplicidade";
       string caracteres = null;
       mensagens.Clear();
       seleciona(12);
-      respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK);
+      respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK, DialogResult.OK);
       Tela.QuandoAbrir<JustificativaDeCancelamentoDeNFSeView>(f => {
+        f.Campo<TextBox>("tbJustificativa").Digita("Em duplicidade");
+        f.Campo<Button>("btOk").PerformClick();
         f.Campo<TextBox>("tbJustificativa").Digita("  " + justificativa + " ");
         caracteres = f.Campo<Label>("lbNumeroDeCaracteres").Text;
         f.Campo<Button>("btOk").PerformClick();
       });
       clica("mnCancelarNota");
+      Assert.Equal("A justificativa deve conter pelo menos 15 caracteres!", mensagens[1].Trim());
       Assert.Equal("Nota cancelada com sucesso!", mensagens.Last());
+      Assert.Equal(3, mensagens.Count);
       Assert.Equal(justificativa.Length.ToString(), caracteres);
       Assert.Equal(DateTime.Today, gravada(12).DataDoCancelamento);
       Assert.Equal(DateTime.Today, linha(12).DataDoCancelamento);
@@ -299,6 +376,30 @@ namespace QuateVel.Tests {
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
+    [Fact]
+    public void GradeVaziaRecebeOFocoEIncluirVerificaAEmpresaEscolhidaENaoADaArvore() {
+      abreTela();
+      var arvore = tela.Campo<TreeView>("treeView");
+      arvore.SelectedNode = arvore.Nodes[0].Nodes.Cast<TreeNode>().Single(n => (int)n.Tag == 4).Nodes[0];
+      Assert.Empty(linhas);
+      arvore.Focus();
+      grid.Focus();
+      Assert.True(grid.Focused);
+
+      // A árvore no mês de uma empresa da Elotech (que pede a natureza da operação); a escolhida emite sem plataforma.
+      string empresaNoEditor = null;
+      seleciona(9);
+      Tela.QuandoAbrir<GRBase.selecao.Views.SelecaoDeEmpresaView>(f => f.Seleciona("CASCAVEL"));
+      Tela.QuandoAbrir<NotaFiscalDeServicosView>(ed => {
+        empresaNoEditor = ed.Campo<TextBox>("tbNomeDaEmpresa").Text;
+        ed.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("btIncluir");
+      Assert.Equal("QUATEVEL CASCAVEL", empresaNoEditor);
+      Assert.Null(Banco.Empresas.Single(e => e.Id == 9).NaturezaTributacaoMunicipal);
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
     /// <summary>O que a tela do lançamento mostra: origem, somente leitura e os valores das partidas.</summary>
     private static (string origem, bool somenteLeitura, decimal[] valores) lancamento(LancamentoContabilView f) {
       var partidas = f.Campo<DataGridView>("grid");
@@ -307,17 +408,24 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
-    public void ContabilizacaoDaReceitaSomenteLeituraEDosImpostos() {
+    public void ContabilizacaoDaReceitaSomenteLeituraEDosImpostosDepoisDeFaturar() {
       Banco.Usuario.Funcoes.Remove(252);
       Login.AbreSessao();
       abreTela();
       var mensagens = new List<string>();
-      seleciona(11);
-      respondeMensagens(mensagens, DialogResult.OK);
+      seleciona(10);
+      respondeMensagens(mensagens, DialogResult.OK, DialogResult.OK);
       clica("mnConsultarContabilizacaoDaReceita");
-      Assert.Equal("Documento não contabilizado!", mensagens.Single());
+      clica("mnConsultarContabilizacaoDosImpostos");
+      Assert.Equal(new[] { "Documento não contabilizado!", "Documento não contabilizado!" }, mensagens);
+      Assert.Equal((512, (int?)null), (gravada(10).NumeroDaNota, gravada(10).IdFatura));
 
+      mensagens.Clear();
+      respondeMensagens(mensagens, DialogResult.Yes);
+      clica("mnFaturar");
+      Assert.Equal("Confirma o faturamento?", mensagens.Single());
       var nota = gravada(10);
+      Assert.NotNull(nota.IdFatura);
       (string origem, bool somenteLeitura, decimal[] valores) receita = default, impostos = default;
       seleciona(10);
       Tela.QuandoAbrir<LancamentoContabilView>(f => {
@@ -342,15 +450,22 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
-    public void GerarArquivoDeRemessaComAsContasAReceberDaNota() {
+    public void GerarArquivoDeRemessaComAsContasAReceberDaNotaERecusaLiquidadasEVencidas() {
       gravada(4).DataDeVencimento = DateTime.Today.AddDays(20);
-      Servicos.FaturaNotaFiscalDeServicos(Login.SessionId, new List<int> { 4 });
+      Servicos.FaturaNotaFiscalDeServicos(Login.SessionId, new List<int> { 4, 9 });
+      var vencida = Banco.Faturas.Single(f => f.Id == gravada(9).IdFatura).ContasAReceber.Single();
+      Assert.True(vencida.DataVencimento < DateTime.Today && vencida.SaldoAReceber == vencida.Valor);
       abreTela();
       var mensagens = new List<string>();
       seleciona(1);
       respondeMensagens(mensagens, DialogResult.OK);
       clica("mnGerarArquivoDeRemessa");
-      Assert.Equal("Para esta operação selecione apenas contas a receber ainda não liquidadas!", mensagens.Single());
+      seleciona(9);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnGerarArquivoDeRemessa");
+      Assert.Equal(new[] {
+        "Para esta operação selecione apenas contas a receber ainda não liquidadas!",
+        "Para esta operação selecione apenas contas a receber a vencer!" }, mensagens);
 
       var pasta = pastaNova();
       var conta = Banco.Faturas.Single(f => f.Id == gravada(4).IdFatura).ContasAReceber.Single();

@@ -12,6 +12,8 @@ namespace QuateVel.Tests {
     public static FPrincipal AbrePrograma() {
       Banco.Reinicia();
       Facilities.Caches.CacheLocal.Servicos = null;
+      foreach (var p in typeof(Facilities.Caches.Cache).GetProperties(BindingFlags.Static | BindingFlags.Public))
+        (p.GetValue(null) as Facilities.Caches.CacheBase)?.Atualiza();
       Program.Inicia();
       vigiaMensagens();
       var principal = new FPrincipal { WindowState = FormWindowState.Normal };

@@ -10,12 +10,17 @@ using ExcelUtility;
 using Facilities.Caches;
 using Facilities.classes;
 using GRBase.generico;
+using GRNFSe.Curitiba;
+using GRNFSe.Elotech;
+using GRNFSe.Gif;
 using Presentation.Infra.Context;
 using WebserviceClients.Rest;
+using WebserviceClients.Services;
 
 namespace QuateVel.Views {
   /// <summary>Os lotes de RPS enviados por uma empresa às prefeituras de envio por lote (Curitiba, Elotech, Gif): situação,
-  /// protocolo, RPS e NFS-e de cada lote, e as mensagens de retorno de um lote recusado.</summary>
+  /// protocolo, RPS e NFS-e de cada lote, a situação consultada de novo na prefeitura e as mensagens de retorno de um lote
+  /// recusado.</summary>
   public class FListaLotesDeRPS : GenericFormModal {
     private const string preferenciaDaEmpresa = "ListaLotesDeRPSIdEmpresa";
 
@@ -25,6 +30,7 @@ namespace QuateVel.Views {
     internal readonly ComboBox cbEmpresa = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 320, DisplayMember = "Nome", ValueMember = "Id" };
     internal readonly ToolStrip toolBar = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, BackColor = Color.LightSteelBlue, Padding = new Padding(5, 3, 1, 3) };
     internal readonly ToolStripButton btAtualizar = new ToolStripButton { Text = "Atualizar (F5)", DisplayStyle = ToolStripItemDisplayStyle.Text };
+    internal readonly ToolStripButton btConsultarSituacao = new ToolStripButton { Text = "Consultar situação", DisplayStyle = ToolStripItemDisplayStyle.Text, ToolTipText = "Consultar de novo na prefeitura a situação do lote" };
     internal readonly ToolStripButton btMensagens = new ToolStripButton { Text = "Mensagens de retorno", DisplayStyle = ToolStripItemDisplayStyle.Text };
     internal readonly ToolStripButton btExcel = new ToolStripButton { Text = "Excel (F6)", DisplayStyle = ToolStripItemDisplayStyle.Text, ToolTipText = "Exportar para Excel (F6)" };
     internal readonly ToolStripButton btVisualizarImpressao = new ToolStripButton { Text = "Pdf (F7)", DisplayStyle = ToolStripItemDisplayStyle.Text, ToolTipText = "Preparar para impressão (F7)" };
@@ -53,7 +59,7 @@ namespace QuateVel.Views {
 
       toolBar.Items.AddRange(new ToolStripItem[] {
         new ToolStripLabel("Empresa"), new ToolStripControlHost(cbEmpresa), new ToolStripSeparator(),
-        btAtualizar, btMensagens, new ToolStripSeparator(), btExcel, btVisualizarImpressao
+        btAtualizar, btConsultarSituacao, btMensagens, new ToolStripSeparator(), btExcel, btVisualizarImpressao
       });
 
       Controls.Add(grid);
@@ -61,6 +67,7 @@ namespace QuateVel.Views {
       Controls.Add(GRBase.selecao.ControlesDeDialogo.BarraDeBotoes(btCancelar));
 
       btAtualizar.Click += (s, e) => carregaLotes();
+      btConsultarSituacao.Click += (s, e) => consultaSituacao();
       btMensagens.Click += (s, e) => apresentaMensagens();
       btExcel.Click += btExcel_Click;
       btVisualizarImpressao.Click += btVisualizarImpressao_Click;
@@ -160,7 +167,37 @@ namespace QuateVel.Views {
     private void atribuiHabilitacoes() {
       var lote = loteSelecionado;
       btMensagens.Enabled = lote != null;
+      btConsultarSituacao.Enabled = lote != null;
       btAtualizar.Enabled = idEmpresa.HasValue;
+    }
+
+    /// <summary>Consulta de novo na prefeitura a situação do lote selecionado, grava no servidor o que ela responder e relê os lotes.</summary>
+    private void consultaSituacao() {
+      var vm = loteSelecionado;
+      if (vm == null) {
+        showInfo("Nenhum lote selecionado!");
+        return;
+      }
+      try {
+        showWaitCursor();
+        var empresa = Cache.EmpresaCache.Consulta(vm.Lote.IdEmpresa);
+        if (empresa == null) throw new Exception("Cadastro da empresa não localizado!");
+        var lote = vm.Lote;
+        lote.Notas = Servicos.ListaNotasIdentificadas(Login.SessionId, lote.Notas.Select(n => n.Id).ToList()).ToList();
+        var plataforma = MunicipioNFSeVO.Municipio(empresa.MunicipioNFSe)?.Plataforma;
+        if (plataforma == PlataformaNFSeVO.Curitiba) NFSeCuritibaService.ConsultaLote(empresa, lote);
+        else if (plataforma == PlataformaNFSeVO.Elotech) NFSeElotechService.ConsultaLote(empresa, lote);
+        else if (plataforma == PlataformaNFSeVO.Gif) NFSeGifService.ConsultaLote(empresa, lote);
+        else throw new Exception($"Operação não disponível para notas fiscais de {empresa.MunicipioNFSe}!");
+        Servicos.AtualizaLoteDeRPS(Login.SessionId, lote);
+      }
+      catch (Exception ex) {
+        showMessage(ex);
+      }
+      finally {
+        showDefaultCursor();
+        carregaLotes();
+      }
     }
 
     private void apresentaMensagens() {

@@ -11,6 +11,11 @@ namespace GRNFSe.Curitiba {
       PrefeituraSimulada.ProcessaLote(Plataforma, false, empresa, lote);
     }
 
+    /// <summary>Consulta de novo a situação do lote enviado: devolve no lote a situação, as mensagens de retorno e as NFS-e.</summary>
+    public static void ConsultaLote(EmpresaDTO empresa, LoteDeRPSDTO lote) {
+      PrefeituraSimulada.ConsultaLote(empresa, lote);
+    }
+
     /// <summary>Cancela a NFS-e na prefeitura; lança exceção quando o cancelamento é recusado.</summary>
     public static void CancelaNota(EmpresaDTO empresa, NotaFiscalDeServicosDTO nota) {
       PrefeituraSimulada.CancelaNota(Plataforma, empresa, nota);

@@ -21,7 +21,7 @@ namespace WebserviceClients.Services {
     /// serviços: "NotaFiscalDeServicosReceita" (ou "NotaFiscalDeServicos") é o da receita, a débito de clientes e a crédito das
     /// contas de receita da nota, com os impostos retidos pelo tomador a débito de impostos a compensar e a crédito de clientes;
     /// "NotaFiscalDeServicosImpostos" é o dos impostos devidos, a débito de impostos sobre serviços e a crédito de impostos a
-    /// recolher. Só a nota emitida (com número) e não cancelada é contabilizada.
+    /// recolher. Os lançamentos são feitos quando a nota é faturada: só a nota faturada e não cancelada é contabilizada.
     /// </summary>
     public static LancamentoContabilDTO ConsultaLancamentoContabilPorOrigem(string sessionId, string origem, int idOrigem) => executa(() => {
       switch (origem) {
@@ -37,7 +37,7 @@ namespace WebserviceClients.Services {
 
     private static NotaFiscalDeServicosDTO notaContabilizada(int id) {
       var nota = RotasDeNotasFiscais.Busca(id);
-      return nota.NumeroDaNota > 0 && !nota.DataDoCancelamento.HasValue ? nota : null;
+      return nota.IdFatura.HasValue && !nota.DataDoCancelamento.HasValue ? nota : null;
     }
 
     private static LancamentoContabilDTO lancamentoDaReceita(string origem, NotaFiscalDeServicosDTO nota) {

@@ -596,7 +596,8 @@ namespace WebserviceClients.Servidor {
     /// o lote (id, número e situação) e, na nota convertida em NFS-e, o número, o código de verificação, o link e a chave de
     /// acesso. Um lote novo recebe id e data de envio; <paramref name="atualiza"/> aceita também o lote já registrado (o mesmo
     /// id, ou a mesma empresa, série e número, com as mesmas notas), cujo resultado é substituído. As notas devem ser da empresa
-    /// do lote, não canceladas e estar na versão lida; a nota que já foi convertida em NFS-e em outro lote fica com aquele.
+    /// do lote, não canceladas (no lote já registrado, a nota cancelada depois fica como está) e estar na versão lida; a nota que
+    /// já foi convertida em NFS-e em outro lote fica com aquele, e o lote registrado guarda dela o que tinha.
     /// </summary>
     internal static LoteDeRPSDTO RegistraLote(LoteDeRPSDTO lote, bool atualiza) {
       lote = lote ?? throw new Exception("Informe o lote de RPS!");
@@ -628,7 +629,7 @@ namespace WebserviceClients.Servidor {
       }
       foreach (var (recebida, gravada) in notas) {
         Banco.VerificaTimeStamp(gravada.TimeStamp, recebida.TimeStamp);
-        if (gravada.DataDoCancelamento.HasValue) throw new Exception("Operação não permitida para notas canceladas!");
+        if (gravada.DataDoCancelamento.HasValue && existente == null) throw new Exception("Operação não permitida para notas canceladas!");
       }
 
       var gravado = existente ?? new LoteDeRPSDTO {
@@ -647,6 +648,7 @@ namespace WebserviceClients.Servidor {
       var protocolo = string.IsNullOrWhiteSpace(gravado.Protocolo) ? "" : $", protocolo {gravado.Protocolo}";
       foreach (var (recebida, gravada) in notas) {
         if (convertida(gravada) && gravada.NumeroDoLoteDeRPS != gravado.NumeroDoLote) continue;
+        if (gravada.DataDoCancelamento.HasValue || gravada.SituacaoDoLoteDeRPS == SituacaoNFSeEnum.ProcessandoCancelamento) continue;
         var emitida = convertida(recebida);
         gravada.IdLoteDeRPS = gravado.Id;
         gravada.NumeroDoLoteDeRPS = gravado.NumeroDoLote;
@@ -664,7 +666,8 @@ namespace WebserviceClients.Servidor {
                                 (emitida ? $", NFS-e {gravada.NumeroDaNota}" : "") +
                                 (gravado.Mensagens.Count > 0 ? $" ({gravado.Mensagens.Count} mensagem(ns) de retorno)" : ""));
       }
-      gravado.Notas = notas.Select(n => resumoParaLote(n.gravada)).ToList();
+      gravado.Notas = notas.Select(n => (n.gravada.IdLoteDeRPS != gravado.Id ? existente?.Notas.FirstOrDefault(x => x.Id == n.gravada.Id) : null) ??
+                                        resumoParaLote(n.gravada)).ToList();
       if (existente == null) Banco.LotesDeRPS.Add(gravado);
       return gravado;
     }

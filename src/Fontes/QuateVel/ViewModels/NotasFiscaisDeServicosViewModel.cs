@@ -319,6 +319,7 @@ namespace QuateVel.ViewModels {
                 RestClient.Post("ServicosAPI/NotasFiscaisDeServicos/CancelaNota",nota.Id);
                 view.showDefaultCursor();
                 nota.DataDoCancelamento = DateTime.Today;
+                nota.IdFatura = null;
                 adapta(nota, notaVM);
                 Notas.Last().NotifyAll();
                 view.showInfo("Nota cancelada com sucesso!");
@@ -677,7 +678,8 @@ namespace QuateVel.ViewModels {
 
         void validaEmpresa(EmpresaDTO empresa) {
             if (empresa.EnderecoDaSede == null) throw new Exception($"Para emitir notas fiscais é necessário definir o endereço da sede da empresa {empresa.Nome} no cadastro de empresas!");
-            if (!IsPlataformaNFSeGif && !IsPlataformaNFSeCuritiba && !IsPlataformaNFSeNula && !empresa.NaturezaTributacaoMunicipal.HasValue)
+            var plataforma = MunicipioNFSeVO.Municipio(empresa.MunicipioNFSe)?.Plataforma;
+            if (plataforma != PlataformaNFSeVO.Gif && plataforma != PlataformaNFSeVO.Curitiba && plataforma != null && !empresa.NaturezaTributacaoMunicipal.HasValue)
                 throw new Exception($"É necessário definir o código de natureza da operação no cadastro da empresa {empresa.Nome}!");
             if (empresa.MunicipioNFSe == MunicipioNFSeVO.CuritibaPR.Nome && empresa.OptanteSimplesNacional == null)
                 throw new Exception($"É necessário informar no cadastro da empresa {empresa.Nome} se a mesma é optante pelo Simples Nacional!");

@@ -345,7 +345,7 @@ namespace QuateVel.Views
 
         private void grid_Enter(object sender, EventArgs e)
         {
-            grid.Rows[0].Selected = true;
+            if (grid.Rows.Count > 0) grid.Rows[0].Selected = true;
         }
         private void btIncluir_Click(object sender, EventArgs e)
         {
