@@ -183,6 +183,12 @@ namespace GRBase.generico {
         return form.ShowDialog(this) == DialogResult.OK ? form.Data : (DateTime?)null;
     }
 
+    /// <summary>Mostra um lançamento contábil; só quem tem a permissão 252 o altera.</summary>
+    public void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento) {
+      using (var form = new contabil.Views.LancamentoContabilView(lancamento, !Facilities.classes.Login.PodeAcessar(252)))
+        form.ShowDialog(this);
+    }
+
     public void ApresentaHistoricoDeTransacoes(string objeto, int idObjeto, string titulo) {
       new FHistoricoDeTransacoesPorObjeto(objeto, idObjeto, titulo).ShowDialog(this);
     }

@@ -19,6 +19,7 @@ namespace GRBase.generico {
     bool EditaPeriodo(BasicPeriodoDTO periodo);
     ExtendedSelectableItem SelecionaItem(string titulo, ExtendedSelectableList itens);
     EmpresaDTO SelecionaEmpresa();
+    void ApresentaLancamentoContabil(LancamentoContabilDTO lancamento);
     DateTime? EditaData(DateTime data, DateTime? dataMinima, DateTime? dataMaxima);
     void ApresentaHistoricoDeTransacoes(string objeto, int idObjeto, string titulo);
     void ConsultaDocumentosVinculados(string titulo, string tipoDeDocumento, int idDocumento);
