@@ -17,6 +17,7 @@ namespace QuateVel {
       adiciona("Contratos de serviços", () => new ContratosDeServicosView());
       adiciona("Fila de faturamento de serviços", () => new FaturaveisView());
       adiciona("Notas fiscais de serviços", () => new NotasFiscaisDeServicosView());
+      adiciona("Notas de débito", () => new NotasDeDebitoView());
       MainMenuStrip = menu;
       Controls.Add(menu);
     }

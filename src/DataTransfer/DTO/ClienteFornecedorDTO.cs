@@ -10,6 +10,8 @@ namespace DataTransfer.DTO {
     public string Cpf => Juridica ? null : CpfCnpj;
     public string InscricaoEstadual { get; set; }
     public string InscricaoMunicipal { get; set; }
+    /// <summary>A conta contábil de receita do cliente (a conta de crédito das suas notas de débito).</summary>
+    public int? IdContaDeReceita { get; set; }
     public string Logradouro { get; set; }
     public string Numero { get; set; }
     public string Complemento { get; set; }

@@ -40,5 +40,16 @@ namespace DataTransfer.DTO {
     public decimal ValorNFsFornecedores { get; set; }
     public decimal ValorRetencoes { get; set; }
     public decimal ValorTotalAjustado => ValorTotal + ValorAjuste;
+    /// <summary>Os dados da nota fiscal do fornecedor (compra) por trás do serviço, para o item de uma nota de débito;
+    /// null quando o serviço não tem nota fiscal de fornecedor.</summary>
+    public DadosParaNotaDeDebito DadosParaND { get; set; }
+
+    public class DadosParaNotaDeDebito {
+      public DateTime? DataDeEmissao { get; set; }
+      public int NumeroNotaFiscal { get; set; }
+      public int? IdFornecedor { get; set; }
+      public string NomeDoFornecedor { get; set; }
+      public decimal Valor { get; set; }
+    }
   }
 }

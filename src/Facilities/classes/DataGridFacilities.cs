@@ -18,6 +18,8 @@ namespace Facilities.classes {
       return indices.Count == 0 ? -1 : indices[0];
     }
 
+    public static int LastRowIndex(this DataGridView grid) => grid.Rows.Count - 1;
+
     public static void SelectRow(DataGridView grid, int indice) => SelectRows(grid, new[] { indice });
 
     /// <summary>Seleciona as linhas indicadas (as que existem) e põe a primeira como corrente.</summary>

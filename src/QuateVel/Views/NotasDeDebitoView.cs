@@ -1,10 +1,10 @@
 using DataTransfer.DTO;
 using Facilities.classes;
-using IxsaVan.faturamento.Views;
-using IxsaVan.generico;
-using IxsaVan.generico.Views;
-using IxsaVan.selecao;
-using IxsaVan.servicos.Views;
+using GRBase.faturamento.Views;
+using GRBase.generico;
+using GRBase.generico.Views;
+using GRBase.selecao;
+using GRBase.servicos.Views;
 using QuateVel.Interfaces;
 using QuateVel.Properties;
 using QuateVel.ViewModels;
@@ -15,7 +15,7 @@ using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
-using static IxsaVan.generico.Mensagem;
+using static GRBase.generico.Mensagem;
 using ExcelUtility;
 using System.Linq;
 using Presentation.Infra.Context;
@@ -58,7 +58,7 @@ namespace QuateVel.Views
 
         public Boolean EditaNota(NotaDeDebitoDTO nota, Boolean isModoConsulta)
         {
-            var form = new IxsaVan.servicos.Views.NotaDeDebitoView(nota, isModoConsulta);
+            var form = new GRBase.servicos.Views.NotaDeDebitoView(nota, isModoConsulta);
             form.ShowDialog();
             return form.DialogResult == DialogResult.OK;
         }

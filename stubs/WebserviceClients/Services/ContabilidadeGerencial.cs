@@ -15,6 +15,7 @@ namespace WebserviceClients.Services {
     private const string OrigemNotaFiscalDeServicos = "NotaFiscalDeServicos";
     private const string OrigemNotaFiscalDeServicosReceita = "NotaFiscalDeServicosReceita";
     private const string OrigemNotaFiscalDeServicosImpostos = "NotaFiscalDeServicosImpostos";
+    private const string OrigemNotaDeDebito = "NotaDeDebito";
 
     /// <summary>
     /// O lançamento contábil do documento de origem, ou null quando o documento não foi contabilizado. Notas fiscais de
@@ -30,6 +31,8 @@ namespace WebserviceClients.Services {
           return lancamentoDaReceita(origem, notaContabilizada(idOrigem));
         case OrigemNotaFiscalDeServicosImpostos:
           return lancamentoDosImpostos(origem, notaContabilizada(idOrigem));
+        case OrigemNotaDeDebito:
+          return lancamentoDaNotaDeDebito(origem, RotasDeNotasDeDebito.Consulta(idOrigem));
         default:
           throw new Exception($"Origem de lançamento contábil desconhecida: {origem}!");
       }
@@ -73,6 +76,28 @@ namespace WebserviceClients.Services {
                                         $"{i.NomeDoImposto} ({i.Aliquota.ToString("0.00##", CultureInfo.GetCultureInfo("pt-BR"))}%) da NFS-e {nota.NumeroDaNota}"));
       }
       return lancamento.Partidas.Count == 0 ? null : lancamento;
+    }
+
+    /// <summary>Nota de débito ("NotaDeDebito"): contabilizada no faturamento (null antes dele), a débito de clientes e a
+    /// crédito da conta de crédito da nota, pelo total dos itens, na data da fatura.</summary>
+    private static LancamentoContabilDTO lancamentoDaNotaDeDebito(string origem, NotaDeDebitoDTO nota) {
+      if (nota == null || !nota.IdFatura.HasValue) return null;
+      var total = RotasDeNotasDeDebito.Total(nota);
+      if (total <= 0) return null;
+      var historico = $"Nota de débito {nota.Id} - {nota.NomeDoCliente} (fatura {nota.IdFatura})";
+      var contaDeCredito = Banco.ContasContabeis.FirstOrDefault(c => c.Id == nota.IdContaCredito);
+      var credito = contaDeCredito != null ? ((int?)contaDeCredito.Id, nome(contaDeCredito))
+                                           : (nota.IdContaCredito > 0 ? nota.IdContaCredito : (int?)null, nota.NomeDaContaDeCredito ?? "REEMBOLSO DE DESPESAS");
+      var lancamento = new LancamentoContabilDTO {
+        IdEmpresa = nota.IdEmpresa,
+        NomeDaEmpresa = Banco.Empresas.FirstOrDefault(e => e.Id == nota.IdEmpresa)?.Nome ?? nota.NomeDaEmpresa,
+        Data = (nota.DataDaFatura ?? nota.DataDeEmissao).Date,
+        Origem = origem,
+        IdOrigem = nota.Id,
+        Historico = historico
+      };
+      lancamento.Partidas.Add(partida(conta("Ativo", new[] { "CLIENTES" }, $"CLIENTES - {nota.NomeDoCliente}"), credito, total, historico));
+      return lancamento;
     }
 
     private static LancamentoContabilDTO cabecalho(string origem, NotaFiscalDeServicosDTO nota, string historico) => new LancamentoContabilDTO {

@@ -7,6 +7,7 @@ using System.Globalization;
 using System.Linq;
 using Constants.VO;
 using DataTransfer.DTO;
+using DataTransfer.Proxy;
 using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
@@ -344,8 +345,139 @@ namespace WebserviceClients.Services {
         var dto = faturavel(f);
         dto.ValorNFsFornecedores = validas.Sum(n => n.ValorPecas + n.ValorServicos);
         dto.ValorRetencoes = validas.Sum(n => n.ValorRetencoes);
+        dto.DadosParaND = dadosParaND(f);
         return dto;
       }).ToList());
+
+    #region Notas de débito
+
+    /// <summary>Os meses de cada empresa com notas de débito emitidas, por nome da empresa, ano e mês.</summary>
+    public static List<ResumoDeNotasDeDebitosDTO> ListaResumoDeNotasDeDebitos(string sessionId) => executa(() =>
+      Banco.NotasDeDebito
+        .GroupBy(n => new { n.IdEmpresa, n.DataDeEmissao.Year, n.DataDeEmissao.Month })
+        .Select(g => new ResumoDeNotasDeDebitosDTO {
+          IdEmpresa = g.Key.IdEmpresa,
+          NomeDaEmpresa = Banco.Empresas.FirstOrDefault(e => e.Id == g.Key.IdEmpresa)?.Nome ?? g.First().NomeDaEmpresa,
+          Ano = g.Key.Year,
+          Mes = g.Key.Month
+        })
+        .OrderBy(r => r.NomeDaEmpresa).ThenBy(r => r.Ano).ThenBy(r => r.Mes).ToList());
+
+    /// <summary>As notas de débito da empresa no mês (mês 0: no ano todo), por data de emissão e id.</summary>
+    public static List<NotaDeDebitoProxy> ListaNotasDeDebitoDaEmpresaNoMes(string sessionId, int idEmpresa, int ano, int mes) => executa(() =>
+      Banco.NotasDeDebito
+        .Where(n => n.IdEmpresa == idEmpresa && n.DataDeEmissao.Year == ano && (mes == 0 || n.DataDeEmissao.Month == mes))
+        .OrderBy(n => n.DataDeEmissao).ThenBy(n => n.Id)
+        .Select(RotasDeNotasDeDebito.Proxy).ToList());
+
+    /// <summary>A nota completa, com os itens; null quando não existe.</summary>
+    public static NotaDeDebitoDTO ConsultaNotaDeDebito(string sessionId, int idNota) => executa(() => {
+      var nota = Banco.Copia<NotaDeDebitoDTO>(RotasDeNotasDeDebito.Consulta(idNota));
+      if (nota == null) return null;
+      RotasDeNotasDeDebito.AtualizaNomes(nota);
+      nota.NomeDoCliente = RotasDeFaturaveis.NomeDoClienteFornecedor(nota.IdCliente) ?? nota.NomeDoCliente;
+      nota.Itens = nota.Itens.OrderBy(i => i.DataDoDocumento).ThenBy(i => i.Id).ToList();
+      return nota;
+    });
+
+    /// <summary>
+    /// Inclui (Id 0) ou altera a nota, na versão lida; devolve o id e a nova versão. A nota faturada não muda. Os itens vindos
+    /// da fila de faturamento ("Fila de Faturamento", IdOrigem = serviço a faturar) tiram o serviço da fila; o item que sai da
+    /// nota o devolve à fila.
+    /// </summary>
+    public static IdentificadorDTO SalvaNotaDeDebito(string sessionId, NotaDeDebitoDTO nota) {
+      nota = Banco.Copia<NotaDeDebitoDTO>(nota) ?? throw new Exception("Informe a nota!");
+      return executa(() => {
+        var gravada = nota.Id == 0 ? null : RotasDeNotasDeDebito.Busca(nota.Id);
+        if (gravada != null) {
+          Banco.VerificaTimeStamp(gravada.TimeStamp, nota.TimeStamp);
+          if (gravada.IdFatura.HasValue) throw new Exception("Operação não permitida para notas de débito já faturadas!");
+        }
+        nota.Itens = nota.Itens ?? new List<NotaDeDebitoDTO.Item>();
+        var erros = new List<string>();
+        var empresa = Banco.Empresas.FirstOrDefault(e => e.Id == nota.IdEmpresa);
+        if (empresa == null) erros.Add("Informe a empresa!");
+        var cliente = Banco.ClientesFornecedores.FirstOrDefault(c => c.Id == nota.IdCliente);
+        if (cliente == null) erros.Add("Informe o cliente!");
+        if (nota.DataDeEmissao == DateTime.MinValue) erros.Add("Informe a data de emissão!");
+        if (nota.DataDeVencimento.HasValue && nota.DataDeEmissao != DateTime.MinValue && nota.DataDeVencimento.Value.Date < nota.DataDeEmissao.Date)
+          erros.Add("A data de vencimento é anterior à data de emissão!");
+        if (nota.IdContaCredito != 0 && Banco.ContasContabeis.All(c => c.Id != nota.IdContaCredito)) erros.Add("Conta de crédito não encontrada!");
+        if (nota.Itens.Count == 0) erros.Add("Informe os itens da nota!");
+        for (var i = 0; i < nota.Itens.Count; i++) {
+          if (string.IsNullOrWhiteSpace(nota.Itens[i].Descricao)) erros.Add($"Informe a descrição do item {i + 1}!");
+          if (nota.Itens[i].Valor <= 0) erros.Add($"O valor do item {i + 1} deve ser maior que zero!");
+        }
+        if (erros.Any()) throw new Exception(string.Join(Environment.NewLine, erros));
+
+        // Serviços a faturar: os que entram precisam estar na fila, ser da empresa e não se repetir.
+        var antes = gravada == null ? new List<NotaDeDebitoDTO.Item>() : RotasDeNotasDeDebito.ItensDaFila(gravada).ToList();
+        var depois = RotasDeNotasDeDebito.ItensDaFila(nota).ToList();
+        if (depois.Select(i => i.IdOrigem).Distinct().Count() != depois.Count) throw new Exception("A nota tem serviços a faturar repetidos!");
+        if (gravada != null && gravada.IdEmpresa != nota.IdEmpresa && (antes.Any() || depois.Any()))
+          throw new Exception("A empresa de uma nota com serviços da fila de faturamento não pode ser alterada!");
+        var entram = depois.Where(i => antes.All(a => a.IdOrigem != i.IdOrigem)).ToList();
+        foreach (var i in entram) RotasDeNotasFiscais.VerificaFaturavel(RotasDeFaturaveis.Busca(i.IdOrigem), nota.IdEmpresa);
+        var saem = antes.Where(a => depois.All(i => i.IdOrigem != a.IdOrigem)).ToList();
+
+        if (gravada == null) nota.Id = Banco.NovoId(Banco.NotasDeDebito, n => n.Id);
+        var proximoItem = Banco.NovoId(Banco.NotasDeDebito.SelectMany(n => n.Itens), i => i.Id);
+        foreach (var i in nota.Itens) {
+          var anterior = gravada?.Itens.FirstOrDefault(x => x.Id == i.Id && i.Id > 0) ??
+                         (i.Origem == RotasDeNotasDeDebito.OrigemFilaDeFaturamento && i.IdOrigem != 0
+                            ? gravada?.Itens.FirstOrDefault(x => x.Origem == i.Origem && x.IdOrigem == i.IdOrigem) : null);
+          i.Id = anterior?.Id ?? proximoItem++;
+          i.IdNota = nota.Id;
+          i.TimeStamp = Banco.NovoTimeStamp();
+        }
+        nota.IdFatura = null;
+        nota.DataDaFatura = null;
+        nota.NomeDoCliente = cliente.Nome;
+        RotasDeNotasDeDebito.AtualizaNomes(nota);
+        nota.TimeStamp = Banco.NovoTimeStamp();
+        if (gravada == null) Banco.NotasDeDebito.Add(nota);
+        else Banco.NotasDeDebito[Banco.NotasDeDebito.IndexOf(gravada)] = nota;
+
+        foreach (var a in saem) RotasDeNotasDeDebito.DevolveAFila(a.IdOrigem, nota, a);
+        foreach (var i in entram) RotasDeNotasDeDebito.RetiraDaFila(RotasDeFaturaveis.Busca(i.IdOrigem), nota, i);
+        var total = RotasDeNotasDeDebito.valor(RotasDeNotasDeDebito.Total(nota));
+        Banco.RegistraTransacao(RotasDeNotasDeDebito.Objeto, nota.Id, gravada == null ? "Inclusão" : "Alteração",
+          gravada == null
+            ? $"Inclusão da nota de débito {nota.Id} para {nota.NomeDoCliente}: {nota.Itens.Count} item(ns), {total}"
+            : $"Alteração da nota de débito {nota.Id} para {nota.NomeDoCliente}: {RotasDeNotasDeDebito.valor(RotasDeNotasDeDebito.Total(gravada))} para {total}");
+        return new IdentificadorDTO(nota.Id, nota.TimeStamp);
+      });
+    }
+
+    /// <summary>Exclui a nota e os seus itens (recusada para a nota faturada); os serviços a faturar dela voltam à fila.</summary>
+    public static void ExcluiNotaDeDebito(string sessionId, int idNota) {
+      executa<object>(() => {
+        var nota = RotasDeNotasDeDebito.Busca(idNota);
+        if (nota.IdFatura.HasValue) throw new Exception("Operação não permitida para notas de débito já faturadas!");
+        foreach (var i in RotasDeNotasDeDebito.ItensDaFila(nota).ToList()) RotasDeNotasDeDebito.DevolveAFila(i.IdOrigem, nota, i);
+        Banco.NotasDeDebito.Remove(nota);
+        Banco.RegistraTransacao(RotasDeNotasDeDebito.Objeto, nota.Id, "Exclusão",
+                                $"Exclusão da nota de débito {nota.Id} de {nota.NomeDoCliente}: {RotasDeNotasDeDebito.valor(RotasDeNotasDeDebito.Total(nota))}");
+        return null;
+      });
+    }
+
+    /// <summary>Os dados da nota fiscal do fornecedor (a primeira válida) para o item de nota de débito; null sem nota de fornecedor.</summary>
+    private static FaturavelDTO.DadosParaNotaDeDebito dadosParaND(FaturavelGravado f) {
+      var nf = f.NotasFiscaisDeEntrada.Where(n => !n.Cancelada).OrderBy(n => n.DataDeEntrada).ThenBy(n => n.IdNota).FirstOrDefault();
+      if (nf == null) return null;
+      var fornecedor = string.IsNullOrEmpty(nf.CnpjDoFornecedor) ? null
+                       : Banco.ClientesFornecedores.FirstOrDefault(c => c.CpfCnpj == nf.CnpjDoFornecedor);
+      return new FaturavelDTO.DadosParaNotaDeDebito {
+        DataDeEmissao = nf.DataDeEntrada,
+        NumeroNotaFiscal = nf.NumeroDaNota,
+        IdFornecedor = fornecedor?.Id,
+        NomeDoFornecedor = fornecedor?.Nome ?? nf.NomeDoFornecedor,
+        Valor = f.ValorTotalAjustado
+      };
+    }
+
+    #endregion
 
     private static T executa<T>(Func<T> operacao) {
       lock (Banco.Trava) return Banco.Copia<T>(operacao());

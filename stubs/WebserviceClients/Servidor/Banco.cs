@@ -39,6 +39,7 @@ namespace WebserviceClients.Servidor {
     public static List<OrigemDeIntegracaoDTO> OrigensDeIntegracao;
     public static List<AnoAgricolaDTO> AnosAgricolas;
     public static List<ContaCorrenteGravada> ContasCorrentes;
+    public static List<NotaDeDebitoDTO> NotasDeDebito;
 
     static Banco() {
       Reinicia();
@@ -75,6 +76,11 @@ namespace WebserviceClients.Servidor {
         OrigensDeIntegracao = Carrega<List<OrigemDeIntegracaoDTO>>("origensDeIntegracao");
         AnosAgricolas = Carrega<List<AnoAgricolaDTO>>("anosAgricolas");
         ContasCorrentes = Carrega<List<ContaCorrenteGravada>>("contasCorrentes");
+        NotasDeDebito = Carrega<List<NotaDeDebitoDTO>>("notasDeDebito");
+        foreach (var n in NotasDeDebito) {
+          n.TimeStamp = NovoTimeStamp();
+          foreach (var i in n.Itens) i.TimeStamp = NovoTimeStamp();
+        }
       }
     }
 

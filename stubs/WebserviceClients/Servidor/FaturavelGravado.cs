@@ -39,12 +39,14 @@ namespace WebserviceClients.Servidor {
     public int? IdItemDeNotaFiscal { get; set; }
     public int? IdItemDeRecibo { get; set; }
     public int? NumeroDoRecibo { get; set; }
+    /// <summary>O item da nota de débito em que o serviço entrou (criação da nota a partir da fila).</summary>
+    public int? IdItemDeNotaDeDebito { get; set; }
     public string Observacoes { get; set; }
     public List<NotaFiscalDeEntrada> NotasFiscaisDeEntrada { get; set; } = new List<NotaFiscalDeEntrada>();
     public byte[] TimeStamp { get; set; }
 
-    /// <summary>Já está numa NFS-e ou num recibo: só o faturamento o altera.</summary>
-    public bool IsFaturado => IdItemDeNotaFiscal.HasValue || IdItemDeRecibo.HasValue ||
+    /// <summary>Já está numa NFS-e, num recibo ou numa nota de débito: só o faturamento o altera.</summary>
+    public bool IsFaturado => IdItemDeNotaFiscal.HasValue || IdItemDeRecibo.HasValue || IdItemDeNotaDeDebito.HasValue ||
                               (Situacao == "Faturado" && !string.IsNullOrEmpty(NumeroDaNotaFiscal));
 
     /// <summary>O valor que o faturável representa: o total mais o ajuste.</summary>
