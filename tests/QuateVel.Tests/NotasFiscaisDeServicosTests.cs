@@ -547,9 +547,9 @@ namespace QuateVel.Tests {
       Assert.Equal(new[] { "EMPENHO", "FROTA POR DEPARTAMENTO" }, antes);
       Assert.Equal(new[] { "CONSULTORIA MENSAL", "EMPENHO", "FROTA POR DEPARTAMENTO" }, depois);
       var modelo = Banco.ModelosDeDocumentos.Single(m => m.Nome == "CONSULTORIA MENSAL");
-      Assert.Equal((3, "NOTA FISCAL DE SERVIÇOS", "Consultoria prestada a [Nome do Sacado]: R$ [Valor Total]"), (modelo.Id, modelo.TipoDeDocumento, modelo.Texto));
-      Assert.Contains(Cache.ModeloDeDocumentoCache.Lista("NOTA FISCAL DE SERVIÇOS"), m => m.Id == 3);
-      Assert.Contains(Banco.Transacoes, t => t.IdObjeto == 3 && t.Descricao.Contains("CONSULTORIA MENSAL"));
+      Assert.Equal(("NOTA FISCAL DE SERVIÇOS", "Consultoria prestada a [Nome do Sacado]: R$ [Valor Total]"), (modelo.TipoDeDocumento, modelo.Texto));
+      Assert.Contains(Cache.ModeloDeDocumentoCache.Lista("NOTA FISCAL DE SERVIÇOS"), m => m.Id == modelo.Id);
+      Assert.Contains(Banco.Transacoes, t => t.IdObjeto == modelo.Id && t.Descricao.Contains("CONSULTORIA MENSAL"));
       semMensagensInesperadas();
     }
 
