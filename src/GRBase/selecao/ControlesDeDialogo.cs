@@ -33,5 +33,25 @@ namespace GRBase.selecao {
       dialogo.AcceptButton = ok;
       dialogo.CancelButton = cancelar;
     }
+
+    /// <summary>Põe no painel de campos o rótulo e o seu controle, que ocupa a célula ao lado.</summary>
+    public static void AdicionaCampo(TableLayoutPanel campos, string rotulo, Control controle) {
+      campos.Controls.Add(new Label { Text = rotulo, AutoSize = true, Anchor = AnchorStyles.Left });
+      controle.Dock = DockStyle.Fill;
+      campos.Controls.Add(controle);
+    }
+
+    /// <summary>A caixa de texto com os seus botões à direita (selecionar, limpar...).</summary>
+    public static Control CaixaComBotoes(TextBox caixa, params Button[] botoes) {
+      var painel = new TableLayoutPanel { ColumnCount = botoes.Length + 1, Height = caixa.Height + 6, Margin = new Padding(0) };
+      painel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
+      caixa.Dock = DockStyle.Fill;
+      painel.Controls.Add(caixa);
+      foreach (var b in botoes) {
+        painel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
+        painel.Controls.Add(b);
+      }
+      return painel;
+    }
   }
 }

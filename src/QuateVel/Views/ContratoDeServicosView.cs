@@ -6,6 +6,7 @@ using GRBase.generico;
 using GRBase.selecao;
 using QuateVel.Interfaces;
 using QuateVel.ViewModels;
+using static GRBase.selecao.ControlesDeDialogo;
 
 namespace QuateVel.Views {
   /// <summary>"GR100 - Manutenção de contratos de serviços": o cabeçalho do contrato e os seus itens.</summary>
@@ -57,7 +58,7 @@ namespace QuateVel.Views {
       adiciona("Data de contratação", tbDataContratacao, "Número do contrato", tbNumeroContrato);
       adiciona("Empresa", cbEmpresa, "Unidade de negócio", cbUnidadeDeNegocio);
       adiciona("Início", tbDataInicio, "Término", tbDataTermino);
-      adiciona("Cliente", comBotoes(tbNomeDoCliente, btSelecionarCliente), "Representante", comBotoes(tbNomeDoRepresentante, btSelecionarRepresentante, btLimparRepresentante));
+      adiciona("Cliente", CaixaComBotoes(tbNomeDoCliente, btSelecionarCliente), "Representante", CaixaComBotoes(tbNomeDoRepresentante, btSelecionarRepresentante, btLimparRepresentante));
       adiciona("Forma de cobrança", cbFormaDeCobranca, "Índice de reajuste", tbNomeDoIndiceDeReajuste);
       adiciona("Último reajuste", tbDataDoUltimoReajuste, "Projeto", tbNomeDoProjeto);
       adiciona("Situação do projeto", tbSituacaoDoProjeto, "Observação", tbObservacao);
@@ -150,24 +151,8 @@ namespace QuateVel.Views {
     }
 
     private void adiciona(string rotulo1, Control controle1, string rotulo2, Control controle2) {
-      campos.Controls.Add(new Label { Text = rotulo1, AutoSize = true, Anchor = AnchorStyles.Left });
-      controle1.Dock = DockStyle.Fill;
-      campos.Controls.Add(controle1);
-      campos.Controls.Add(new Label { Text = rotulo2, AutoSize = true, Anchor = AnchorStyles.Left });
-      controle2.Dock = DockStyle.Fill;
-      campos.Controls.Add(controle2);
-    }
-
-    private static Control comBotoes(TextBox caixa, params Button[] botoes) {
-      var painel = new TableLayoutPanel { ColumnCount = botoes.Length + 1, Height = caixa.Height + 6, Margin = new Padding(0) };
-      painel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-      caixa.Dock = DockStyle.Fill;
-      painel.Controls.Add(caixa);
-      foreach (var b in botoes) {
-        painel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-        painel.Controls.Add(b);
-      }
-      return painel;
+      AdicionaCampo(campos, rotulo1, controle1);
+      AdicionaCampo(campos, rotulo2, controle2);
     }
 
     private static DataGridViewTextBoxColumn coluna(string propriedade, string titulo, int peso, string formato) {

@@ -3,6 +3,7 @@ using System.Windows.Forms;
 using DataTransfer.DTO;
 using GRBase.generico;
 using QuateVel.ViewModels;
+using static GRBase.selecao.ControlesDeDialogo;
 
 namespace QuateVel.Views {
   /// <summary>"Relatório de faturáveis": período, quebra de arquivo e pasta onde os PDFs são gravados.</summary>
@@ -28,9 +29,9 @@ namespace QuateVel.Views {
 
       campos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 30));
       campos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 70));
-      adiciona("Período", tbPeriodo);
-      adiciona("Quebra de arquivo por", cbQuebraDeArquivo);
-      adiciona("Pasta de saída", comBotao(tbPastaDeSaida, btSelecionarPasta));
+      AdicionaCampo(campos, "Período", tbPeriodo);
+      AdicionaCampo(campos, "Quebra de arquivo por", cbQuebraDeArquivo);
+      AdicionaCampo(campos, "Pasta de saída", CaixaComBotoes(tbPastaDeSaida, btSelecionarPasta));
 
       var rodape = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
       rodape.Controls.AddRange(new Control[] { btCancelar, btOk });
@@ -63,22 +64,6 @@ namespace QuateVel.Views {
         viewModel.NomeDaPastaDeSaida = dialogo.SelectedPath;
         tbPastaDeSaida.Text = dialogo.SelectedPath;
       }
-    }
-
-    private void adiciona(string rotulo, Control controle) {
-      campos.Controls.Add(new Label { Text = rotulo, AutoSize = true, Anchor = AnchorStyles.Left });
-      controle.Dock = DockStyle.Fill;
-      campos.Controls.Add(controle);
-    }
-
-    private static Control comBotao(TextBox caixa, Button botao) {
-      var painel = new TableLayoutPanel { ColumnCount = 2, Height = caixa.Height + 6, Margin = new Padding(0) };
-      painel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-      painel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-      caixa.Dock = DockStyle.Fill;
-      painel.Controls.Add(caixa);
-      painel.Controls.Add(botao);
-      return painel;
     }
   }
 }

@@ -11,6 +11,7 @@ using GRBase.generico;
 using GRBase.selecao;
 using QuateVel.Interfaces;
 using QuateVel.ViewModels;
+using static GRBase.selecao.ControlesDeDialogo;
 
 namespace QuateVel.Views {
   /// <summary>"092 - Nota fiscal de serviços": o editor de uma nota (RPS) — cliente, serviço (ISS), município de
@@ -99,7 +100,7 @@ namespace QuateVel.Views {
       adiciona("Série", tbSerie, "Código de verificação", tbCodigoDeVerificacao);
       adiciona("Data de emissão", tbDataDeEmissao, "Competência", tbDataDeReferencia);
       adiciona("Vencimento", tbDataDeVencimento, "Natureza de tributação", cbNaturezaTributacaoMunicipal);
-      adiciona("Cliente", comBotao(tbNomeDoCliente, btSelecionarCliente), "Nome fantasia", tbNomeFantasiaDoCliente);
+      adiciona("Cliente", CaixaComBotoes(tbNomeDoCliente, btSelecionarCliente), "Nome fantasia", tbNomeFantasiaDoCliente);
       adiciona("CNPJ/CPF", tbCnpjCpfDoCliente, "Inscrição municipal", tbInscricaoMunicipalDoCliente);
       adiciona("Inscrição estadual", tbInscricaoEstadualDoCliente, "Município do cliente", tbMunicipioDoCliente);
       adicionaLargo("Endereço", tbEnderecoCompletoDoCliente);
@@ -459,16 +460,6 @@ namespace QuateVel.Views {
       painel.Controls.Add(controle);
       if (colunas > 1) painel.SetColumnSpan(controle, colunas);
       rotulos[controle] = label;
-    }
-
-    private static Control comBotao(TextBox caixa, Button botao) {
-      var painel = new TableLayoutPanel { ColumnCount = 2, Height = caixa.Height + 6, Margin = new Padding(0) };
-      painel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-      painel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-      caixa.Dock = DockStyle.Fill;
-      painel.Controls.Add(caixa);
-      painel.Controls.Add(botao);
-      return painel;
     }
 
     /// <summary>Dois controles no mesmo lugar: o combo (edição) e a descrição (consulta).</summary>

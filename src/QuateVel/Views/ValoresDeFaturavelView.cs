@@ -4,6 +4,7 @@ using DataTransfer.DTO;
 using GRBase.components;
 using GRBase.generico;
 using QuateVel.ViewModels;
+using static GRBase.selecao.ControlesDeDialogo;
 
 namespace QuateVel.Views {
   /// <summary>"Alterar valores" de um faturável: materiais e serviços editáveis, total calculado.</summary>
@@ -28,9 +29,9 @@ namespace QuateVel.Views {
 
       campos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 45));
       campos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 55));
-      adiciona("Valor dos materiais", tbValorMateriais);
-      adiciona("Valor dos serviços", tbValorServicos);
-      adiciona("Valor total", tbValorTotal);
+      AdicionaCampo(campos, "Valor dos materiais", tbValorMateriais);
+      AdicionaCampo(campos, "Valor dos serviços", tbValorServicos);
+      AdicionaCampo(campos, "Valor total", tbValorTotal);
 
       var rodape = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
       rodape.Controls.AddRange(new Control[] { btCancelar, btOk });
@@ -52,12 +53,6 @@ namespace QuateVel.Views {
     private void numericTextBox_Validating(object sender, CancelEventArgs e) {
       var caixa = (NumericTextBox)sender;
       if (caixa.Text == null || caixa.Text.Trim().Length == 0) caixa.Text = "0";
-    }
-
-    private void adiciona(string rotulo, Control controle) {
-      campos.Controls.Add(new Label { Text = rotulo, AutoSize = true, Anchor = AnchorStyles.Left });
-      controle.Dock = DockStyle.Fill;
-      campos.Controls.Add(controle);
     }
   }
 }

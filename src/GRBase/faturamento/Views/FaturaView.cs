@@ -9,6 +9,7 @@ using GRBase.components;
 using GRBase.generico;
 using Infra.TypeExtension;
 using WebserviceClients.Services;
+using static GRBase.selecao.ControlesDeDialogo;
 
 namespace GRBase.faturamento.Views {
   /// <summary>A fatura de notas de débito: o rascunho (empresa, cliente, datas, valor, as notas cobradas, a conta a receber
@@ -165,12 +166,8 @@ namespace GRBase.faturamento.Views {
     private static string data(DateTime d) => d.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
     private void adiciona(string rotulo1, Control controle1, string rotulo2, Control controle2) {
-      campos.Controls.Add(new Label { Text = rotulo1, AutoSize = true, Anchor = AnchorStyles.Left });
-      controle1.Dock = DockStyle.Fill;
-      campos.Controls.Add(controle1);
-      campos.Controls.Add(new Label { Text = rotulo2, AutoSize = true, Anchor = AnchorStyles.Left });
-      controle2.Dock = DockStyle.Fill;
-      campos.Controls.Add(controle2);
+      AdicionaCampo(campos, rotulo1, controle1);
+      AdicionaCampo(campos, rotulo2, controle2);
     }
 
     private static DataGridView grade() => new DataGridView {

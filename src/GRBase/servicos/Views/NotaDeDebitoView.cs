@@ -12,6 +12,7 @@ using GRBase.generico;
 using GRBase.selecao;
 using Infra.TypeExtension;
 using WebserviceClients.Services;
+using static GRBase.selecao.ControlesDeDialogo;
 
 namespace GRBase.servicos.Views {
   /// <summary>Edição de uma nota de débito: o cabeçalho (empresa, cliente, datas, conta de crédito) e os itens (despesas).
@@ -58,7 +59,7 @@ namespace GRBase.servicos.Views {
 
       for (var i = 0; i < 4; i++) campos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, i % 2 == 0 ? 18 : 32));
       adiciona("Número", tbNumero, "Empresa", cbEmpresa);
-      adiciona("Cliente", comBotao(tbNomeDoCliente, btSelecionarCliente), "CNPJ/CPF", tbCnpjCpfDoCliente);
+      adiciona("Cliente", CaixaComBotoes(tbNomeDoCliente, btSelecionarCliente), "CNPJ/CPF", tbCnpjCpfDoCliente);
       adiciona("Data de emissão", tbDataDeEmissao, "Data de vencimento", tbDataDeVencimento);
       adiciona("Conta de crédito", cbContaDeCredito, "Fatura", tbFatura);
 
@@ -242,22 +243,8 @@ namespace GRBase.servicos.Views {
     private static string data(DateTime d) => d.ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
     private void adiciona(string rotulo1, Control controle1, string rotulo2, Control controle2) {
-      campos.Controls.Add(new Label { Text = rotulo1, AutoSize = true, Anchor = AnchorStyles.Left });
-      controle1.Dock = DockStyle.Fill;
-      campos.Controls.Add(controle1);
-      campos.Controls.Add(new Label { Text = rotulo2, AutoSize = true, Anchor = AnchorStyles.Left });
-      controle2.Dock = DockStyle.Fill;
-      campos.Controls.Add(controle2);
-    }
-
-    private static Control comBotao(TextBox caixa, Button botao) {
-      var painel = new TableLayoutPanel { ColumnCount = 2, Height = caixa.Height + 6, Margin = new Padding(0) };
-      painel.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100));
-      painel.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-      caixa.Dock = DockStyle.Fill;
-      painel.Controls.Add(caixa);
-      painel.Controls.Add(botao);
-      return painel;
+      AdicionaCampo(campos, rotulo1, controle1);
+      AdicionaCampo(campos, rotulo2, controle2);
     }
 
     private static DataGridViewTextBoxColumn coluna(string propriedade, string titulo, int peso, string formato) {
@@ -292,11 +279,11 @@ namespace GRBase.servicos.Views {
 
         campos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 30));
         campos.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 70));
-        adiciona("Data do documento", tbDataDoDocumento);
-        adiciona("Número do documento", tbNumeroDoDocumento);
-        adiciona("Fornecedor", comBotao(tbNomeDoFornecedor, btSelecionarFornecedor));
-        adiciona("Descrição", tbDescricao);
-        adiciona("Valor", tbValor);
+        AdicionaCampo(campos, "Data do documento", tbDataDoDocumento);
+        AdicionaCampo(campos, "Número do documento", tbNumeroDoDocumento);
+        AdicionaCampo(campos, "Fornecedor", CaixaComBotoes(tbNomeDoFornecedor, btSelecionarFornecedor));
+        AdicionaCampo(campos, "Descrição", tbDescricao);
+        AdicionaCampo(campos, "Valor", tbValor);
         var rodape = new FlowLayoutPanel { Dock = DockStyle.Bottom, AutoSize = true, FlowDirection = FlowDirection.RightToLeft };
         rodape.Controls.AddRange(new Control[] { btCancelar, btOk });
         Controls.Add(rodape);
@@ -353,12 +340,6 @@ namespace GRBase.servicos.Views {
         if (f.ShowDialog(this) != DialogResult.OK || f.ClienteFornecedorSelecionado == null) return;
         idFornecedor = f.ClienteFornecedorSelecionado.Id;
         tbNomeDoFornecedor.Text = f.ClienteFornecedorSelecionado.Nome;
-      }
-
-      private void adiciona(string rotulo, Control controle) {
-        campos.Controls.Add(new Label { Text = rotulo, AutoSize = true, Anchor = AnchorStyles.Left });
-        controle.Dock = DockStyle.Fill;
-        campos.Controls.Add(controle);
       }
     }
   }
