@@ -11,7 +11,7 @@ using DataTransfer.DTO;
 using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
-  public static class ContabilidadeGerencial {
+  public static partial class ContabilidadeGerencial {
     private const string OrigemNotaFiscalDeServicos = "NotaFiscalDeServicos";
     private const string OrigemNotaFiscalDeServicosReceita = "NotaFiscalDeServicosReceita";
     private const string OrigemNotaFiscalDeServicosImpostos = "NotaFiscalDeServicosImpostos";

@@ -8,7 +8,7 @@ using DataTransfer.DTO;
 using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
-  public static class ContabilidadeGerencial2 {
+  public static partial class ContabilidadeGerencial2 {
     /// <summary>Os impostos sobre serviços da empresa, ativos ou não.</summary>
     public static List<ImpostoDTO> ListaImpostos(string sessionId, int idEmpresa) => executa(() =>
       Banco.Impostos.Where(i => i.IdEmpresa == idEmpresa).OrderBy(i => i.Id).ToList());

@@ -6,7 +6,7 @@ using DataTransfer.DTO;
 using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
-  public static class Financeiro {
+  public static partial class Financeiro {
     /// <summary>As contas correntes da empresa em que os clientes podem depositar.</summary>
     public static List<ContaCorrenteDTO> ListaContasCorrentesParaDeposito(string sessionId, int idEmpresa) {
       lock (Banco.Trava)

@@ -8,7 +8,7 @@ using DataTransfer.DTO;
 using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
-  public static class Financeiro2 {
+  public static partial class Financeiro2 {
     /// <summary>As contas a receber das faturas, por fatura e vencimento; recusa a fatura que não existe.</summary>
     public static List<ContaAReceberDTO> ListaContasAReceberDeFaturas(string sessionId, int[] idsFaturas) {
       idsFaturas = Banco.Copia<int[]>(idsFaturas) ?? new int[0];

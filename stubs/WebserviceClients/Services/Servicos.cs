@@ -8,7 +8,7 @@ using DataTransfer.DTO;
 using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
-  public static class Servicos {
+  public static partial class Servicos {
     private const string OrigemDaFatura = RotasDeNotasFiscais.OrigemDaFatura;
     private const string TipoDoModeloDeEmail = "Nota fiscal de serviços";
 

@@ -11,7 +11,7 @@ using DataTransfer.Proxy;
 using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
-  public static class Servicos2 {
+  public static partial class Servicos2 {
     private const string ObjetoRequisitos = "REQUISITOS PARA FATURAMENTO";
     private static readonly CultureInfo ptBR = CultureInfo.GetCultureInfo("pt-BR");
     private static readonly string[] situacoesAplicaveis = {

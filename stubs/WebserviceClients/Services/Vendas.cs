@@ -8,7 +8,7 @@ using DataTransfer.DTO;
 using WebserviceClients.Servidor;
 
 namespace WebserviceClients.Services {
-  public static class Vendas {
+  public static partial class Vendas {
     /// <summary>
     /// O rascunho (Id 0, nada gravado) da fatura das notas de débito: empresa e cliente das notas, emissão hoje, vencimento
     /// no maior vencimento das notas (ou hoje), valor = soma das notas. Recusado se uma nota já foi faturada ou se as notas
