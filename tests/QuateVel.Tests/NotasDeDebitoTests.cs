@@ -9,7 +9,9 @@ using Facilities.classes;
 using GRBase.cadastro.Views;
 using GRBase.components;
 using GRBase.generico;
+using GRBase.generico.Views;
 using GRBase.selecao;
+using GRBase.selecao.Views;
 using GRBase.servicos.Views;
 using QuateVel.ViewModels;
 using QuateVel.Views;
@@ -184,6 +186,37 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
+    public void ConsultarAbreANotaAindaNaoFaturadaSomenteParaLeitura() {
+      abreMes(Matriz, 2026, 11);
+      seleciona(4);
+      var leitura = "";
+      Tela.QuandoAbrir<Editor>(ed => {
+        leitura = $"{ed.Text}|{campo<Button>(ed, "btOk").Enabled}|{campo<TextBox>(ed, "tbNomeDoCliente").Text}";
+        campo<Button>(ed, "btCancelar").PerformClick();
+      });
+      menu("mnConsultar");
+      Assert.Equal("Consulta de nota de débito|False|JOAO CARLOS MENDES", leitura);
+      Assert.Null(gravada(4).IdFatura);
+      semMensagensInesperadas();
+    }
+
+    [Fact]
+    public void GerenciarModelosIncluiUmModeloDeNotaDeDebito() {
+      Tela.QuandoAbrir<ModelosDeDocumentosView>(f => {
+        f.Campo<Button>("btIncluir").PerformClick();
+        f.Campo<TextBox>("tbNome").Text = "NOTA RESUMIDA";
+        f.Campo<TextBox>("tbTexto").Text = "Nota [Número da Nota]: R$ [Valor Total]";
+        f.Campo<Button>("btSalvar").PerformClick();
+        f.Campo<Button>("btFechar").PerformClick();
+      });
+      menu("mnGerenciarModelos");
+      var modelo = Banco.ModelosDeDocumentos.Single(m => m.Nome == "NOTA RESUMIDA");
+      Assert.Equal("NOTA DE DÉBITO", modelo.TipoDeDocumento);
+      Assert.Contains(Cache.ModeloDeDocumentoCache.Lista("NOTA DE DÉBITO"), m => m.Id == modelo.Id);
+      semMensagensInesperadas();
+    }
+
+    [Fact]
     public void ExcluirPerguntaAntesERecusaANotaFaturada() {
       abreMes(Matriz, 2026, 11);
       seleciona(3);
@@ -284,6 +317,35 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
+    public void CriarDaFilaFazANotaDoFaturavelMarcadoQueDeixaAFila() {
+      foreach (var f in Banco.Faturaveis.Where(f => f.Id == 12 || f.Id == 13)) f.Situacao = "Faturamento autorizado";
+      modoFrota();
+      Tela.QuandoAbrir<SelecaoDeEmpresaView>(f => f.Seleciona(Curitiba));
+      Tela.QuandoAbrir<ServicosAFaturarView>(f => {
+        campo<NumericUpDown>(f, "nuNumeroDeMeses").Value = 3;
+        campo<TextBox>(f, "tbBusca").Text = "pastilhas";
+        campo<CheckBox>(f, "cbTudo").Checked = true;
+        campo<Button>(f, "btOk").PerformClick();
+      });
+      string cliente = null;
+      Tela.QuandoAbrir<Editor>(ed => {
+        cliente = campo<TextBox>(ed, "tbNomeDoCliente").Text;
+        campo<Button>(ed, "btOk").PerformClick();
+      });
+      botao("btIncluirAPartirDaFila");
+      Assert.Equal("COOPERATIVA VALE DO IGUACU", cliente);
+      var nova = gravada(8);
+      Assert.NotNull(nova);
+      Assert.Equal((2, 11), (nova.IdEmpresa, nova.IdCliente));
+      var item = Assert.Single(nova.Itens);
+      Assert.Equal((12, "OS 5012", 2470m), (item.IdOrigem, item.NumeroDoDocumento, item.Valor));
+      Assert.Equal("Faturado", Banco.Faturaveis.Single(f => f.Id == 12).Situacao);
+      Assert.Equal(Curitiba, arvore.SelectedNode.Parent.Parent.Text);
+      Assert.Contains(8, ids);
+      semMensagensInesperadas();
+    }
+
+    [Fact]
     public void AtualizarEF5RelemABuscaFiltraEOTituloOrdena() {
       abreMes(Matriz, 2026);
       tela.Campo<TextBox>("tbLocalizar").Text = "rio negro";
@@ -313,6 +375,7 @@ namespace QuateVel.Tests {
       menu("mnExportarParaExcel");
       using (var planilha = new ClosedXML.Excel.XLWorkbook(Tela.UltimoArquivo(".xlsx"))) {
         var textos = planilha.Worksheet(1).CellsUsed().Select(c => c.GetString()).ToList();
+        Assert.EndsWith(" - 11/2026", textos[0]);
         Assert.Contains("TRANSPORTADORA RIO NEGRO S/A", textos);
         Assert.Contains("JOAO CARLOS MENDES", textos);
       }

@@ -485,6 +485,7 @@ namespace QuateVel.Tests {
       menu("mnExportarParaExcel");
       using (var planilha = new ClosedXML.Excel.XLWorkbook(Tela.UltimoArquivo(".xlsx"))) {
         var textos = planilha.Worksheet(1).CellsUsed().Select(c => c.GetString()).ToList();
+        Assert.EndsWith(" - 12/2026", textos[0]);
         Assert.Contains("TRANSPORTADORA RIO NEGRO S/A", textos);
         Assert.Contains("JOAO CARLOS MENDES", textos);
       }

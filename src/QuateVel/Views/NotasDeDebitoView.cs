@@ -273,8 +273,8 @@ namespace QuateVel.Views
             try
             {
                 MesEAnoDTO _mes = null;
-                if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 2)
-                    _mes = this.treeView.SelectedNode.Tag as MesEAnoDTO;
+                if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 3)
+                    _mes = new MesEAnoDTO { MesAsString = this.treeView.SelectedNode.Text, AnoAsString = this.treeView.SelectedNode.Parent.Text };
                 string Title = this.Text;
                 if (_mes != null)
                     Title += " - " + _mes.MesAsString + "/" + _mes.AnoAsString;
@@ -296,8 +296,8 @@ namespace QuateVel.Views
             {
 
                 MesEAnoDTO _mes = null;
-                if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 2)
-                    _mes = this.treeView.SelectedNode.Tag as MesEAnoDTO;
+                if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 3)
+                    _mes = new MesEAnoDTO { MesAsString = this.treeView.SelectedNode.Text, AnoAsString = this.treeView.SelectedNode.Parent.Text };
                 string Title = this.Text;
                 if (_mes != null)
                     Title += " - " + _mes.MesAsString + "/" + _mes.AnoAsString;

@@ -782,8 +782,8 @@ namespace QuateVel.Views
             {
                 MesEAnoDTO mesEAno = null;
 
-                if (treeView.SelectedNode != null && treeView.SelectedNode.Level == 2)
-                    mesEAno = treeView.SelectedNode.Tag as MesEAnoDTO;
+                if (treeView.SelectedNode != null && treeView.SelectedNode.Level == 3)
+                    mesEAno = new MesEAnoDTO { MesAsString = treeView.SelectedNode.Text, AnoAsString = treeView.SelectedNode.Parent.Text };
 
                 var nomeDoArquivo = this.Text;
 
@@ -809,8 +809,8 @@ namespace QuateVel.Views
             {
                 MesEAnoDTO mesEAno = null;
 
-                if (treeView.SelectedNode != null && treeView.SelectedNode.Level == 2)
-                    mesEAno = treeView.SelectedNode.Tag as MesEAnoDTO;
+                if (treeView.SelectedNode != null && treeView.SelectedNode.Level == 3)
+                    mesEAno = new MesEAnoDTO { MesAsString = treeView.SelectedNode.Text, AnoAsString = treeView.SelectedNode.Parent.Text };
 
                 var nomeDoArquivo = this.Text;
 
