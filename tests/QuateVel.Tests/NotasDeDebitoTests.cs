@@ -107,7 +107,7 @@ namespace QuateVel.Tests {
           campo<TextBox>(item, "tbDescricao").Text = descricao;
           campo<Control>(item, "tbValor").Text = valor;
           campo<Button>(item, "btOk").PerformClick();
-        }, f => f.GetType().Name == "FItem");
+        }, f => f is ItemDeNotaDeDebitoView);
         campo<Button>(ed, "btIncluirItem").PerformClick();
         campo<Button>(ed, "btOk").PerformClick();
       });
@@ -153,7 +153,7 @@ namespace QuateVel.Tests {
         Tela.QuandoAbrir<Form>(item => {
           campo<Control>(item, "tbValor").Text = "120,00";
           campo<Button>(item, "btOk").PerformClick();
-        }, f => f.GetType().Name == "FItem");
+        }, f => f is ItemDeNotaDeDebitoView);
         campo<Button>(ed, "btAlterarItem").PerformClick();
         campo<Button>(ed, "btOk").PerformClick();
       });

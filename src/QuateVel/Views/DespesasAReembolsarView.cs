@@ -1,11 +1,11 @@
 using DataTransfer.DTO;
 using Facilities.classes;
-using IxsaVan.faturamento.Views;
-using IxsaVan.generico;
-using IxsaVan.generico.Views;
-using IxsaVan.selecao;
-using IxsaVan.servicos.Views;
-using IxsaVan.sutil;
+using GRBase.faturamento.Views;
+using GRBase.generico;
+using GRBase.generico.Views;
+using GRBase.selecao;
+using GRBase.servicos.Views;
+using GRBase.sutil;
 using QuateVel.Interfaces;
 using QuateVel.ViewModels;
 using System;
@@ -39,8 +39,6 @@ namespace QuateVel.Views
             mnMoverItemParaOutraNota.Enabled = viewModel.IsAlteracaoDeItensHabilitada;
             mnGerarFatura.Enabled = viewModel.IsFaturamentoHabilitado;
             mnGerenciarModelos.Enabled = viewModel.IsGerenciamentoDeModelosHabilitado;
-
-            mnMoverItemParaOutraNota.Enabled = viewModel.IsInclusaoDeItensHabilitada;
         }
 
         public bool EditaNota(NotaDeDebitoDTO nota, bool isModoConsulta)
@@ -99,9 +97,9 @@ namespace QuateVel.Views
         {
             treeView.Nodes.Clear();
 
-            if (viewModel.Hierarquia == null) return;
-
             TreeNode rootNode = treeView.Nodes.Add("DESPESAS A REEMBOLSAR");
+
+            if (viewModel.Hierarquia == null) return;
 
             foreach (HierarquiaDeDespesasAReembolsarDTO.Empresa empresa in viewModel.Hierarquia.Empresas)
             {
@@ -169,7 +167,6 @@ namespace QuateVel.Views
                     btAlterar_Click(btIncluir, null);
                     break;
                 case Keys.F5:
-                    if (!btAlterar.Enabled) return;
                     btAtualizar_Click(btAtualizar, null);
                     break;
                 case Keys.Delete:

@@ -15,6 +15,7 @@ namespace WebserviceClients.Servidor {
       RotasDeFaturaveis.Registra();
       RotasDeNotasFiscais.Registra();
       RotasDeNotasDeDebito.Registra();
+      RotasDeDespesasAReembolsar.Registra();
     }
 
     public static void Get(string rota, Func<object[], object> operacao) => gets[rota] = operacao;

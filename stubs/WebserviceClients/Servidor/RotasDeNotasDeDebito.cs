@@ -92,14 +92,16 @@ namespace WebserviceClients.Servidor {
     #region Documento a partir de modelo
 
     /// <summary>O texto do modelo "NOTA DE DÉBITO" com os dados da nota, em RTF (um modelo em texto simples é posto em RTF).</summary>
-    internal static string Texto(int idNota, int idModelo) {
-      var nota = Busca(idNota);
+    internal static string Texto(int idNota, int idModelo) => Texto(idModelo, Variaveis(Busca(idNota)));
+
+    /// <summary>O texto do modelo "NOTA DE DÉBITO" com as variáveis postas, em RTF.</summary>
+    internal static string Texto(int idModelo, Dictionary<string, string> variaveis) {
       var modelo = Banco.ModelosDeDocumentos.FirstOrDefault(m => m.Id == idModelo &&
                                                                  string.Equals(m.TipoDeDocumento, TipoDoModelo, StringComparison.OrdinalIgnoreCase))
                    ?? throw new Exception($"Modelo {idModelo} de nota de débito não encontrado!");
       var texto = modelo.Texto ?? string.Empty;
       var rtf = texto.TrimStart().StartsWith(@"{\rtf", StringComparison.Ordinal);
-      foreach (var v in Variaveis(nota)) texto = texto.Replace(v.Key, rtf ? Rtf(v.Value) : v.Value ?? string.Empty);
+      foreach (var v in variaveis) texto = texto.Replace(v.Key, rtf ? Rtf(v.Value) : v.Value ?? string.Empty);
       return rtf ? texto : @"{\rtf1\ansi\deff0{\fonttbl{\f0 Arial;}}\f0\fs20 " + Rtf(texto) + "}";
     }
 

@@ -1,0 +1,2 @@
+// Namespace only imported by DespesasAReembolsarViewModel; nothing in it is used.
+namespace DataTransfer.Filter { }

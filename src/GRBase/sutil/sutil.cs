@@ -1,0 +1,2 @@
+// Namespace only imported by DespesasAReembolsarView; nothing in it is used.
+namespace GRBase.sutil { }
