@@ -18,6 +18,7 @@ namespace QuateVel {
       adiciona("Fila de faturamento de serviços", () => new FaturaveisView());
       adiciona("Notas fiscais de serviços", () => new NotasFiscaisDeServicosView());
       adiciona("Notas de débito", () => new NotasDeDebitoView());
+      adiciona("Recibos de serviços", () => new FListaRecibosDeServicos());
       MainMenuStrip = menu;
       Controls.Add(menu);
     }

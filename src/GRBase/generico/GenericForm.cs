@@ -165,12 +165,23 @@ namespace GRBase.generico {
         return form.ShowDialog(this) == DialogResult.OK ? form.EmpresaSelecionada : null;
     }
 
-    /// <summary>Ordena as linhas de uma grade ligada a uma lista de <typeparamref name="T"/> pela propriedade.</summary>
+    /// <summary>Ordena as linhas de uma grade ligada a uma lista de <typeparamref name="T"/> pela propriedade; uma BindingList é
+    /// ordenada no lugar. A linha de total (Id 0, nas listas com total) fica no fim.</summary>
     protected void SortGrid<T>(DataGridView grid, string nomeDaPropriedade) {
       if (!(grid.DataSource is IEnumerable<T> fonte)) return;
       var propriedade = typeof(T).GetProperty(nomeDaPropriedade);
       if (propriedade == null) return;
-      grid.DataSource = new System.ComponentModel.BindingList<T>(fonte.OrderBy(i => propriedade.GetValue(i)).ToList());
+      var id = typeof(T).GetProperty("Id");
+      var ordenados = fonte.OrderBy(i => id != null && Equals(id.GetValue(i), 0)).ThenBy(i => propriedade.GetValue(i)).ToList();
+      if (!(grid.DataSource is System.ComponentModel.BindingList<T> lista)) {
+        grid.DataSource = new System.ComponentModel.BindingList<T>(ordenados);
+        return;
+      }
+      lista.RaiseListChangedEvents = false;
+      lista.Clear();
+      foreach (var i in ordenados) lista.Add(i);
+      lista.RaiseListChangedEvents = true;
+      lista.ResetBindings();
     }
 
     public bool EditaPeriodo(BasicPeriodoDTO periodo) {

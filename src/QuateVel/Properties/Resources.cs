@@ -36,5 +36,7 @@ namespace QuateVel.Properties {
     internal static Bitmap receipts_text => imagem();
     internal static Bitmap date_delete => imagem();
     internal static Bitmap bullet_branco => imagem();
+    internal static Bitmap application_go => imagem();
+    internal static Bitmap excel => imagem();
   }
 }

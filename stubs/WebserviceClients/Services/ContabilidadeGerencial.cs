@@ -33,6 +33,8 @@ namespace WebserviceClients.Services {
           return lancamentoDosImpostos(origem, notaContabilizada(idOrigem));
         case OrigemNotaDeDebito:
           return lancamentoDaNotaDeDebito(origem, RotasDeNotasDeDebito.Consulta(idOrigem));
+        case OrigemReciboDeServicos:
+          return lancamentoDoRecibo(origem, RotasDeRecibosDeServicos.Consulta(idOrigem));
         default:
           throw new Exception($"Origem de lançamento contábil desconhecida: {origem}!");
       }

@@ -40,6 +40,7 @@ namespace WebserviceClients.Servidor {
     public static List<AnoAgricolaDTO> AnosAgricolas;
     public static List<ContaCorrenteGravada> ContasCorrentes;
     public static List<NotaDeDebitoDTO> NotasDeDebito;
+    public static List<ReciboDeServicosDTO> RecibosDeServicos;
 
     static Banco() {
       Reinicia();
@@ -81,6 +82,8 @@ namespace WebserviceClients.Servidor {
           n.TimeStamp = NovoTimeStamp();
           foreach (var i in n.Itens) i.TimeStamp = NovoTimeStamp();
         }
+        RecibosDeServicos = Carrega<List<ReciboDeServicosDTO>>("recibosDeServicos");
+        foreach (var r in RecibosDeServicos) r.TimeStamp = NovoTimeStamp();
       }
     }
 

@@ -1,4 +1,4 @@
-using IxsaVan.components;
+using GRBase.components;
 using System;
 using System.Windows.Forms;
 
@@ -41,7 +41,7 @@ namespace QuateVel.Views
             this.btSelecionarDescricao = new global::System.Windows.Forms.Button();
             this.label17 = new global::System.Windows.Forms.Label();
             this.tbDescricao = new global::System.Windows.Forms.TextBox();
-            this.tbValor = new global::IxsaVan.components.NumericTextBox();
+            this.tbValor = new global::GRBase.components.NumericTextBox();
             this.label5 = new global::System.Windows.Forms.Label();
             this.label1 = new global::System.Windows.Forms.Label();
             this.btSelecionarConta = new global::System.Windows.Forms.Button();

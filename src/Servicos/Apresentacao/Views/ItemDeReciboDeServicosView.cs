@@ -1,8 +1,8 @@
-using IxsaVan.components;
-using IxsaVan.generico;
-using IxsaVan.selecao.Views;
-using DataTransfer.DTO.ReciboDeServicosDTO;
-using IxsaVan.selecao;
+using GRBase.components;
+using GRBase.generico;
+using GRBase.selecao.Views;
+using static DataTransfer.DTO.ReciboDeServicosDTO;
+using GRBase.selecao;
 using QuateVel.ViewModels;
 using System;
 using System.ComponentModel;

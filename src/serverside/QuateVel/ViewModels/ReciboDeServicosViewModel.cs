@@ -1,7 +1,7 @@
 using DataTransfer.DTO;
 using Facilities.Caches;
 using Facilities.classes;
-using IxsaVan.generico;
+using GRBase.generico;
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -53,7 +53,7 @@ namespace QuateVel.ViewModels
         public void AlteraEmpresa(EmpresaDTO empresa)
         {
             Recibo.IdEmpresa = empresa.Id;
-            Recibo.NomeDaEmpresa = empresa.RazaoSocial;
+            Recibo.NomeDaEmpresa = empresa.Nome;
         }
 
         public void AlteraCliente(ClienteFornecedorDTO cliente)

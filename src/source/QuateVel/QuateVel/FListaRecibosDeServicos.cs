@@ -522,6 +522,7 @@ namespace QuateVel
 									WebserviceClients.Services.Servicos2.ExcluiReciboDeServicos(Login.SessionId, reciboDeServicosProxy.Id);
 									base.showDefaultCursor();
 									this.filterManager.Remove(reciboDeServicosProxy);
+									this.calculaTotais();
 									DataGridFacilities.SelectRow(this.grid, index);
 								}
 							}
@@ -736,6 +737,7 @@ namespace QuateVel
 						{
 							base.showWaitCursor();
 							int[] idsDosRecibos = (from recibo in list
+							where recibo.Id > 0
 							select recibo.Id).ToArray<int>();
 							WebserviceClients.Services.Vendas.EmiteFaturasDeRecibosDeServicos(Login.SessionId, idsDosRecibos);
 							this.carregaRecibos();
@@ -758,9 +760,9 @@ namespace QuateVel
 			try
 			{
 				MesEAnoDTO mesEAnoDTO = null;
-				if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 2)
+				if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 3)
 				{
-					mesEAnoDTO = (this.treeView.SelectedNode.Tag as MesEAnoDTO);
+					mesEAnoDTO = new MesEAnoDTO { MesAsString = ((int)this.treeView.SelectedNode.Tag).ToString("00"), AnoAsString = ((int)this.treeView.SelectedNode.Parent.Tag).ToString("0000") };
 				}
 				string text = this.Text;
 				if (mesEAnoDTO != null)
@@ -787,9 +789,9 @@ namespace QuateVel
 			try
 			{
 				MesEAnoDTO mesEAnoDTO = null;
-				if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 2)
+				if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 3)
 				{
-					mesEAnoDTO = (this.treeView.SelectedNode.Tag as MesEAnoDTO);
+					mesEAnoDTO = new MesEAnoDTO { MesAsString = ((int)this.treeView.SelectedNode.Tag).ToString("00"), AnoAsString = ((int)this.treeView.SelectedNode.Parent.Tag).ToString("0000") };
 				}
 				string text = this.Text;
 				if (mesEAnoDTO != null)
