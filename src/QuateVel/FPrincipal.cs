@@ -19,6 +19,7 @@ namespace QuateVel {
       adiciona("Notas fiscais de serviços", () => new NotasFiscaisDeServicosView());
       adiciona("Notas de débito", () => new NotasDeDebitoView());
       adiciona("Despesas a reembolsar", () => new DespesasAReembolsarView());
+      adiciona("Recibos de serviços", () => new FListaRecibosDeServicos());
       MainMenuStrip = menu;
       Controls.Add(menu);
     }
