@@ -8,6 +8,7 @@ namespace QuateVel {
     public static void Main() {
       Application.EnableVisualStyles();
       Application.SetCompatibleTextRenderingDefault(false);
+      Application.ThreadException += (s, e) => MessageBox.Show(e.Exception.Message, Presentation.Infra.Context.Context.NomeDoAplicativo, MessageBoxButtons.OK, MessageBoxIcon.Error);
       Inicia();
       Application.Run(new FPrincipal());
     }
