@@ -10,8 +10,8 @@ namespace ExcelUtility {
   /// <summary>Exporta grades para planilhas do Excel.</summary>
   public static class XlsViewer {
     /// <summary>Grava o título, os cabeçalhos das colunas visíveis e as linhas da grade num .xlsx temporário, abre-o e devolve o caminho.
-    /// Números e datas vão como valores; o resto, como o texto mostrado na grade.</summary>
-    public static string View(DataGridView grid, string nomeDoAplicativo, string titulo) {
+    /// Números e datas vão como valores; o resto, como o texto mostrado na grade. As linhas (filtros) vão abaixo do título.</summary>
+    public static string View(DataGridView grid, string nomeDoAplicativo, string titulo, params string[] linhas) {
       var colunas = ConteudoDaGrade.ColunasVisiveis(grid);
       using (var pasta = new XLWorkbook())
       using (var stream = new MemoryStream()) {
@@ -21,13 +21,15 @@ namespace ExcelUtility {
         planilha.Cell(1, 1).Value = titulo ?? string.Empty;
         planilha.Cell(1, 1).Style.Font.Bold = true;
         planilha.Cell(1, 1).Style.Font.FontSize = 14;
+        for (int l = 0; l < linhas.Length; l++) planilha.Cell(l + 2, 1).Value = linhas[l];
+        var topo = linhas.Length + 2;
         for (int c = 0; c < colunas.Count; c++) {
-          var cabecalho = planilha.Cell(2, c + 1);
+          var cabecalho = planilha.Cell(topo, c + 1);
           cabecalho.Value = ConteudoDaGrade.Cabecalho(colunas[c]);
           cabecalho.Style.Font.Bold = true;
           cabecalho.Style.Fill.BackgroundColor = XLColor.LightGray;
         }
-        int numero = 3;
+        int numero = topo + 1;
         foreach (var linha in ConteudoDaGrade.Linhas(grid)) {
           for (int c = 0; c < colunas.Count; c++) {
             var celula = linha.Cells[colunas[c].Index];
@@ -43,8 +45,8 @@ namespace ExcelUtility {
           numero++;
         }
         if (colunas.Count > 0)
-          planilha.Columns(1, colunas.Count).AdjustToContents(2, numero - 1);
-        planilha.SheetView.FreezeRows(2);
+          planilha.Columns(1, colunas.Count).AdjustToContents(topo, numero - 1);
+        planilha.SheetView.FreezeRows(topo);
         planilha.PageSetup.Footer.Left.AddText(nomeDoAplicativo ?? string.Empty);
         pasta.SaveAs(stream);
         var caminho = FileWriter.Write(stream, ".xlsx");

@@ -18,6 +18,8 @@ namespace QuateVel {
       adiciona("Fila de faturamento de serviços", () => new FaturaveisView());
       adiciona("Notas fiscais de serviços", () => new NotasFiscaisDeServicosView());
       adiciona("Notas de débito", () => new NotasDeDebitoView());
+      mnServicos.DropDownItems.Add("Folha de serviços", null, (s, e) => { using (var f = new FEditaFolhaDeServicos(new Domain.entity.FolhaDeServicos { DataDeAbertura = DateTime.Today }, false)) f.ShowDialog(this); });
+      adiciona("Serviços faturados", () => new ServicosFaturadosView());
       MainMenuStrip = menu;
       Controls.Add(menu);
     }

@@ -65,6 +65,9 @@ namespace DataTransfer.DTO {
       public string NomeDoServico { get; set; }
       public string DescricaoParaNF { get; set; }
       public string AbreviaturaDaUnidadeDeMedida { get; set; }
+      /// <summary>Do contrato e do serviço, preenchidos pelo servidor na lista de itens de remuneração variável.</summary>
+      public string NumeroContrato { get; set; }
+      public int? IdUnidadeDeMedida { get; set; }
       public string FormaDeRemuneracao { get; set; }
       public decimal ValorTotal { get; set; }
       public decimal Comissao { get; set; }

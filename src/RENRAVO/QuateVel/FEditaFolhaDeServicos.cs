@@ -16,7 +16,7 @@ using Facilities.Caches;
 using Facilities.classes;
 using Infra.Type;
 using Newtonsoft.Json;
-using WebserviceClients;
+using Services = WebserviceClients.Services;
 
 namespace QuateVel
 {

@@ -40,6 +40,8 @@ namespace WebserviceClients.Servidor {
     public static List<AnoAgricolaDTO> AnosAgricolas;
     public static List<ContaCorrenteGravada> ContasCorrentes;
     public static List<NotaDeDebitoDTO> NotasDeDebito;
+    public static List<FolhaDeServicos> FolhasDeServicos;
+    public static List<ReciboFaturadoGravado> RecibosFaturados;
 
     static Banco() {
       Reinicia();
@@ -81,6 +83,9 @@ namespace WebserviceClients.Servidor {
           n.TimeStamp = NovoTimeStamp();
           foreach (var i in n.Itens) i.TimeStamp = NovoTimeStamp();
         }
+        FolhasDeServicos = Carrega<List<FolhaDeServicos>>("folhasDeServicos");
+        RecibosFaturados = Carrega<List<ReciboFaturadoGravado>>("recibosFaturados");
+        Faturas.AddRange(Carrega<List<FaturaGravada>>("faturasDeRecibos"));
       }
     }
 

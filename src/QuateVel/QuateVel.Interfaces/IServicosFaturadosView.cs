@@ -1,0 +1,5 @@
+using GRBase.generico;
+
+namespace QuateVel.Interfaces {
+  public interface IServicosFaturadosView : IView { }
+}
