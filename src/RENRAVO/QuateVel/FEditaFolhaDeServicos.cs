@@ -381,6 +381,8 @@ namespace QuateVel
           tbContrato.DataBindings[0].ReadValue();
           tbValorUnitario.DataBindings[0].ReadValue();
           tbAbreviaturaDaUnidade.DataBindings[0].ReadValue();
+          grid.Columns["DataHoraDeExecucaoInicial"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
+          grid.Columns["DataHoraDeExecucaoFinal"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
         }
 
         var itens = Folha.Itens.Where(i => !i.IsTotal);
@@ -427,6 +429,10 @@ namespace QuateVel
         IdItemDeContrato = Folha.IdItemDeContrato,
         IdUnidade = Folha.IdUnidade,
         ValorUnitario = Folha.ValorUnitario,
+        NomeDoCliente = Folha.NomeDoCliente,
+        CaptionDoContrato = Folha.CaptionDoContrato,
+        DiaDeVencimento = Folha.DiaDeVencimento,
+        DescricaoParaNF = Folha.DescricaoParaNF,
       };
 
       var view = new FEditaItemDeFolhaDeServico(Folha, novoItem, false);
@@ -537,6 +543,8 @@ namespace QuateVel
         tbContrato.DataBindings[0].ReadValue();
         tbValorUnitario.DataBindings[0].ReadValue();
         tbAbreviaturaDaUnidade.DataBindings[0].ReadValue();
+        grid.Columns["DataHoraDeExecucaoInicial"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
+        grid.Columns["DataHoraDeExecucaoFinal"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
         btSelecionarUnidadeDeMedida.Visible = true;
         btLimparUnidadeDeMedida.Visible = true;
 

@@ -54,6 +54,7 @@ namespace QuateVel
             panelCliente      .Visible = !folha.IdCliente.HasValue;
             panelHorario      .Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(folha.NomeDaUnidade);
             panelUnidade      .Visible = !folha.IdUnidade.HasValue;
+            panelTextoDescricao.Visible = string.IsNullOrEmpty(folha.DescricaoDosServicos);
             panelValorUnitario.Visible = Facilities.classes.Login.PodeAcessar(373); 
             panelValorTotal   .Visible = Facilities.classes.Login.PodeAcessar(373); 
             tbValorUnitario   .Enabled = Facilities.classes.Login.PodeAcessar(373) && Facilities.classes.Login.PodeAcessar(506);
