@@ -97,5 +97,40 @@ namespace QuateVel.Tests {
       Assert.Contains(Banco.Transacoes, t => t.Objeto == "FOLHAS DE SERVIÇOS" && t.IdObjeto == 3 && t.Operacao == "Inclusão");
       Assert.Empty(Tela.MensagensInesperadas);
     }
+
+    [Fact]
+    public void ContratoEscolhidoEntreOsDoClienteDaAUnidadeEOPrecoEClienteSemContratoEscolheAUnidade() {
+      var vistos = new List<string>();
+      string[] contratos = null;
+      abreFolha(f => {
+        seleciona<SelecaoDeEmpresaView>(f, "btLocalizarEmpresa", "MATRIZ");
+        seleciona<FSelecionaClienteFornecedor>(f, "btLocalizarCliente", "rio negro");
+        respondeItem(null, null, "2,00", it => {
+          it.Campo<TextBox>("tbDescricaoServicos").Digita("REVISAO");
+          it.Campo<ComboBox>("cbUnidades").SelectedValue = 3;
+          it.Campo<Control>("tbValorUnitario").Digita("100,00");
+        });
+        f.Chama("btIncluirItem_Click", null, null);
+        vistos.Add($"{f.Campo<Control>("tbContrato").Text}|{f.Campo<Control>("btSelecionarUnidadeDeMedida").Visible}|{itens(f).Last().Valor:0.00}");
+        Tela.QuandoAbrir<FSelecionaItemDeContratoDeServico>(s => {
+          contratos = s.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().Select(r => $"{r.Cells[0].Value} {r.Cells[1].Value} {r.Cells[2].Value}").ToArray();
+          s.Seleciona("CORRETIVA");
+        });
+        clica(f, "btSelecionarContrato");
+        vistos.Add($"{f.Campo<Control>("tbContrato").Text}|{f.Campo<Control>("tbAbreviaturaDaUnidade").Text}|{f.Campo<Control>("tbValorUnitario").Text}|{f.Campo<Control>("btSelecionarUnidadeDeMedida").Visible}|{itens(f).Last().Valor:0.00}");
+
+        clica(f, "btLimparCliente");
+        seleciona<FSelecionaClienteFornecedor>(f, "btLocalizarCliente", "boa vista");
+        vistos.Add($"{f.Campo<Control>("tbContrato").Text}|{f.Campo<Control>("btSelecionarUnidadeDeMedida").Visible}");
+        seleciona<FSelecionaUnidadeDeMedida>(f, "btSelecionarUnidadeDeMedida", "km");
+        vistos.Add($"{f.Campo<Control>("tbAbreviaturaDaUnidade").Text}|{itens(f)[0].NomeDaUnidade}|{grade(f).Columns["DataHoraDeExecucaoInicial"].Visible}");
+        clica(f, "btCancelar");
+      });
+
+      Assert.Equal(new[] { "CT-2026/003 TREINAMENTO DE MOTORISTAS h", "CT-2026/003 MANUTENCAO CORRETIVA DA FROTA un" }, contratos);
+      Assert.Equal(new[] { "|True|200,00", "CT-2026/003|un|650,00|False|1300,00", "|True", "km|km|False" }, vistos);
+      Assert.Equal(2, Banco.FolhasDeServicos.Count);
+      Assert.Empty(Tela.MensagensInesperadas);
+    }
   }
 }

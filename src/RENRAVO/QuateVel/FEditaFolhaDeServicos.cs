@@ -400,8 +400,8 @@ namespace QuateVel
           item.Valor = Convert.ToDecimal(item.ValorUnitario * item.Quantidade);
         }
 
-        btSelecionarUnidadeDeMedida.Visible = false;
-        btLimparUnidadeDeMedida.Visible = false;
+        btSelecionarUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
+        btLimparUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
         lbDataDeVencimento.Visible = Login.PodeAcessar(481) && Folha.IdItemDeContrato.HasValue;
         tbDataDeVencimento.Visible = Login.PodeAcessar(481) && Folha.IdItemDeContrato.HasValue;
 
@@ -545,8 +545,8 @@ namespace QuateVel
         tbAbreviaturaDaUnidade.DataBindings[0].ReadValue();
         grid.Columns["DataHoraDeExecucaoInicial"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
         grid.Columns["DataHoraDeExecucaoFinal"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
-        btSelecionarUnidadeDeMedida.Visible = true;
-        btLimparUnidadeDeMedida.Visible = true;
+        btSelecionarUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
+        btLimparUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
 
         lbDataDeVencimento.Visible = Login.PodeAcessar(481) && Folha.IdItemDeContrato.HasValue;
         tbDataDeVencimento.Visible = Login.PodeAcessar(481) && Folha.IdItemDeContrato.HasValue;
@@ -565,6 +565,7 @@ namespace QuateVel
         }
 
         grid.Refresh();
+        calculaTotais();
       }
       catch (Exception ex)
       {
