@@ -65,6 +65,7 @@ namespace ExcelUtility {
 
     /// <summary>O formato do Excel equivalente ao formato .NET da coluna (N2, C2, F0, #,##0.00...).</summary>
     private static string FormatoDoExcel(object valor, string formato) {
+      if (valor is DateTime && (formato == "t" || formato == "HH:mm")) return "hh:mm";
       if (valor is DateTime data)
         return data.TimeOfDay == TimeSpan.Zero && !Regex.IsMatch(formato ?? string.Empty, "[HhgGt]") ? "dd/mm/yyyy" : "dd/mm/yyyy hh:mm";
       var padrao = Regex.Match(formato ?? string.Empty, @"^([NnCcFf])(\d*)$");

@@ -132,5 +132,50 @@ namespace QuateVel.Tests {
       Assert.Equal(2, Banco.FolhasDeServicos.Count);
       Assert.Empty(Tela.MensagensInesperadas);
     }
+
+    [Fact]
+    public void SalvarRecusaAFolhaInvalidaComAMensagemDelaExportaParaExcelEPdfECancelarNaoGrava() {
+      var mensagens = new List<string>();
+      var totalDeVolta = false;
+      string[] planilha = null;
+      var paginas = 0;
+      abreFolha(f => {
+        f.Campo<Control>("tbPeriodoInicial").Digita("10/12/2026");
+        f.Campo<Control>("tbPeriodoFinal").Digita("01/12/2026");
+        Tela.RespondeMensagem(DialogResult.OK, mensagens);
+        clica(f, "btSalvar");
+        totalDeVolta = itens(f).Single().IsTotal;
+
+        seleciona<SelecaoDeEmpresaView>(f, "btLocalizarEmpresa", "MATRIZ");
+        seleciona<FSelecionaClienteFornecedor>(f, "btLocalizarCliente", "vale do iguacu");
+        seleciona<FSelecionaServico>(f, "btSelecionarDescricaoServicos", "suporte");
+        respondeItem("09:00", "08:00", mais: it => Tela.QuandoAbrir<Form>(m => {
+          mensagens.Add(m.Campo<string>("msgbox_text"));
+          m.DialogResult = DialogResult.OK;
+          Tela.QuandoAbrir<Item>(x => clica(x, "btCancelar"));
+        }, m => m.GetType().Name == "MessageBoxForm"));
+        f.Chama("btIncluirItem_Click", null, null);
+        respondeItem("08:00", "10:00");
+        f.Chama("btIncluirItem_Click", null, null);
+
+        clica(f, "btExportarExcel");
+        using (var xl = new ClosedXML.Excel.XLWorkbook(Tela.UltimoArquivo(".xlsx")))
+          planilha = xl.Worksheet(1).RowsUsed().Select(r => string.Join("|", r.CellsUsed().Select(c => c.GetFormattedString()))).ToArray();
+        clica(f, "btExportarPdf");
+        paginas = PdfSharp.Pdf.IO.PdfReader.Open(Tela.UltimoArquivo(".pdf"), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount;
+        clica(f, "btCancelar");
+      });
+
+      Assert.Equal(new[] { "Empresa não informada!", "A data final deve ser posterior à data inicial!" }, mensagens[0].Split(new[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries));
+      Assert.True(totalDeVolta);
+      Assert.Equal("O horário de término deve ser posterior ao horário de início!", mensagens[1].Trim());
+      Assert.Equal("Empresa:QUATEVEL SERVICOS DE TECNOLOGIA LTDA", planilha[0]);
+      Assert.Equal("Cliente:COOPERATIVA VALE DO IGUACU", planilha[1]);
+      Assert.Contains(planilha, l => l.Contains("08:00|10:00") && l.EndsWith("240,00"));
+      Assert.EndsWith("240,00", planilha.Last());
+      Assert.Equal(1, paginas);
+      Assert.Equal(2, Banco.FolhasDeServicos.Count);
+      Assert.Empty(Tela.MensagensInesperadas);
+    }
   }
 }
