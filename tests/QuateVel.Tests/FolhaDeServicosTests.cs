@@ -177,5 +177,34 @@ namespace QuateVel.Tests {
       Assert.Equal(2, Banco.FolhasDeServicos.Count);
       Assert.Empty(Tela.MensagensInesperadas);
     }
+
+    [Fact]
+    public void NaFolhaSemClienteCadaServicoTemOSeuClienteEContratoETrocarOClienteTiraOContratoDoAnterior() {
+      var vistos = new List<string>();
+      abreFolha(f => {
+        seleciona<SelecaoDeEmpresaView>(f, "btLocalizarEmpresa", "MATRIZ");
+        Tela.QuandoAbrir<Item>(it => {
+          string estado() => $"{it.Campo<Control>("tbContrato").Text}|{it.Campo<Control>("tbValorUnitario").Text}|{it.Campo<ComboBox>("cbUnidades").Enabled}";
+          it.Campo<TextBox>("tbDescricaoServicos").Digita("VISITA TECNICA");
+          it.Campo<Control>("tbQuantidade").Digita("3,00");
+          seleciona<FSelecionaClienteFornecedor>(it, "btLocalizarCliente", "vale do iguacu");
+          vistos.Add(estado());
+          seleciona<FSelecionaClienteFornecedor>(it, "btLocalizarCliente", "rio negro");
+          vistos.Add(estado());
+          seleciona<FSelecionaItemDeContratoDeServico>(it, "btSelecionarContrato", "TREINAMENTO");
+          vistos.Add(estado());
+          clica(it, "btOk");
+        });
+        f.Chama("btIncluirItem_Click", null, null);
+        vistos.Add($"{itens(f)[0].NomeDoCliente}|{itens(f)[0].CaptionDoContrato}|{itens(f).Last().Valor:0.00}|{grade(f).Columns["NomeDoCliente"].Visible}");
+        clica(f, "btSalvar");
+      });
+
+      Assert.Equal(new[] { "CT-2026/002|120,00|False", "|0,00|True", "CT-2026/003|180,00|False", "TRANSPORTADORA RIO NEGRO S/A|CT-2026/003|540,00|True" }, vistos);
+      var item = Banco.FolhasDeServicos.Last().Itens.Single();
+      Assert.Equal((13, 5, 13, 540m), (item.IdCliente.Value, item.IdItemDeContrato.Value, item.IdSacado.Value, item.Valor));
+      Assert.Null(Banco.FolhasDeServicos.Last().IdCliente);
+      Assert.Empty(Tela.MensagensInesperadas);
+    }
   }
 }

@@ -158,6 +158,15 @@ namespace QuateVel
                 showWaitCursor();
                 var contratos = WebserviceClients.Services.Servicos.ListaItensDeContratosComRemuneracaoVariavel(Facilities.classes.Login.SessionId, Item.IdCliente.Value).ToList();
 
+                Item.IdItemDeContrato    = null;
+                Item.CaptionDoContrato   = null;
+                Item.ValorUnitario       = 0;
+                Item.IdSacado            = null;
+                tbContrato.DataBindings[0].ReadValue();
+                tbValorUnitario.DataBindings[0].ReadValue();
+                cbUnidades.Enabled       = true;
+                calculaValor();
+
                 if (contratos.Count != 1) return;
 
                 var contrato = contratos.First();
