@@ -20,6 +20,8 @@ namespace QuateVel {
       adiciona("Notas de débito", () => new NotasDeDebitoView());
       adiciona("Despesas a reembolsar", () => new DespesasAReembolsarView());
       adiciona("Recibos de serviços", () => new FListaRecibosDeServicos());
+      mnServicos.DropDownItems.Add("Folha de serviços", null, (s, e) => { using (var f = new FEditaFolhaDeServicos(new Domain.entity.FolhaDeServicos { DataDeAbertura = DateTime.Today }, false)) f.ShowDialog(this); });
+      adiciona("Serviços faturados", () => new ServicosFaturadosView());
       MainMenuStrip = menu;
       Controls.Add(menu);
     }

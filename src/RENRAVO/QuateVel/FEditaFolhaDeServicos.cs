@@ -16,7 +16,7 @@ using Facilities.Caches;
 using Facilities.classes;
 using Infra.Type;
 using Newtonsoft.Json;
-using WebserviceClients;
+using Services = WebserviceClients.Services;
 
 namespace QuateVel
 {
@@ -381,6 +381,8 @@ namespace QuateVel
           tbContrato.DataBindings[0].ReadValue();
           tbValorUnitario.DataBindings[0].ReadValue();
           tbAbreviaturaDaUnidade.DataBindings[0].ReadValue();
+          grid.Columns["DataHoraDeExecucaoInicial"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
+          grid.Columns["DataHoraDeExecucaoFinal"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
         }
 
         var itens = Folha.Itens.Where(i => !i.IsTotal);
@@ -398,8 +400,8 @@ namespace QuateVel
           item.Valor = Convert.ToDecimal(item.ValorUnitario * item.Quantidade);
         }
 
-        btSelecionarUnidadeDeMedida.Visible = false;
-        btLimparUnidadeDeMedida.Visible = false;
+        btSelecionarUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
+        btLimparUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
         lbDataDeVencimento.Visible = Login.PodeAcessar(481) && Folha.IdItemDeContrato.HasValue;
         tbDataDeVencimento.Visible = Login.PodeAcessar(481) && Folha.IdItemDeContrato.HasValue;
 
@@ -427,6 +429,10 @@ namespace QuateVel
         IdItemDeContrato = Folha.IdItemDeContrato,
         IdUnidade = Folha.IdUnidade,
         ValorUnitario = Folha.ValorUnitario,
+        NomeDoCliente = Folha.NomeDoCliente,
+        CaptionDoContrato = Folha.CaptionDoContrato,
+        DiaDeVencimento = Folha.DiaDeVencimento,
+        DescricaoParaNF = Folha.DescricaoParaNF,
       };
 
       var view = new FEditaItemDeFolhaDeServico(Folha, novoItem, false);
@@ -537,8 +543,10 @@ namespace QuateVel
         tbContrato.DataBindings[0].ReadValue();
         tbValorUnitario.DataBindings[0].ReadValue();
         tbAbreviaturaDaUnidade.DataBindings[0].ReadValue();
-        btSelecionarUnidadeDeMedida.Visible = true;
-        btLimparUnidadeDeMedida.Visible = true;
+        grid.Columns["DataHoraDeExecucaoInicial"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
+        grid.Columns["DataHoraDeExecucaoFinal"].Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(Folha.NomeDaUnidade);
+        btSelecionarUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
+        btLimparUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
 
         lbDataDeVencimento.Visible = Login.PodeAcessar(481) && Folha.IdItemDeContrato.HasValue;
         tbDataDeVencimento.Visible = Login.PodeAcessar(481) && Folha.IdItemDeContrato.HasValue;
@@ -557,6 +565,7 @@ namespace QuateVel
         }
 
         grid.Refresh();
+        calculaTotais();
       }
       catch (Exception ex)
       {

@@ -41,6 +41,8 @@ namespace WebserviceClients.Servidor {
     public static List<ContaCorrenteGravada> ContasCorrentes;
     public static List<NotaDeDebitoDTO> NotasDeDebito;
     public static List<ReciboDeServicosDTO> RecibosDeServicos;
+    public static List<FolhaDeServicos> FolhasDeServicos;
+    public static List<ReciboFaturadoGravado> RecibosFaturados;
 
     static Banco() {
       Reinicia();
@@ -84,6 +86,9 @@ namespace WebserviceClients.Servidor {
         }
         RecibosDeServicos = Carrega<List<ReciboDeServicosDTO>>("recibosDeServicos");
         foreach (var r in RecibosDeServicos) r.TimeStamp = NovoTimeStamp();
+        FolhasDeServicos = Carrega<List<FolhaDeServicos>>("folhasDeServicos");
+        RecibosFaturados = Carrega<List<ReciboFaturadoGravado>>("recibosFaturados");
+        Faturas.AddRange(Carrega<List<FaturaGravada>>("faturasDeRecibos"));
       }
     }
 

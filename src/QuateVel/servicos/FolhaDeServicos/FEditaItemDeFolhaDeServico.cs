@@ -54,6 +54,7 @@ namespace QuateVel
             panelCliente      .Visible = !folha.IdCliente.HasValue;
             panelHorario      .Visible = Constants.Constants.UnidadesParaHorasTrabalhadas.Contains(folha.NomeDaUnidade);
             panelUnidade      .Visible = !folha.IdUnidade.HasValue;
+            panelTextoDescricao.Visible = string.IsNullOrEmpty(folha.DescricaoDosServicos);
             panelValorUnitario.Visible = Facilities.classes.Login.PodeAcessar(373); 
             panelValorTotal   .Visible = Facilities.classes.Login.PodeAcessar(373); 
             tbValorUnitario   .Enabled = Facilities.classes.Login.PodeAcessar(373) && Facilities.classes.Login.PodeAcessar(506);
@@ -156,6 +157,15 @@ namespace QuateVel
 
                 showWaitCursor();
                 var contratos = WebserviceClients.Services.Servicos.ListaItensDeContratosComRemuneracaoVariavel(Facilities.classes.Login.SessionId, Item.IdCliente.Value).ToList();
+
+                Item.IdItemDeContrato    = null;
+                Item.CaptionDoContrato   = null;
+                Item.ValorUnitario       = 0;
+                Item.IdSacado            = null;
+                tbContrato.DataBindings[0].ReadValue();
+                tbValorUnitario.DataBindings[0].ReadValue();
+                cbUnidades.Enabled       = true;
+                calculaValor();
 
                 if (contratos.Count != 1) return;
 
