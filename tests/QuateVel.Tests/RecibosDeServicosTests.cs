@@ -106,14 +106,14 @@ namespace QuateVel.Tests {
       });
       clica("btIncluir");
       Assert.StartsWith("Conta a creditar não informada!", mensagens.Single());
-      var novo = gravado(5);
+      var novo = gravado(8);
       Assert.Equal((2, "QUATEVEL FILIAL CURITIBA", 13, "Curitiba", DateTime.Today), (novo.IdEmpresa, novo.NomeDaEmpresa, novo.IdCliente, novo.EnderecoDoClienteNomeDoMunicipio, novo.DataDeEmissao));
       var item = novo.Itens.Single();
       Assert.Equal((302, 2, "SUPORTE TECNICO", 300m), (item.IdContaCredito, item.IdUnidadeDeNegocio, item.Descricao, item.Valor));
       Assert.Single(filhos(arvore.Nodes[0]), n => n.Text == Curitiba);
       var mes = arvore.SelectedNode;
       Assert.Equal((DateTime.Today.ToString("MM"), DateTime.Today.ToString("yyyy"), Curitiba), (mes.Text, mes.Parent.Text, mes.Parent.Parent.Text));
-      Assert.Equal(new[] { 4, 5 }, ids);
+      Assert.Equal(new[] { 4, 8 }, ids);
       Assert.Equal(780m, linhas.Last().ValorTotal);
 
       Tela.QuandoAbrir<ReciboDeServicosView>(ed => {
@@ -126,9 +126,9 @@ namespace QuateVel.Tests {
         clica(ed, "btOk");
       });
       tela.Chama("view_KeyDown", tela, new KeyEventArgs(Keys.Insert));
-      Assert.Equal((1, 2500m), (gravado(6).IdEmpresa, gravado(6).ValorTotal));
+      Assert.Equal((1, 2500m), (gravado(9).IdEmpresa, gravado(9).ValorTotal));
       Assert.Equal(Matriz, arvore.SelectedNode.Parent.Parent.Text);
-      Assert.Equal(new[] { 6 }, ids);
+      Assert.Equal(new[] { 9 }, ids);
       semMensagensInesperadas();
     }
 
@@ -144,15 +144,15 @@ namespace QuateVel.Tests {
       clica("btIncluirAPartirDaFila");
       var mes = arvore.SelectedNode;
       Assert.Equal((DateTime.Today.ToString("MM"), DateTime.Today.ToString("yyyy"), Matriz), (mes.Text, mes.Parent.Text, mes.Parent.Parent.Text));
-      Assert.Equal(new[] { 5, 6 }, ids);
-      Assert.All(new[] { 5, 6 }, id => Assert.Equal("TRANSPORTADORA RIO NEGRO S/A", linha(id).NomeDoCliente));
-      Assert.Equal(new DateTime(2027, 2, 20), gravado(6).DataDeVencimento);
-      var item = gravado(6).Itens.Single();
+      Assert.Equal(new[] { 8, 9 }, ids);
+      Assert.All(new[] { 8, 9 }, id => Assert.Equal("TRANSPORTADORA RIO NEGRO S/A", linha(id).NomeDoCliente));
+      Assert.Equal(new DateTime(2027, 2, 20), gravado(9).DataDeVencimento);
+      var item = gravado(9).Itens.Single();
       Assert.Equal((303, 3, 1700m), (item.IdContaCredito, item.IdUnidadeDeNegocio, item.Valor));
       var faturavel = Banco.Faturaveis.Single(f => f.Id == 7);
-      Assert.Equal(("Faturado", item.Id, 6), (faturavel.Situacao, faturavel.IdItemDeRecibo, faturavel.NumeroDoRecibo));
+      Assert.Equal(("Faturado", item.Id, 9), (faturavel.Situacao, faturavel.IdItemDeRecibo, faturavel.NumeroDoRecibo));
 
-      seleciona(6);
+      seleciona(9);
       Tela.RespondeMensagem(DialogResult.Yes);
       clica("btExcluir");
       Assert.Equal(("Faturamento autorizado", null), (faturavel.Situacao, faturavel.IdItemDeRecibo));

@@ -43,7 +43,7 @@ namespace QuateVel.Tests {
     public void AListaTrazOsServicosFaturadosDosPeriodosDeFaturamentoEVencimentoComOTotal() {
       Assert.Equal(new[] { "CONSULTORIA EMPRESARIAL", "TREINAMENTO DE EQUIPE", "SUPORTE TECNICO - 8 HORAS", "MANUTENCAO DE FROTA", "TREINAMENTO DE MOTORISTAS", "TOTAL" }, servicos);
       var suporte = linhas[2];
-      Assert.Equal(("002", "052", "COOPERATIVA VALE DO IGUACU", new DateTime(2026, 10, 3), new DateTime(2026, 10, 25)),
+      Assert.Equal(("006", "052", "COOPERATIVA VALE DO IGUACU", new DateTime(2026, 10, 3), new DateTime(2026, 10, 25)),
                    (suporte.IdRecibo, suporte.IdFatura, suporte.NomeDoCliente, suporte.DataDeFaturamento.Value, suporte.DataDeVencimento.Value));
       Assert.Equal((960m, 960m, 500m, 460m, 52.08m), (suporte.ValorDoServico, suporte.ValorTotalDaFatura.Value, suporte.ValorRecebido.Value, suporte.SaldoAReceber.Value, suporte.PercentagemRecebida.Value));
       Assert.Equal((4760m, 4760m, 2400m, 2360m), (total.ValorDoServico, total.ValorTotalDaFatura.Value, total.ValorRecebido.Value, total.SaldoAReceber.Value));

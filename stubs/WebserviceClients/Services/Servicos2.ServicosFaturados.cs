@@ -1,5 +1,5 @@
 // Stand-in for the GR application server's Servicos2 service: the billed services, one row per item of an
-// invoiced receipt (Banco.RecibosFaturados), with its invoice's total and the amount received on its receivables.
+// invoiced receipt (Banco.RecibosDeServicos), with its invoice's total and the amount received on its receivables.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,8 +11,8 @@ namespace WebserviceClients.Services {
     /// <summary>Os serviços dos recibos faturados no período de faturamento e de vencimento (ponta nula: aberta, datas inclusivas).</summary>
     public static List<ServicoFaturadoDTO> ListaServicosFaturados(string sessionId, DateTime? dataInicialDeFaturamento, DateTime? dataFinalDeFaturamento,
                                                                   DateTime? dataInicialDeVencimento, DateTime? dataFinalDeVencimento) => executa(() =>
-      (from r in Banco.RecibosFaturados
-       join f in Banco.Faturas on r.IdFatura equals f.Id
+      (from r in Banco.RecibosDeServicos
+       join f in Banco.Faturas on r.IdFatura equals (int?)f.Id
        where (dataInicialDeFaturamento == null || f.DataDeEmissao.Date >= dataInicialDeFaturamento.Value.Date)
           && (dataFinalDeFaturamento == null || f.DataDeEmissao.Date <= dataFinalDeFaturamento.Value.Date)
           && (dataInicialDeVencimento == null || r.DataDeVencimento.Date >= dataInicialDeVencimento.Value.Date)

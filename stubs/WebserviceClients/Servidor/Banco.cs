@@ -42,7 +42,6 @@ namespace WebserviceClients.Servidor {
     public static List<NotaDeDebitoDTO> NotasDeDebito;
     public static List<ReciboDeServicosDTO> RecibosDeServicos;
     public static List<FolhaDeServicos> FolhasDeServicos;
-    public static List<ReciboFaturadoGravado> RecibosFaturados;
 
     static Banco() {
       Reinicia();
@@ -87,7 +86,6 @@ namespace WebserviceClients.Servidor {
         RecibosDeServicos = Carrega<List<ReciboDeServicosDTO>>("recibosDeServicos");
         foreach (var r in RecibosDeServicos) r.TimeStamp = NovoTimeStamp();
         FolhasDeServicos = Carrega<List<FolhaDeServicos>>("folhasDeServicos");
-        RecibosFaturados = Carrega<List<ReciboFaturadoGravado>>("recibosFaturados");
         Faturas.AddRange(Carrega<List<FaturaGravada>>("faturasDeRecibos"));
       }
     }
