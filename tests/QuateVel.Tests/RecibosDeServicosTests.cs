@@ -94,7 +94,7 @@ namespace QuateVel.Tests {
         Tela.QuandoAbrir<ItemDeReciboDeServicosView>(item => {
           Tela.RespondeMensagem(DialogResult.OK, mensagens);
           clica(item, "btOk");
-          preencheItem(item, "SUPORTE", "SUPORTE", "SUPORTE TECNICO", "300,00");
+          preencheItem(item, "SUPORTE", "SUPORTE", "SUPORTE TECNICO", "1.300,00");
         });
         clica(ed, "btIncluirItem");
         Tela.QuandoAbrir<ItemDeReciboDeServicosView>(item => {
@@ -109,12 +109,12 @@ namespace QuateVel.Tests {
       var novo = gravado(8);
       Assert.Equal((2, "QUATEVEL FILIAL CURITIBA", 13, "Curitiba", DateTime.Today), (novo.IdEmpresa, novo.NomeDaEmpresa, novo.IdCliente, novo.EnderecoDoClienteNomeDoMunicipio, novo.DataDeEmissao));
       var item = novo.Itens.Single();
-      Assert.Equal((302, 2, "SUPORTE TECNICO", 300m), (item.IdContaCredito, item.IdUnidadeDeNegocio, item.Descricao, item.Valor));
+      Assert.Equal((302, 2, "SUPORTE TECNICO", 1300m), (item.IdContaCredito, item.IdUnidadeDeNegocio, item.Descricao, item.Valor));
       Assert.Single(filhos(arvore.Nodes[0]), n => n.Text == Curitiba);
       var mes = arvore.SelectedNode;
       Assert.Equal((DateTime.Today.ToString("MM"), DateTime.Today.ToString("yyyy"), Curitiba), (mes.Text, mes.Parent.Text, mes.Parent.Parent.Text));
       Assert.Equal(new[] { 4, 8 }, ids);
-      Assert.Equal(780m, linhas.Last().ValorTotal);
+      Assert.Equal(1780m, linhas.Last().ValorTotal);
 
       Tela.QuandoAbrir<ReciboDeServicosView>(ed => {
         Tela.QuandoAbrir<SelecaoDeEmpresaView>(f => f.Seleciona(Matriz));

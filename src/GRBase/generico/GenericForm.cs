@@ -41,10 +41,15 @@ namespace GRBase.generico {
     }
 
     /// <summary>O Mono não atualiza um controle ligado a um objeto quando este avisa PropertyChanged;
-    /// lá cada ligação feita na carga da tela relê o valor quando a sua propriedade muda (o campo em que se digita, ao sair dele).</summary>
+    /// lá cada ligação feita na carga da tela relê o valor quando a sua propriedade muda (o campo em que se digita, ao sair dele).
+    /// Lá também um valor decimal digitado com separador de milhar ("1.000,00") é lido como no .NET.</summary>
     private static void ligaNotificacoes(Control container) {
       foreach (Control c in container.Controls) {
         foreach (Binding b in c.DataBindings) {
+          b.Parse += (s, e) => {
+            if ((Nullable.GetUnderlyingType(e.DesiredType) ?? e.DesiredType) == typeof(decimal) && e.Value is string texto &&
+                decimal.TryParse(texto, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out var valor)) e.Value = valor;
+          };
           if (!(b.DataSource is System.ComponentModel.INotifyPropertyChanged fonte) || b.DataSource is System.ComponentModel.IBindingList) continue;
           var ligacao = b;
           var enquantoDigita = b.DataSourceUpdateMode == DataSourceUpdateMode.OnPropertyChanged;
