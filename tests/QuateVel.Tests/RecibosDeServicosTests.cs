@@ -213,7 +213,7 @@ namespace QuateVel.Tests {
       Tela.RespondeMensagem(DialogResult.Yes, mensagens);
       clica("btFaturar");
       Assert.Equal("Confirma a emissão da(s) fatura(s)?", mensagens.Last());
-      var faturas = Banco.Faturas.Where(f => f.Origem == "Recibos de serviços").ToList();
+      var faturas = Banco.Faturas.Where(f => f.Origem == "Recibos de serviços" && f.DataDeEmissao == DateTime.Today).ToList();
       Assert.Equal(new[] { (2, 1150m), (3, 600m) }, faturas.Select(f => (f.IdOrigem, f.Valor)));
       Assert.Equal((faturas[0].Id, (DateTime?)DateTime.Today), (linha(2).IdFatura, linha(2).DataDaFatura));
       Assert.Equal(faturas[1].Id, linha(3).IdFatura);

@@ -86,7 +86,6 @@ namespace WebserviceClients.Servidor {
         RecibosDeServicos = Carrega<List<ReciboDeServicosDTO>>("recibosDeServicos");
         foreach (var r in RecibosDeServicos) r.TimeStamp = NovoTimeStamp();
         FolhasDeServicos = Carrega<List<FolhaDeServicos>>("folhasDeServicos");
-        Faturas.AddRange(Carrega<List<FaturaGravada>>("faturasDeRecibos"));
       }
     }
 
