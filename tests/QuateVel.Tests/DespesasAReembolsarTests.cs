@@ -97,9 +97,6 @@ namespace QuateVel.Tests {
       return estilo.ForeColor;
     }
 
-    private void semMensagensInesperadas() =>
-      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
-
     [Fact]
     public void AArvoreMostraEmpresasEClientesEOClienteListaOsDebitosECreditosComOSaldoColoridoPeloSinal() {
       var raiz = arvore.Nodes.Cast<TreeNode>().Single();
@@ -118,7 +115,7 @@ namespace QuateVel.Tests {
 
       abreCliente(Matriz);
       Assert.Empty(linhas);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -142,7 +139,7 @@ namespace QuateVel.Tests {
       respondeItem("Táxi", "20,00");
       tecla(Keys.Insert);
       Assert.Equal(("Táxi", 1), (item(14).Descricao, item(14).IdNota));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -177,7 +174,7 @@ namespace QuateVel.Tests {
       item(8).Valor = 250m;
       tecla(Keys.F5);
       Assert.Equal(250m, linhas[3].ValorDebito);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -198,7 +195,7 @@ namespace QuateVel.Tests {
       botao("btAlterar");
       Assert.StartsWith("O registro foi alterado por outro usuário", mensagens.Last());
       Assert.Equal(243m, item(8).Valor);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -219,7 +216,7 @@ namespace QuateVel.Tests {
       botao("btExcluir");
       Assert.Equal("Operação não permitida para itens já faturados!", mensagens.Last());
       Assert.NotNull(item(8));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -243,7 +240,7 @@ namespace QuateVel.Tests {
       menu("mnConsultarLog");
       Assert.Contains("Nota de débito 3", titulo);
       Assert.Contains("Alteração da despesa 5 (Combustível e pedágio)", historico);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -263,7 +260,7 @@ namespace QuateVel.Tests {
       Assert.Equal((1, 11), (gravada(8).IdEmpresa, gravada(8).IdCliente));
       Assert.Equal(("COOPERATIVA VALE DO IGUACU", Matriz), (arvore.SelectedNode.Text, arvore.SelectedNode.Parent.Text));
       Assert.Equal(new[] { gravada(8).Itens.Single().Id.ToString() }, razao);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -288,7 +285,7 @@ namespace QuateVel.Tests {
       responde(DialogResult.OK);
       menu("mnMoverItemParaOutraNota");
       Assert.Equal("Operação não permitida para itens já faturados!", mensagens.Last());
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -310,7 +307,7 @@ namespace QuateVel.Tests {
       responde(DialogResult.OK);
       menu("mnGerarFatura");
       Assert.Equal("Operação não permitida para itens já faturados!", mensagens.Single());
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -334,7 +331,7 @@ namespace QuateVel.Tests {
       var pdf = vm.GeraDocumento(grid.SelectedIndexes());
       Assert.EndsWith(".pdf", pdf);
       Assert.True(PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount >= 1);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -362,7 +359,7 @@ namespace QuateVel.Tests {
       var rtf = tela.Campo<DespesasAReembolsarViewModel>("viewModel").GeraDocumento(grid.SelectedIndexes());
       Assert.Equal(2, oferecidos.Length);
       Assert.Contains("Custas de JOAO CARLOS MENDES: R$ 96,80", File.ReadAllText(rtf, System.Text.Encoding.Default));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -401,7 +398,7 @@ namespace QuateVel.Tests {
       Assert.DoesNotContain(principal.MdiChildren, f => f == tela);
       abre();
       Assert.False(grid.Columns["TextoOrigem"].Visible);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
   }
 }

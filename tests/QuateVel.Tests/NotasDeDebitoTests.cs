@@ -67,9 +67,6 @@ namespace QuateVel.Tests {
     private void botao(string nome) => tela.Campo<ToolStripButton>(nome).PerformClick();
     private static T campo<T>(Form f, string nome) => f.Campo<T>(nome);
 
-    private static void semMensagensInesperadas() =>
-      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
-
     [Fact]
     public void AArvoreMostraEmpresasAnosEMesesEOMesOuOAnoListaSuasNotasComOTotal() {
       var raiz = arvore.Nodes.Cast<TreeNode>().Single();
@@ -95,7 +92,7 @@ namespace QuateVel.Tests {
       abreMes(Curitiba, 2026, 12);
       Assert.Equal(new[] { 7 }, ids);
       Assert.Equal(1520m, linhas.Last().ValorTotal);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     /// <summary>Responde o editor de uma nota nova: empresa, cliente, um item e OK.</summary>
@@ -136,7 +133,7 @@ namespace QuateVel.Tests {
       Assert.Equal((1, 13, 40m), (outra.IdEmpresa, outra.IdCliente, outra.Itens.Single().Valor));
       Assert.Equal(Matriz, arvore.SelectedNode.Parent.Parent.Text);
       Assert.Contains(9, ids);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -182,7 +179,7 @@ namespace QuateVel.Tests {
       });
       botao("btAlterar");
       Assert.Equal("Consulta de nota de débito|False|Fechar|2 de 15/10/2026", leitura);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -197,7 +194,7 @@ namespace QuateVel.Tests {
       menu("mnConsultar");
       Assert.Equal("Consulta de nota de débito|False|JOAO CARLOS MENDES", leitura);
       Assert.Null(gravada(4).IdFatura);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -213,7 +210,7 @@ namespace QuateVel.Tests {
       var modelo = Banco.ModelosDeDocumentos.Single(m => m.Nome == "NOTA RESUMIDA");
       Assert.Equal("NOTA DE DÉBITO", modelo.TipoDeDocumento);
       Assert.Contains(Cache.ModeloDeDocumentoCache.Lista("NOTA DE DÉBITO"), m => m.Id == modelo.Id);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -234,7 +231,7 @@ namespace QuateVel.Tests {
       botao("btExcluir");
       Assert.Equal("Operação não permitida para notas de débito já faturadas!", mensagens.Last());
       Assert.NotNull(gravada(2));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -260,7 +257,7 @@ namespace QuateVel.Tests {
       Tela.RespondeMensagem(DialogResult.OK, mensagens);
       menu("mnLancamentoContabil");
       Assert.StartsWith("Nota ainda não contabilizada", mensagens.Single());
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -281,7 +278,7 @@ namespace QuateVel.Tests {
       var pdf = vm.GeraDocumento(grid.SelectedIndexes());
       Assert.EndsWith(".pdf", pdf);
       Assert.True(PdfSharp.Pdf.IO.PdfReader.Open(pdf, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount >= 1);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -313,7 +310,7 @@ namespace QuateVel.Tests {
       Assert.Equal("Uma ou mais notas já foram faturadas!", mensagens.Single());
       Assert.Equal(faturas, Banco.Faturas.Count);
       Assert.Null(gravada(5).IdFatura);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -342,7 +339,7 @@ namespace QuateVel.Tests {
       Assert.Equal("Faturado", Banco.Faturaveis.Single(f => f.Id == 12).Situacao);
       Assert.Equal(Curitiba, arvore.SelectedNode.Parent.Parent.Text);
       Assert.Contains(8, ids);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -366,7 +363,7 @@ namespace QuateVel.Tests {
       gravada(4).DataDeEmissao = new DateTime(2025, 11, 25);
       botao("btAtualizar");
       Assert.DoesNotContain(4, ids);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -396,7 +393,7 @@ namespace QuateVel.Tests {
       Assert.DoesNotContain(principal.MdiChildren, f => f == tela);
       abre();
       Assert.False(grid.Columns["NomeDoCliente"].Visible);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
   }
 }

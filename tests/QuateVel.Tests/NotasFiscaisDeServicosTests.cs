@@ -65,9 +65,6 @@ namespace QuateVel.Tests {
 
     private void botao(string nome) => tela.Campo<ToolStripButton>(nome).PerformClick();
 
-    private static void semMensagensInesperadas() =>
-      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
-
     [Fact]
     public void AArvoreMostraEmpresasAnosEMesesEOMesListaSuasNotasComOTotal() {
       var raiz = arvore.Nodes.Cast<TreeNode>().Single();
@@ -92,7 +89,7 @@ namespace QuateVel.Tests {
 
       arvore.SelectedNode = anos[0];
       Assert.Empty(linhas);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -123,7 +120,7 @@ namespace QuateVel.Tests {
       Assert.Equal(doMes.Select(n => n.Id), ids);
       Assert.Equal(16, ((NotaVM)grid.SelectedRows.Cast<DataGridViewRow>().Single().DataBoundItem).Nota.Id);
       Assert.Equal(doMes.Sum(n => n.ValorTotalDosServicos), linhas.Last().ValorTotalBruto);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -156,7 +153,7 @@ namespace QuateVel.Tests {
       Assert.All(novas, n => Assert.Contains("Serviços de manutenção da frota do departamento FROTA LEVE", n.DiscriminacaoDosServicos));
       Assert.All(new[] { 6, 7 }, id => Assert.Equal("Faturado", Banco.Faturaveis.Single(f => f.Id == id).Situacao));
       Assert.Equal("3", Banco.Usuario.Preferencias["ID_SERVICO_ISS"]);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -202,7 +199,7 @@ namespace QuateVel.Tests {
       Assert.Equal(("12", Matriz), (arvore.SelectedNode.Text, arvore.SelectedNode.Parent.Parent.Text));
       Assert.Equal(new[] { 5, 6 }.Concat(novas.Select(n => n.Id)), ids);
       Assert.Contains("\"IsConsolidarNotasDoMesmoSacado\":false", Banco.Usuario.Preferencias["PreferenciasDeServicosAFaturar"]);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -233,7 +230,7 @@ namespace QuateVel.Tests {
       Assert.Equal(3600m, gravada(6).ValorTotalDosServicos);
       Assert.Equal(3600m, linha(6).ValorTotalBruto);
       Assert.Equal(1600m + 3600m, linhas.Last().ValorTotalBruto);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -260,7 +257,7 @@ namespace QuateVel.Tests {
       Assert.Equal(new[] { "3:True", "4:True" }, vistas);
       Assert.NotEqual("NAO GRAVA", gravada(3).DiscriminacaoDosServicos);
       Assert.NotEqual("NAO GRAVA", gravada(4).DiscriminacaoDosServicos);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -302,7 +299,7 @@ namespace QuateVel.Tests {
       Assert.Equal(0m, nota.Impostos.Single(i => i.NomeDoImposto == "ISS").PercentagemRetencao);
       Assert.Equal(discriminacao, nota.DiscriminacaoDosServicos);
       Assert.Equal(3754m, linha(6).ValorTotalLiquido);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     /// <summary>O editor, com a janela de reembolsos (WPF, que o Mono não tem) feita pelo seu view model.</summary>
@@ -360,7 +357,7 @@ namespace QuateVel.Tests {
       var reembolso = Assert.Single(gravadaComReembolso.Reembolsos);
       Assert.Equal(("PEDAGIO", 150m, 10m), (reembolso.Descricao, reembolso.ValorDoReembolso, reembolso.ValorDoDesconto));
       Assert.Equal((140m, 3340m), (gravadaComReembolso.ValorDoReembolso, gravadaComReembolso.ValorTotalDaNota));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -383,7 +380,7 @@ namespace QuateVel.Tests {
       Assert.Contains("alterado por outro usuário", mensagens.Single());
       Assert.True(continuouAberto);
       Assert.Equal("VERSAO DO OUTRO USUARIO", gravada(6).DiscriminacaoDosServicos);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -406,7 +403,7 @@ namespace QuateVel.Tests {
       menu("mnFaturar");
       Assert.Equal("Para esta operação selecione apenas notas ainda não faturadas!", mensagens.Last());
       Assert.Equal(faturas, Banco.Faturas.Count);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -439,7 +436,7 @@ namespace QuateVel.Tests {
       menu("mnAtribuirMesDeCompetencia");
       Assert.Equal("Operação não permitida para notas canceladas!", mensagens.Last());
       Assert.Equal(new DateTime(2026, 10, 6), gravada(3).DataDeReferencia);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -476,7 +473,7 @@ namespace QuateVel.Tests {
       gravada(6).DataDeEmissao = new DateTime(2026, 11, 30);
       botao("btAtualizar");
       Assert.Equal(new[] { 5 }, ids);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -504,7 +501,7 @@ namespace QuateVel.Tests {
       var reaberta = principal.AbreTela<NotasFiscaisDeServicosView>("Notas fiscais de serviços");
       Assert.False(reaberta.Campo<DataGridView>("grid").Columns["NomeDoCliente"].Visible);
       Assert.True(reaberta.Campo<DataGridView>("grid").Columns["ValorTotalBruto"].Visible);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -527,7 +524,7 @@ namespace QuateVel.Tests {
       menu("mnConsultarLog");
       Assert.Equal(2, historico.Length);
       Assert.All(historico, h => Assert.Contains("Alteração do RPS 6 série 1 para TRANSPORTADORA RIO NEGRO S/A", h));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -551,7 +548,7 @@ namespace QuateVel.Tests {
       Assert.Equal(("NOTA FISCAL DE SERVIÇOS", "Consultoria prestada a [Nome do Sacado]: R$ [Valor Total]"), (modelo.TipoDeDocumento, modelo.Texto));
       Assert.Contains(Cache.ModeloDeDocumentoCache.Lista("NOTA FISCAL DE SERVIÇOS"), m => m.Id == modelo.Id);
       Assert.Contains(Banco.Transacoes, t => t.IdObjeto == modelo.Id && t.Descricao.Contains("CONSULTORIA MENSAL"));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -570,7 +567,7 @@ namespace QuateVel.Tests {
       Assert.Equal(("NFS-e [NumeroDaNota] da [NomeDaEmpresa]", 1, 1), (modelo.Assunto, modelo.IdConta, modelo.Id));
       Assert.StartsWith("Prezado cliente [NomeDoCliente]", modelo.Texto);
       Assert.Contains(Banco.Transacoes, t => t.IdObjeto == 1 && t.Descricao.Contains("NFS-e [NumeroDaNota] da [NomeDaEmpresa]"));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
   }
 }

@@ -49,9 +49,6 @@ namespace QuateVel.Tests {
     private void clica(string nome) => tela.Campo<ToolStripItem>(nome).PerformClick();
     private static void clica(Form f, string nome) => f.Campo<Button>(nome).PerformClick();
 
-    private static void semMensagensInesperadas() =>
-      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
-
     /// <summary>No editor do item: conta, unidade e serviço pelos seletores, o valor e OK.</summary>
     private static void preencheItem(Form item, string conta, string unidade, string servico, string valor) {
       Tela.QuandoAbrir<SelecaoDeContaContabilView>(f => f.Seleciona(conta));
@@ -80,7 +77,7 @@ namespace QuateVel.Tests {
       tela.Chama("grid_ColumnHeaderMouseClick", grid, new DataGridViewCellMouseEventArgs(grid.Columns["ValorTotal"].Index, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
       Assert.Equal(new[] { 3, 2 }, ids);
       Assert.Equal(0, linhas.Last().Id);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -129,7 +126,7 @@ namespace QuateVel.Tests {
       Assert.Equal((1, 2500m), (gravado(9).IdEmpresa, gravado(9).ValorTotal));
       Assert.Equal(Matriz, arvore.SelectedNode.Parent.Parent.Text);
       Assert.Equal(new[] { 9 }, ids);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -156,7 +153,7 @@ namespace QuateVel.Tests {
       Tela.RespondeMensagem(DialogResult.Yes);
       clica("btExcluir");
       Assert.Equal(("Faturamento autorizado", null), (faturavel.Situacao, faturavel.IdItemDeRecibo));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -197,7 +194,7 @@ namespace QuateVel.Tests {
       Tela.QuandoAbrir<ReciboDeServicosView>(ed => { titulo = ed.Text; clica(ed, "btCancelar"); });
       tela.Chama("grid_CellDoubleClick", grid, new DataGridViewCellEventArgs(0, 1));
       Assert.Equal("128 - Alteração de recibo de serviços", titulo);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -252,7 +249,7 @@ namespace QuateVel.Tests {
       clica("mnConsultarLancamentoContabil");
       Assert.Equal(("Recibo de Serviços", 2), (lancamento.Origem, lancamento.IdOrigem));
       Assert.Equal(new[] { 950m, 250m, 50m }, lancamento.Partidas.Select(p => p.Valor));
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
 
     [Fact]
@@ -293,7 +290,7 @@ namespace QuateVel.Tests {
       }
       clica("mnExportarParaPdf");
       Assert.True(PdfSharp.Pdf.IO.PdfReader.Open(Tela.UltimoArquivo(".pdf"), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount >= 1);
-      semMensagensInesperadas();
+      Tela.SemMensagensInesperadas();
     }
   }
 }

@@ -91,6 +91,9 @@ namespace QuateVel.Tests {
     public static readonly System.Collections.Generic.List<string> MensagensInesperadas = new System.Collections.Generic.List<string>();
     private static Timer vigia;
 
+    public static void SemMensagensInesperadas() =>
+      Xunit.Assert.True(MensagensInesperadas.Count == 0, string.Join("\n", MensagensInesperadas));
+
     private static void vigiaMensagens() {
       MensagensInesperadas.Clear();
       if (vigia != null) return;
