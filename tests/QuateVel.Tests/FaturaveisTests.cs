@@ -349,8 +349,13 @@ namespace QuateVel.Tests {
       var original = gravado(12);
       var (pecas, servicos) = (original.ValorMateriais, original.ValorServicos);
       seleciona(12);
-      Tela.QuandoAbrir<SegmentosDeFaturavelView>(f => f.Campo<Button>("btOk").PerformClick());
+      string vencimentoOriginal = null;
+      Tela.QuandoAbrir<SegmentosDeFaturavelView>(f => {
+        vencimentoOriginal = f.Campo<Label>("lbDataDeVencimentoOriginal").Text;
+        f.Campo<Button>("btOk").PerformClick();
+      });
       clica("miSegmentar");
+      Assert.Equal(original.DataDeVencimento.ToString("dd/MM/yyyy"), vencimentoOriginal);
       Assert.DoesNotContain(Banco.Faturaveis, f => f.Id == 12);
       var partes = Banco.Faturaveis.Where(f => f.NumeroDaOS == original.NumeroDaOS && f.Id > 17).ToList();
       Assert.Equal(2, partes.Count);
@@ -358,6 +363,20 @@ namespace QuateVel.Tests {
       Assert.Equal(partes.Select(p => p.Id).OrderBy(i => i), ids.Where(i => i > 17).OrderBy(i => i));
       Assert.All(linhas.Where(l => l.Item?.Id > 17), l => Assert.Equal(original.NumeroDaOS, l.NumeroDaOS));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void SegmentarGuardaASituacaoEscolhidaParaCadaParte() {
+      seleciona(12);
+      Tela.QuandoAbrir<SegmentosDeFaturavelView>(f => {
+        f.Campo<ComboBox>("cbSituacao1").SelectedItem = "Aguardando autorização";
+        f.Campo<ComboBox>("cbSituacao2").SelectedItem = "Faturamento autorizado";
+        f.Campo<Button>("btOk").PerformClick();
+      });
+      clica("miSegmentar");
+      var partes = Banco.Faturaveis.Where(f => f.Id > 17).OrderBy(f => f.Id).ToList();
+      Assert.Equal(new[] { "Aguardando autorização", "Faturamento autorizado" }, partes.Select(p => p.Situacao));
+      Assert.Equal(partes.Select(p => p.Situacao), linhas.Where(l => l.Item?.Id > 17).OrderBy(l => l.Item.Id).Select(l => l.Situacao));
     }
 
     [Fact]
@@ -384,25 +403,60 @@ namespace QuateVel.Tests {
       clica("miAjustarValor");
       Assert.Equal(-70m, gravado(12).ValorAjuste);
       Assert.Equal(gravado(12).ValorTotal - 70m, linhas.Single(l => l.Item?.Id == 12).ValorTotalAjustado);
+      Assert.Equal(3, linhas.Single(l => l.Item?.Id == 12).ImageIndex2);
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
-    [Fact]
-    public void RelatorioDeFaturaveisGravaUmPdfPorGrupoNaPastaEscolhida() {
+    /// <summary>Emite o relatório das linhas selecionadas pelo item de menu, com a quebra indicada; devolve as mensagens e os PDFs gravados.</summary>
+    private (List<string> mensagens, string[] arquivos) emiteRelatorio(Action clicaMenu, string quebra = "Sacado") {
       var pasta = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "relatorio-" + Guid.NewGuid().ToString("N"));
-      seleciona(12, 13, 14, 16);
       var mensagens = new List<string>();
       Tela.QuandoAbrir<DialogoDoRelatorioDeFaturaveisView>(f => {
         f.Campo<TextBox>("tbPeriodo").Digita("Dezembro/2026");
         f.Campo<TextBox>("tbPastaDeSaida").Digita(pasta);
+        f.Campo<ComboBox>("cbQuebraDeArquivo").SelectedItem = quebra;
         Tela.RespondeMensagem(DialogResult.OK, mensagens);
         f.Campo<Button>("btOk").PerformClick();
+        if (f.Visible) f.Campo<Button>("btCancelar").PerformClick();
       });
-      clica("mnEmitirRelatorio");
+      clicaMenu();
+      return (mensagens, System.IO.Directory.Exists(pasta) ? System.IO.Directory.GetFiles(pasta, "*.pdf") : new string[0]);
+    }
+
+    [Fact]
+    public void RelatorioDeFaturaveisGravaUmPdfPorGrupoNaPastaEscolhida() {
+      seleciona(12, 13, 14, 16);
+      var antes = DateTime.Now;
+      var (mensagens, arquivos) = emiteRelatorio(() => clica("mnEmitirRelatorio"));
       Assert.Equal("Concluído!", mensagens.Single());
-      var arquivos = System.IO.Directory.GetFiles(pasta, "*.pdf");
       Assert.NotEmpty(arquivos);
       Assert.All(arquivos, a => Assert.True(PdfSharp.Pdf.IO.PdfReader.Open(a, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount >= 1));
+      var rodape = System.Text.RegularExpressions.Regex.Match(NFSeNaPrefeituraTests.textoDoPdf(arquivos[0]), @"(\d\d/\d\d/\d{4} \d\d:\d\d) - Página").Groups[1].Value;
+      var hora = DateTime.ParseExact(rodape, "dd/MM/yyyy HH:mm", null);
+      Assert.InRange(hora, antes.AddTicks(-(antes.Ticks % TimeSpan.TicksPerMinute)), DateTime.Now);
+    }
+
+    [Fact]
+    public void EmitirRelatorioDoMenuDaGradeGravaOsPdfs() {
+      seleciona(12, 13, 14, 16);
+      var (mensagens, arquivos) = emiteRelatorio(() => tela.Campo<ToolStripMenuItem>("miEmitirRelatorio").PerformClick());
+      Assert.Equal("Concluído!", mensagens.Single());
+      Assert.NotEmpty(arquivos);
+    }
+
+    [Fact]
+    public void QuebraPorUnidadeEPorCentroDeCustosRecusaLinhaSemElesEAceitaQuandoTodasTem() {
+      foreach (var (quebra, falta) in new[] { ("Unidade", "unidade"), ("Centro de custos", "centro de custo") }) {
+        seleciona(12, 15);
+        var (recusa, nenhum) = emiteRelatorio(() => clica("mnEmitirRelatorio"), quebra);
+        Assert.Contains("indicação de " + falta + "!", recusa.Single());
+        Assert.Empty(nenhum);
+        seleciona(12, 13, 14);
+        var (mensagens, arquivos) = emiteRelatorio(() => clica("mnEmitirRelatorio"), quebra);
+        Assert.Equal("Concluído!", mensagens.Single());
+        Assert.Equal(quebra == "Unidade" ? 1 : 2, arquivos.Length);
+      }
+      Tela.SemMensagensInesperadas();
     }
   }
 }

@@ -225,7 +225,7 @@ namespace QuateVel.Tests {
     }
 
     /// <summary>O texto que as páginas do PDF mostram (as cadeias dos operadores Tj e TJ), numa linha só.</summary>
-    private static string textoDoPdf(string arquivo) {
+    internal static string textoDoPdf(string arquivo) {
       var textos = new List<string>();
       void percorre(PdfSharp.Pdf.Content.Objects.CObject objeto) {
         if (objeto is PdfSharp.Pdf.Content.Objects.CString cadeia) textos.Add(cadeia.Value);

@@ -168,7 +168,7 @@ namespace QuateVel.ViewModels
 
         private Dictionary<string, List<FaturaveisViewModel.Detalhe>> agrupaDetalhesPorUnidade()
         {
-            var itensSemDepartamento = detalhes.Where(d => string.IsNullOrEmpty(d.NomeDoDepartamento));
+            var itensSemDepartamento = detalhes.Where(d => string.IsNullOrEmpty(d.NomeDaUnidade));
             if (itensSemDepartamento.Any())
                 throw new Exception("A opção de quebra de arquivo por unidade só pode ser usada se todos os serviços selecionados possuírem indicação de unidade!");
 
@@ -185,7 +185,7 @@ namespace QuateVel.ViewModels
 
         private Dictionary<string, List<FaturaveisViewModel.Detalhe>> agrupaDetalhesPorCentroDeCustos()
         {
-            var itensSemDepartamento = detalhes.Where(d => string.IsNullOrEmpty(d.NomeDoDepartamento));
+            var itensSemDepartamento = detalhes.Where(d => string.IsNullOrEmpty(d.NomeDoCentroDeCustos));
             if (itensSemDepartamento.Any())
                 throw new Exception("A opção de quebra de arquivo por centro de custos só pode ser usada se todos os serviços selecionados possuírem indicação de centro de custo!");
 

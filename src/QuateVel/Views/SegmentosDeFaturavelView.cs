@@ -30,7 +30,7 @@ namespace QuateVel.Views
         public override void AtribuiDataSources()
         {
             cbSituacao1.DataSource = viewModel.Situacoes;
-            cbSituacao2.DataSource = viewModel.Situacoes;
+            cbSituacao2.DataSource = new List<string>(viewModel.Situacoes);
         }
 
         public override void AtribuiDataBindings()

@@ -702,6 +702,7 @@ namespace QuateVel.Views
             this.miEmitirRelatorio.Name = "miEmitirRelatorio";
             this.miEmitirRelatorio.Size = new System.Drawing.Size(354, 22);
             this.miEmitirRelatorio.Text = "Emitir relatório";
+            this.miEmitirRelatorio.Click += new System.EventHandler(this.mnEmitirRelatorio_Click);
             // 
             // bindingSource
             // 

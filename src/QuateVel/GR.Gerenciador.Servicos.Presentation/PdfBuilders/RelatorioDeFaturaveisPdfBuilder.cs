@@ -92,7 +92,7 @@ namespace QuateVel.PdfBuilders
 
         private void montaRodape()
         { 
-            var footerPhrase = new Phrase(String.Format("{0:dd/MM/yyyy HH:mm} - Página ", DateTime.Today), ARIAL_8_NORMAL);
+            var footerPhrase = new Phrase(String.Format("{0:dd/MM/yyyy HH:mm} - Página ", DateTime.Now), ARIAL_8_NORMAL);
             var footer = new iTextSharp.text.HeaderFooter(footerPhrase, true) { Alignment = Element.ALIGN_CENTER, BorderWidth = 0 };
             document.Footer = footer;
         }

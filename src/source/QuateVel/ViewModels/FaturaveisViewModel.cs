@@ -534,6 +534,7 @@ namespace QuateVel.ViewModels {
           IdFaturavel           = detalhe.Item.Id,
           TimeStamp             = detalhe.Item.TimeStamp,
           SituacaoOriginal      = detalhe.Situacao,
+          DataDeVencimentoOriginal = detalhe.DataDeVencimento.Value,
           ValorMateriaisOriginal = detalhe.ValorMateriais ?? 0m,
           ValorServicosOriginal  = detalhe.ValorServicos  ?? 0m,
           Segmentos = new List<SegmentosDeFaturavelDTO.Segmento>{
@@ -674,6 +675,7 @@ namespace QuateVel.ViewModels {
         item.ValorTotal = dto.ValorTotal;
         item.ValorAjuste = dto.ValorAjuste;
         item.Observacoes = dto.Justificativa;
+        item.PossuiObservacoes = !string.IsNullOrEmpty(item.Observacoes);
 
         Detalhes.ResetBindings();
       }
