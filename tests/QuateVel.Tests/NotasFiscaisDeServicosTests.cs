@@ -407,7 +407,7 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
-    public void AtribuirERemoverOMesDeCompetenciaERecusarEmNotaCancelada() {
+    public void AtribuirERemoverOMesDeCompetenciaERecusarEmNotaCanceladaENaLinhaDeTotal() {
       abreMes(Matriz, 2026, 12);
       seleciona(5, 6);
       Tela.QuandoAbrir<FEditaMes>(f => {
@@ -436,6 +436,16 @@ namespace QuateVel.Tests {
       menu("mnAtribuirMesDeCompetencia");
       Assert.Equal("Operação não permitida para notas canceladas!", mensagens.Last());
       Assert.Equal(new DateTime(2026, 10, 6), gravada(3).DataDeReferencia);
+
+      abreMes(Matriz, 2026, 12);
+      mensagens.Clear();
+      foreach (var item in new[] { "mnAtribuirMesDeCompetencia", "mnRemoverMesDeCompetencia" }) {
+        DataGridFacilities.SelectRows(grid, new[] { linhas.ToList().IndexOf(linha(5)), grid.Rows.Count - 1 });
+        Tela.RespondeMensagem(DialogResult.OK, mensagens);
+        menu(item);
+      }
+      Assert.Equal(new[] { "Para esta operação, não selecione a linha de total!", "Para esta operação, não selecione a linha de total!" }, mensagens);
+      Assert.Equal(novembro, gravada(5).DataDeReferencia);
       Tela.SemMensagensInesperadas();
     }
 

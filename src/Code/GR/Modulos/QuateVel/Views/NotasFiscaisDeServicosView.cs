@@ -686,9 +686,9 @@ namespace QuateVel.Views
 
                 var notas = grid.SelectedRows.Cast<DataGridViewRow>().Select(row => (row.DataBoundItem as NotasFiscaisDeServicosViewModel.NotaVM).Nota).ToList();
 
-                var notaComLinhaDeTotalSelecionada = notas.Where(n => n.Id == 0).FirstOrDefault();
+                var notaComLinhaDeTotalSelecionada = notas.Any(n => n == null || n.Id == 0);
 
-                if (notaComLinhaDeTotalSelecionada != null)
+                if (notaComLinhaDeTotalSelecionada)
                 {
                     this.showInfo("Para esta operação, não selecione a linha de total!");
                     return;
@@ -739,9 +739,9 @@ namespace QuateVel.Views
 
                 var notas = grid.SelectedRows.Cast<DataGridViewRow>().Select(row => (row.DataBoundItem as NotasFiscaisDeServicosViewModel.NotaVM).Nota).ToList();
 
-                var notaComLinhaDeTotalSelecionada = notas.Where(n => n.Id == 0).FirstOrDefault();
+                var notaComLinhaDeTotalSelecionada = notas.Any(n => n == null || n.Id == 0);
 
-                if (notaComLinhaDeTotalSelecionada != null)
+                if (notaComLinhaDeTotalSelecionada)
                 {
                     this.showInfo("Para esta operação, não selecione a linha de total!");
                     return;
