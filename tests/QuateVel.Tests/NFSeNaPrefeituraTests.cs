@@ -400,12 +400,18 @@ namespace QuateVel.Tests {
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
-    /// <summary>O que a tela do lançamento mostra: origem, somente leitura e os valores das partidas.</summary>
-    private static (string origem, bool somenteLeitura, decimal[] valores) lancamento(LancamentoContabilView f) {
+    /// <summary>O que a tela do lançamento mostra: origem, somente leitura, os valores das partidas, se todas têm as duas contas
+    /// e os totais.</summary>
+    private static (string origem, bool somenteLeitura, decimal[] valores, bool comContas, string totais) lancamento(LancamentoContabilView f) {
       var partidas = f.Campo<DataGridView>("grid");
+      var linhas = partidas.Rows.Cast<DataGridViewRow>().ToList();
       return (f.Campo<TextBox>("tbOrigem").Text, partidas.ReadOnly && !f.Campo<Button>("btOk").Visible,
-              partidas.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToDecimal(r.Cells["Valor"].Value)).ToArray());
+              linhas.Select(r => Convert.ToDecimal(r.Cells["Valor"].Value)).ToArray(),
+              linhas.All(r => !string.IsNullOrEmpty(r.Cells["ContaDebito"].Value as string) && !string.IsNullOrEmpty(r.Cells["ContaCredito"].Value as string)),
+              f.Campo<Label>("lbTotais").Text);
     }
+
+    private static string totais(decimal[] valores) => $"Total a débito: {valores.Sum():#,##0.00}    Total a crédito: {valores.Sum():#,##0.00}";
 
     [Fact]
     public void ContabilizacaoDaReceitaSomenteLeituraEDosImpostosDepoisDeFaturar() {
@@ -426,7 +432,7 @@ namespace QuateVel.Tests {
       Assert.Equal("Confirma o faturamento?", mensagens.Single());
       var nota = gravada(10);
       Assert.NotNull(nota.IdFatura);
-      (string origem, bool somenteLeitura, decimal[] valores) receita = default, impostos = default;
+      (string origem, bool somenteLeitura, decimal[] valores, bool comContas, string totais) receita = default, impostos = default;
       seleciona(10);
       Tela.QuandoAbrir<LancamentoContabilView>(f => {
         receita = lancamento(f);
@@ -435,6 +441,7 @@ namespace QuateVel.Tests {
       clica("mnConsultarContabilizacaoDaReceita");
       Assert.Equal(("NotaFiscalDeServicosReceita 10", true), (receita.origem, receita.somenteLeitura));
       Assert.Equal(new[] { nota.ValorTotalDosServicos }.Concat(nota.Impostos.Where(i => i.ValorRetido > 0).Select(i => i.ValorRetido)), receita.valores);
+      Assert.Equal((true, totais(receita.valores)), (receita.comContas, receita.totais));
 
       Banco.Usuario.Funcoes.Add(252);
       Login.AbreSessao();
@@ -446,6 +453,7 @@ namespace QuateVel.Tests {
       clica("mnConsultarContabilizacaoDosImpostos");
       Assert.Equal(("NotaFiscalDeServicosImpostos 10", false), (impostos.origem, impostos.somenteLeitura));
       Assert.Equal(nota.Impostos.Where(i => i.ValorDevido > 0).Select(i => i.ValorDevido), impostos.valores);
+      Assert.Equal((true, totais(impostos.valores)), (impostos.comContas, impostos.totais));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 

@@ -301,6 +301,19 @@ namespace QuateVel.Tests {
       Assert.All(new[] { 3, 4 }, id => Assert.Equal(fatura.Id, linha(id).IdFatura));
       Assert.Equal(DateTime.Today, linha(3).DataDaFatura);
 
+      // O lançamento contábil da nota faturada: as duas contas em cada partida, débitos iguais aos créditos.
+      string[] contas = null;
+      string totais = null;
+      seleciona(3);
+      Tela.QuandoAbrir<GRBase.contabil.Views.LancamentoContabilView>(f => {
+        contas = f.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().SelectMany(r => new[] { r.Cells["ContaDebito"].Value as string, r.Cells["ContaCredito"].Value as string }).ToArray();
+        totais = f.Campo<Label>("lbTotais").Text;
+        f.Close();
+      });
+      menu("mnLancamentoContabil");
+      Assert.Equal(new[] { "1102 - CLIENTES", "3104 - RECEITA DE REEMBOLSO DE FROTA" }, contas);
+      Assert.Equal("Total a débito: 374,20    Total a crédito: 374,20", totais);
+
       abreMes(Matriz, 2026);
       seleciona(2, 5);
       var faturas = Banco.Faturas.Count;
@@ -336,6 +349,7 @@ namespace QuateVel.Tests {
       Assert.Equal((2, 11), (nova.IdEmpresa, nova.IdCliente));
       var item = Assert.Single(nova.Itens);
       Assert.Equal((12, "OS 5012", 2470m), (item.IdOrigem, item.NumeroDoDocumento, item.Valor));
+      Assert.Equal((304, "RECEITA DE REEMBOLSO DE FROTA"), (nova.IdContaCredito, nova.NomeDaContaDeCredito));
       Assert.Equal("Faturado", Banco.Faturaveis.Single(f => f.Id == 12).Situacao);
       Assert.Equal(Curitiba, arvore.SelectedNode.Parent.Parent.Text);
       Assert.Contains(8, ids);

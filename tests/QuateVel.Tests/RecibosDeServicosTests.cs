@@ -245,10 +245,20 @@ namespace QuateVel.Tests {
       Assert.Contains($"Fatura {faturas[0].Id} emitida: R$ 1.150,00 com vencimento em 25/11/2026", historico);
 
       LancamentoContabilDTO lancamento = null;
-      Tela.QuandoAbrir<GRBase.contabil.Views.LancamentoContabilView>(f => { lancamento = f.Campo<LancamentoContabilDTO>("lancamento"); f.Close(); });
+      string[] contas = null;
+      string totais = null;
+      Tela.QuandoAbrir<GRBase.contabil.Views.LancamentoContabilView>(f => {
+        lancamento = f.Campo<LancamentoContabilDTO>("lancamento");
+        contas = f.Campo<DataGridView>("grid").Rows.Cast<DataGridViewRow>().SelectMany(r => new[] { r.Cells["ContaDebito"].Value as string, r.Cells["ContaCredito"].Value as string }).ToArray();
+        totais = f.Campo<Label>("lbTotais").Text;
+        f.Close();
+      });
       clica("mnConsultarLancamentoContabil");
       Assert.Equal(("Recibo de Serviços", 2), (lancamento.Origem, lancamento.IdOrigem));
       Assert.Equal(new[] { 950m, 250m, 50m }, lancamento.Partidas.Select(p => p.Valor));
+      Assert.Equal(new[] { "1102 - CLIENTES", "3103 - RECEITA DE MANUTENCAO DE FROTA", "1102 - CLIENTES", "3102 - RECEITA DE SUPORTE TECNICO",
+                           "4301 - DESCONTOS CONCEDIDOS", "1102 - CLIENTES" }, contas);
+      Assert.Equal("Total a débito: 1.250,00    Total a crédito: 1.250,00", totais);
       Tela.SemMensagensInesperadas();
     }
 
