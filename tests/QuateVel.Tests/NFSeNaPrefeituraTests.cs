@@ -80,6 +80,23 @@ namespace QuateVel.Tests {
       return pasta;
     }
 
+    /// <summary>Visualizar da nota e o seu "Salvar PDF" no arquivo indicado; devolve a mensagem que responde.</summary>
+    private string salvaPdfDoVisualizar(int idNota, string arquivo) {
+      var mensagens = new List<string>();
+      seleciona(idNota);
+      Tela.QuandoAbrir<ConsultaNotaFiscalDeServicosView>(f => {
+        Tela.QuandoAbrir<Form>(d => {
+          d.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = arquivo;
+          d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+        }, d => d.GetType().Name == "DialogForm");
+        respondeMensagens(mensagens, DialogResult.OK);
+        f.Campo<Button>("btSalvarPdf").PerformClick();
+        f.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("btVisualizar");
+      return mensagens.Single();
+    }
+
     /// <summary>Um RPS novo da empresa, incluído pelo servidor como os gerados da fila: a cópia de uma nota dela, sem a NFS-e.</summary>
     private static int novoRps(int idEmpresa) {
       var copia = Banco.Copia<NotaFiscalDeServicosDTO>(Banco.NotasFiscaisDeServicos.First(n => n.IdEmpresa == idEmpresa));
@@ -260,7 +277,8 @@ namespace QuateVel.Tests {
       Assert.Equal(nota.CodigoDeVerificacao, campos["tbCodigoDeVerificacao"]);
       Assert.Equal("TRANSPORTADORA RIO NEGRO S/A", campos["tbTomador"]);
       Assert.Equal("Emitida", campos["tbSituacao"]);
-      Assert.Equal($"http://localhost/nfse?doc={nota.CnpjDaEmpresaApenasNumeros}&num=1302&cod={nota.CodigoDeVerificacao}", campos["tbUrl"]);
+      var endereco = Banco.Parametros.Single(p => p.Nome == "ENDERECO_VISUALIZACAO_NFSE").Valor;
+      Assert.Equal($"{endereco}?doc={nota.CnpjDaEmpresaApenasNumeros}&num=1302&cod={nota.CodigoDeVerificacao}", campos["tbUrl"]);
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
@@ -334,6 +352,36 @@ namespace QuateVel.Tests {
       using (var pdf = PdfSharp.Pdf.IO.PdfReader.Open(arquivo, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
         Assert.Equal("NFS-e 512", pdf.Info.Title);
       Assert.Equal(pasta, Login.GetPreferencia("NotasFiscaisDeServicosNomeDaPasta"));
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
+    public void SalvarNotasEmPdfESalvarPdfDoVisualizarTrazemANotaDaSonnerDoPortalDaPrefeitura() {
+      abreTela();
+      var mensagens = new List<string>();
+      seleciona(13);
+      respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK, DialogResult.Yes);
+      clica("btTransmitir");
+      seleciona(13);
+      clica("mnFaturar");
+      Assert.Equal("Confirma o faturamento?", mensagens.Last());
+
+      var pasta = pastaNova();
+      mensagens.Clear();
+      seleciona(13);
+      escolhePasta(tela.Campo<FolderBrowserDialog>("folderDialog"), pasta);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnSalvarNotasEmPdf");
+      Assert.Equal("Concluído!", mensagens.Single());
+      var nota = gravada(13);
+      var arquivo = Directory.GetFiles(pasta).Single();
+      Assert.StartsWith($"{nota.NumeroDaNota} - COOPERATIVA VALE DO IGUACU", Path.GetFileName(arquivo));
+      var dados = new[] { nota.NumeroDaNota.ToString("000000"), nota.CodigoDeVerificacao, "COOPERATIVA VALE DO IGUACU", "950,00", nota.ValorTotalLiquido.ToString("N2") };
+      Assert.All(dados, t => Assert.Contains(t, textoDoPdf(arquivo)));
+
+      var salvo = Path.Combine(pastaNova(), "NFSe.pdf");
+      Assert.Equal("Arquivo gravado em " + salvo, salvaPdfDoVisualizar(13, salvo));
+      Assert.All(dados, t => Assert.Contains(t, textoDoPdf(salvo)));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 

@@ -4,7 +4,7 @@ using DataTransfer.DTO;
 
 namespace GRNFSe.Sonner {
   public static class NFSeSonnerService {
-    private const string Plataforma = "Sonner";
+    internal const string Plataforma = "Sonner";
 
     /// <summary>Envia o lote de RPS e recebe na mesma chamada o resultado: as NFS-e ou as mensagens de erro.</summary>
     public static void EnviaLoteSincrono(EmpresaDTO empresa, LoteDeRPSDTO lote) {

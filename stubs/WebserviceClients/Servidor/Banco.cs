@@ -45,6 +45,7 @@ namespace WebserviceClients.Servidor {
 
     static Banco() {
       Reinicia();
+      GRNFSe.Sonner.PortalSonner.Inicia();
     }
 
     public static void Reinicia() {

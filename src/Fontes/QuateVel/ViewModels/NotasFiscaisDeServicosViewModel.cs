@@ -736,14 +736,14 @@ namespace QuateVel.ViewModels {
                     foreach (var item in notaSelecionada.Itens) {
                         var nomeDoArquivo = $@"NF {notaSelecionada.NumeroDaNota} - {item.Descricao.Trim()}";
                         nomeDoArquivo = exp.Replace(nomeDoArquivo, @"") + @".pdf";
-                        FileWriter.Write(nota, path + @"\", nomeDoArquivo);
+                        FileWriter.Write(nota, path, nomeDoArquivo);
                     }
                 } else {
                     string cfop = GetCFOP(notaSelecionada);
                     var nomeBase = String.IsNullOrEmpty(cfop) ? "{0} - {1}{2}" : "{0} - {1} - {2}";
                     string nomeArquivo = String.Format(nomeBase,notaSelecionada.NumeroDaNota,notaSelecionada.NomeDoCliente,cfop);
                     nomeArquivo = exp.Replace(nomeArquivo,"") + ".pdf";
-                    FileWriter.Write(nota,path + "\\",nomeArquivo);
+                    FileWriter.Write(nota,path,nomeArquivo);
                 }
             }
 
