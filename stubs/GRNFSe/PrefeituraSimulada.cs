@@ -12,6 +12,7 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using Constants;
+using Constants.VO;
 using DataTransfer.DTO;
 using Facilities.classes;
 using iTextSharp.text.pdf;
@@ -198,6 +199,19 @@ namespace GRNFSe {
         nota.TimeStamp = gravada.TimeStamp;
         Banco.RegistraTransacao(ObjetoDoLog, gravada.Id, "Transmissão",
           $"RPS {nota.NumeroDoRPS} convertido na NFS-e {numero}, código de verificação {gravada.CodigoDeVerificacao} ({plataforma}, {origem})");
+      }
+    }
+
+    /// <summary>
+    /// As NFS-e da semente nas plataformas que mostram a nota pelo seu link (IPM e Betha) recebem o link como na conversão:
+    /// o PDF desenhado dos dados da nota.
+    /// </summary>
+    internal static void PublicaLinksDaSemente(List<NotaFiscalDeServicosDTO> notas, List<EmpresaDTO> empresas) {
+      foreach (var nota in notas.Where(convertida)) {
+        var empresa = empresas.FirstOrDefault(e => e.Id == nota.IdEmpresa);
+        var plataforma = MunicipioNFSeVO.Municipio(empresa?.MunicipioNFSe)?.Plataforma;
+        if (plataforma == PlataformaNFSeVO.Ipm) nota.LinkNFSe = gravaPdf(Ipm.NFSeIpmService.Plataforma, empresa, nota);
+        if (plataforma == PlataformaNFSeVO.BethaSistemas) nota.LinkNFSe = gravaPdf(BethaSistemas.NFSeBethaSistemasService.Plataforma, empresa, nota);
       }
     }
 

@@ -279,6 +279,11 @@ namespace QuateVel.Tests {
       Assert.Equal("Emitida", campos["tbSituacao"]);
       var endereco = Banco.Parametros.Single(p => p.Nome == "ENDERECO_VISUALIZACAO_NFSE").Valor;
       Assert.Equal($"{endereco}?doc={nota.CnpjDaEmpresaApenasNumeros}&num=1302&cod={nota.CodigoDeVerificacao}", campos["tbUrl"]);
+
+      // A NFS-e 77 da semente (Betha) abre pelo seu link: o PDF que a prefeitura desenhou dos dados dela.
+      var pdf = Path.Combine(pastaNova(), "NFSe 77.pdf");
+      Assert.Equal("Arquivo gravado em " + pdf, salvaPdfDoVisualizar(14, pdf));
+      Assert.Contains("000077 Código de verificação J4U8Y1B6", textoDoPdf(pdf));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 

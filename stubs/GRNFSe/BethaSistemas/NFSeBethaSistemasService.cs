@@ -5,7 +5,7 @@ using DataTransfer.DTO;
 
 namespace GRNFSe.BethaSistemas {
   public static class NFSeBethaSistemasService {
-    private const string Plataforma = "Betha Sistemas";
+    internal const string Plataforma = "Betha Sistemas";
 
     /// <summary>Envia o lote de RPS e recebe na mesma chamada o resultado: as NFS-e (com o link) ou as mensagens de erro.</summary>
     public static void EnviaLoteSincrono(EmpresaDTO empresa, LoteDeRPSDTO lote) {

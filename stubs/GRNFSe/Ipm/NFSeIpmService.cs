@@ -6,7 +6,7 @@ using DataTransfer.DTO;
 
 namespace GRNFSe.Ipm {
   public static class NFSeIpmService {
-    private const string Plataforma = "IPM";
+    internal const string Plataforma = "IPM";
     private const int TamanhoMinimoDaJustificativa = 15;
     private const int TamanhoMaximoDaJustificativa = 100;
 

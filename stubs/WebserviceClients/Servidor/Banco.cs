@@ -67,6 +67,7 @@ namespace WebserviceClients.Servidor {
         RequisitosParaFaturamento = Carrega<List<RequisitosParaFaturamentoDTO>>("requisitos");
         NotasFiscaisDeServicos = Carrega<List<NotaFiscalDeServicosDTO>>("notasFiscaisDeServicos");
         foreach (var n in NotasFiscaisDeServicos) n.TimeStamp = NovoTimeStamp();
+        GRNFSe.PrefeituraSimulada.PublicaLinksDaSemente(NotasFiscaisDeServicos, Empresas);
         LotesDeRPS = RotasDeNotasFiscais.LotesDasNotasCarregadas(NotasFiscaisDeServicos);
         Faturas = Carrega<List<FaturaGravada>>("faturas");
         Municipios = Carrega<List<MunicipioDTO>>("municipios");
