@@ -80,6 +80,23 @@ namespace QuateVel.Tests {
       return pasta;
     }
 
+    /// <summary>Visualizar da nota e o seu "Salvar PDF" no arquivo indicado; devolve a mensagem que responde.</summary>
+    private string salvaPdfDoVisualizar(int idNota, string arquivo) {
+      var mensagens = new List<string>();
+      seleciona(idNota);
+      Tela.QuandoAbrir<ConsultaNotaFiscalDeServicosView>(f => {
+        Tela.QuandoAbrir<Form>(d => {
+          d.Controls.OfType<ComboBox>().Where(c => c.GetType() == typeof(ComboBox)).OrderBy(c => c.Top).First().Text = arquivo;
+          d.Controls.OfType<Button>().First(b => b.Text == "Save").PerformClick();
+        }, d => d.GetType().Name == "DialogForm");
+        respondeMensagens(mensagens, DialogResult.OK);
+        f.Campo<Button>("btSalvarPdf").PerformClick();
+        f.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("btVisualizar");
+      return mensagens.Single();
+    }
+
     /// <summary>Um RPS novo da empresa, incluído pelo servidor como os gerados da fila: a cópia de uma nota dela, sem a NFS-e.</summary>
     private static int novoRps(int idEmpresa) {
       var copia = Banco.Copia<NotaFiscalDeServicosDTO>(Banco.NotasFiscaisDeServicos.First(n => n.IdEmpresa == idEmpresa));
@@ -260,7 +277,13 @@ namespace QuateVel.Tests {
       Assert.Equal(nota.CodigoDeVerificacao, campos["tbCodigoDeVerificacao"]);
       Assert.Equal("TRANSPORTADORA RIO NEGRO S/A", campos["tbTomador"]);
       Assert.Equal("Emitida", campos["tbSituacao"]);
-      Assert.Equal($"http://localhost/nfse?doc={nota.CnpjDaEmpresaApenasNumeros}&num=1302&cod={nota.CodigoDeVerificacao}", campos["tbUrl"]);
+      var endereco = Banco.Parametros.Single(p => p.Nome == "ENDERECO_VISUALIZACAO_NFSE").Valor;
+      Assert.Equal($"{endereco}?doc={nota.CnpjDaEmpresaApenasNumeros}&num=1302&cod={nota.CodigoDeVerificacao}", campos["tbUrl"]);
+
+      // A NFS-e 77 da semente (Betha) abre pelo seu link: o PDF que a prefeitura desenhou dos dados dela.
+      var pdf = Path.Combine(pastaNova(), "NFSe 77.pdf");
+      Assert.Equal("Arquivo gravado em " + pdf, salvaPdfDoVisualizar(14, pdf));
+      Assert.Contains("000077 Código de verificação J4U8Y1B6", textoDoPdf(pdf));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
@@ -338,6 +361,36 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
+    public void SalvarNotasEmPdfESalvarPdfDoVisualizarTrazemANotaDaSonnerDoPortalDaPrefeitura() {
+      abreTela();
+      var mensagens = new List<string>();
+      seleciona(13);
+      respondeMensagens(mensagens, DialogResult.Yes, DialogResult.OK, DialogResult.Yes);
+      clica("btTransmitir");
+      seleciona(13);
+      clica("mnFaturar");
+      Assert.Equal("Confirma o faturamento?", mensagens.Last());
+
+      var pasta = pastaNova();
+      mensagens.Clear();
+      seleciona(13);
+      escolhePasta(tela.Campo<FolderBrowserDialog>("folderDialog"), pasta);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnSalvarNotasEmPdf");
+      Assert.Equal("Concluído!", mensagens.Single());
+      var nota = gravada(13);
+      var arquivo = Directory.GetFiles(pasta).Single();
+      Assert.StartsWith($"{nota.NumeroDaNota} - COOPERATIVA VALE DO IGUACU", Path.GetFileName(arquivo));
+      var dados = new[] { nota.NumeroDaNota.ToString("000000"), nota.CodigoDeVerificacao, "COOPERATIVA VALE DO IGUACU", "950,00", nota.ValorTotalLiquido.ToString("N2") };
+      Assert.All(dados, t => Assert.Contains(t, textoDoPdf(arquivo)));
+
+      var salvo = Path.Combine(pastaNova(), "NFSe.pdf");
+      Assert.Equal("Arquivo gravado em " + salvo, salvaPdfDoVisualizar(13, salvo));
+      Assert.All(dados, t => Assert.Contains(t, textoDoPdf(salvo)));
+      Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
+    }
+
+    [Fact]
     public void EnviarPorEmailMandaANotaEmPdfEOsAnexosAoServidorSmtp() {
       Banco.ModelosDeEmail.Add(new ModeloDeEmailDTO {
         Id = 2, IdEmpresa = 5, Tipo = "Nota fiscal de serviços", IdConta = 1,
@@ -400,12 +453,18 @@ namespace QuateVel.Tests {
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
-    /// <summary>O que a tela do lançamento mostra: origem, somente leitura e os valores das partidas.</summary>
-    private static (string origem, bool somenteLeitura, decimal[] valores) lancamento(LancamentoContabilView f) {
+    /// <summary>O que a tela do lançamento mostra: origem, somente leitura, os valores das partidas, se todas têm as duas contas
+    /// e os totais.</summary>
+    private static (string origem, bool somenteLeitura, decimal[] valores, bool comContas, string totais) lancamento(LancamentoContabilView f) {
       var partidas = f.Campo<DataGridView>("grid");
+      var linhas = partidas.Rows.Cast<DataGridViewRow>().ToList();
       return (f.Campo<TextBox>("tbOrigem").Text, partidas.ReadOnly && !f.Campo<Button>("btOk").Visible,
-              partidas.Rows.Cast<DataGridViewRow>().Select(r => Convert.ToDecimal(r.Cells["Valor"].Value)).ToArray());
+              linhas.Select(r => Convert.ToDecimal(r.Cells["Valor"].Value)).ToArray(),
+              linhas.All(r => !string.IsNullOrEmpty(r.Cells["ContaDebito"].Value as string) && !string.IsNullOrEmpty(r.Cells["ContaCredito"].Value as string)),
+              f.Campo<Label>("lbTotais").Text);
     }
+
+    private static string totais(decimal[] valores) => $"Total a débito: {valores.Sum():#,##0.00}    Total a crédito: {valores.Sum():#,##0.00}";
 
     [Fact]
     public void ContabilizacaoDaReceitaSomenteLeituraEDosImpostosDepoisDeFaturar() {
@@ -426,7 +485,7 @@ namespace QuateVel.Tests {
       Assert.Equal("Confirma o faturamento?", mensagens.Single());
       var nota = gravada(10);
       Assert.NotNull(nota.IdFatura);
-      (string origem, bool somenteLeitura, decimal[] valores) receita = default, impostos = default;
+      (string origem, bool somenteLeitura, decimal[] valores, bool comContas, string totais) receita = default, impostos = default;
       seleciona(10);
       Tela.QuandoAbrir<LancamentoContabilView>(f => {
         receita = lancamento(f);
@@ -435,6 +494,7 @@ namespace QuateVel.Tests {
       clica("mnConsultarContabilizacaoDaReceita");
       Assert.Equal(("NotaFiscalDeServicosReceita 10", true), (receita.origem, receita.somenteLeitura));
       Assert.Equal(new[] { nota.ValorTotalDosServicos }.Concat(nota.Impostos.Where(i => i.ValorRetido > 0).Select(i => i.ValorRetido)), receita.valores);
+      Assert.Equal((true, totais(receita.valores)), (receita.comContas, receita.totais));
 
       Banco.Usuario.Funcoes.Add(252);
       Login.AbreSessao();
@@ -446,6 +506,7 @@ namespace QuateVel.Tests {
       clica("mnConsultarContabilizacaoDosImpostos");
       Assert.Equal(("NotaFiscalDeServicosImpostos 10", false), (impostos.origem, impostos.somenteLeitura));
       Assert.Equal(nota.Impostos.Where(i => i.ValorDevido > 0).Select(i => i.ValorDevido), impostos.valores);
+      Assert.Equal((true, totais(impostos.valores)), (impostos.comContas, impostos.totais));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
