@@ -40,6 +40,9 @@ namespace QuateVel.Tests {
       tela.Campo<CheckBox>("ckIncluirContratosAtivos").Checked = false;
       Assert.Equal(new[] { "CT-2025/017" }, numeros);
       Assert.Equal(3000m, linhas.Last().Valor);
+      tela.Campo<CheckBox>("ckIncluirContratosInativos").Checked = false;
+      Application.DoEvents();
+      Assert.Equal("0,00", grid.Rows.Cast<DataGridViewRow>().Single().Cells["Valor"].FormattedValue);
     }
 
     [Fact]
@@ -54,6 +57,14 @@ namespace QuateVel.Tests {
 
     [Fact]
     public void ABuscaFiltraAsLinhasEMantemOsTotais() {
+      tela.Campo<TextBox>("tbTextoBusca").Text = "zzzz";
+      tela.Chama("timer_Tick", null, EventArgs.Empty);
+      Application.DoEvents();
+      Assert.IsType<ContratosDeServicosViewModel.SumarioVM>(Assert.Single(linhas));
+      tela.Campo<TextBox>("tbTextoBusca").Text = "";
+      tela.Chama("timer_Tick", null, EventArgs.Empty);
+      Application.DoEvents();
+      Assert.Equal(3, numeros.Length);
       tela.Campo<TextBox>("tbTextoBusca").Text = "rio negro";
       tela.Chama("timer_Tick", null, EventArgs.Empty);
       Assert.Equal(new[] { "CT-2026/003" }, numeros);

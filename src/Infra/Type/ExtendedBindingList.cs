@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace Infra.Type {
   /// <summary>BindingList das grades: busca por texto e ordenação por propriedade.</summary>
-  public class ExtendedBindingList<T> : BindingList<T> {
+  public class ExtendedBindingList<T> : BindingList<T>, ITypedList {
     private List<T> semBusca;
     private string propriedadeOrdenada;
     private ListSortDirection direcaoOrdenada;
@@ -16,6 +16,11 @@ namespace Infra.Type {
     public ExtendedBindingList(IList<T> itens) : base(new List<T>(itens)) { }
 
     public int LastIndex => Count - 1;
+
+    /// <summary>As colunas da grade vêm de T, não do tipo do primeiro item (sob o Mono, a linha de totais sozinha mudaria as colunas).</summary>
+    public PropertyDescriptorCollection GetItemProperties(PropertyDescriptor[] listAccessors) => TypeDescriptor.GetProperties(typeof(T));
+
+    public string GetListName(PropertyDescriptor[] listAccessors) => typeof(T).Name;
 
     public void AddItem(T item) {
       Add(item);
