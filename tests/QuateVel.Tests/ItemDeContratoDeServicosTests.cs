@@ -110,6 +110,20 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
+    public void ValorDaParcelaDigitadoNaGradeComSeparadorDeMilhar() {
+      noItem(it => {
+        var grade = parcelas(it);
+        grade.CurrentCell = grade.Rows[3].Cells["valorDataGridViewTextBoxColumn"];
+        grade.BeginEdit(true);
+        grade.EditingControl.Text = "1.200,00";
+        grade.CurrentCell = grade.Rows[4].Cells["valorDataGridViewTextBoxColumn"];
+        Assert.False(grade.IsCurrentCellInEditMode);
+        it.Campo<Button>("btOk").PerformClick();
+      });
+      Assert.Equal(1200m, itemGravado.Parcelas[3].Valor);
+    }
+
+    [Fact]
     public void EscolherOSacado() {
       noItem(it => {
         Tela.QuandoAbrir<FSelecionaClienteFornecedor>(f => f.Seleciona("joao carlos"));

@@ -42,9 +42,19 @@ namespace GRBase.generico {
 
     /// <summary>O Mono não atualiza um controle ligado a um objeto quando este avisa PropertyChanged;
     /// lá cada ligação feita na carga da tela relê o valor quando a sua propriedade muda (o campo em que se digita, ao sair dele).
-    /// Lá também um valor decimal digitado com separador de milhar ("1.000,00") é lido como no .NET.</summary>
+    /// Lá também um valor decimal digitado com separador de milhar ("1.000,00") é lido como no .NET, também na célula de uma grade
+    /// (lá o CommitEdit não chama CellParsing: a recusa vem em DataError, e o texto está na caixa de edição da grade).</summary>
     private static void ligaNotificacoes(Control container) {
       foreach (Control c in container.Controls) {
+        if (c is DataGridView grade) grade.DataError += (s, e) => {
+          var item = e.Context == DataGridViewDataErrorContexts.Commit && e.RowIndex >= 0 ? grade.Rows[e.RowIndex].DataBoundItem : null;
+          var tipo = item == null ? null : System.ComponentModel.TypeDescriptor.GetProperties(item)[grade.Columns[e.ColumnIndex].DataPropertyName]?.PropertyType;
+          if (tipo != null && (Nullable.GetUnderlyingType(tipo) ?? tipo) == typeof(decimal) && grade.EditingControl is TextBox texto &&
+              decimal.TryParse(texto.Text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out var valor)) {
+            texto.Text = valor.ToString(System.Globalization.CultureInfo.CurrentCulture);
+            grade.EndEdit();
+          }
+        };
         foreach (Binding b in c.DataBindings) {
           b.Parse += (s, e) => {
             if ((Nullable.GetUnderlyingType(e.DesiredType) ?? e.DesiredType) == typeof(decimal) && e.Value is string texto &&
