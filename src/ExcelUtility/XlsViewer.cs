@@ -35,7 +35,7 @@ namespace ExcelUtility {
             var celula = linha.Cells[colunas[c].Index];
             var destino = planilha.Cell(numero, c + 1);
             var valor = celula.Value;
-            if (ConteudoDaGrade.EhNumero(valor) || valor is DateTime) {
+            if ((ConteudoDaGrade.EhNumero(valor) || valor is DateTime) && ConteudoDaGrade.Texto(celula).Length > 0) {
               destino.Value = XLCellValue.FromObject(valor, CultureInfo.CurrentCulture);
               destino.Style.NumberFormat.Format = FormatoDoExcel(valor, celula.InheritedStyle.Format);
             } else {

@@ -172,7 +172,7 @@ namespace QuateVel.Tests {
       Assert.Equal("Empresa:QUATEVEL SERVICOS DE TECNOLOGIA LTDA", planilha[0]);
       Assert.Equal("Cliente:COOPERATIVA VALE DO IGUACU", planilha[1]);
       Assert.Contains(planilha, l => l.Contains("08:00|10:00") && l.EndsWith("240,00"));
-      Assert.EndsWith("240,00", planilha.Last());
+      Assert.Equal("240,00", planilha.Last());
       Assert.Equal(1, paginas);
       Assert.Equal(2, Banco.FolhasDeServicos.Count);
       Assert.Empty(Tela.MensagensInesperadas);

@@ -287,6 +287,8 @@ namespace QuateVel.Tests {
         var textos = planilha.Worksheet(1).CellsUsed().Select(c => c.GetString()).ToList();
         Assert.Contains("AGROPECUARIA BOA VISTA LTDA", textos);
         Assert.Contains(textos, t => t.Contains("128 - Recibos de serviços - 10/2026"));
+        var totais = planilha.Worksheet(1).LastRowUsed();
+        Assert.Equal(new[] { "", "", "3.000,00" }, new[] { 1, 2, 6 }.Select(c => totais.Cell(c).GetFormattedString()));
       }
       clica("mnExportarParaPdf");
       Assert.True(PdfSharp.Pdf.IO.PdfReader.Open(Tela.UltimoArquivo(".pdf"), PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import).PageCount >= 1);
