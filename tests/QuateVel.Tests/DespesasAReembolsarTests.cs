@@ -315,7 +315,8 @@ namespace QuateVel.Tests {
       var vm = tela.Campo<DespesasAReembolsarViewModel>("viewModel");
       abreCliente(Matriz, RioNegro);
       seleciona("5");
-      var texto = File.ReadAllText(vm.GeraDocumento(grid.SelectedIndexes()), System.Text.Encoding.Default);
+      menu("gerarDocumentos");
+      var texto = File.ReadAllText(Tela.UltimoArquivo(".rtf"), System.Text.Encoding.Default);
       Assert.Contains("N\\u186? 1, 3}", texto);
       Assert.Contains("1.556,60", texto);
 

@@ -265,8 +265,8 @@ namespace QuateVel.Tests {
       abreMes(Matriz, 2026, 11);
       seleciona(3);
       var vm = tela.Campo<NotasDeDebitoViewModel>("viewModel");
-      var rtf = vm.GeraDocumento(grid.SelectedIndexes());
-      Assert.EndsWith(".rtf", rtf);
+      menu("gerarDocumentos");
+      var rtf = Tela.UltimoArquivo(".rtf");
       var texto = File.ReadAllText(rtf, System.Text.Encoding.Default);
       Assert.StartsWith("{\\rtf1", texto);
       Assert.Contains("TRANSPORTADORA RIO NEGRO S/A", texto);

@@ -284,18 +284,7 @@ namespace QuateVel.Views
             if (caminhoDoArquivo == null) return;
 
             //Abre o documento
-            var processStartInfo = new ProcessStartInfo
-            {
-                UseShellExecute = true,
-                FileName = caminhoDoArquivo
-            };
-
-            var process = new Process
-            {
-                StartInfo = processStartInfo
-            };
-
-            process.Start();
+            AbridorDeArquivo.Abre(caminhoDoArquivo);
         }
 
         private void mnExportarParaExcel_Click(object sender, EventArgs e)

@@ -329,9 +329,7 @@ namespace QuateVel.Views
             var path = this.viewModel.GeraDocumento(this.grid.SelectedIndexes());
             if (path == null)
                 return;
-            var si = new ProcessStartInfo { FileName = path, UseShellExecute = true };
-            var process = new Process { StartInfo = si };
-            process.Start();
+            AbridorDeArquivo.Abre(path);
         }
 
         void btIncluirAPartirDaFila_Click(object sender, EventArgs e)
