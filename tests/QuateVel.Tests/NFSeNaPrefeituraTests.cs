@@ -80,6 +80,18 @@ namespace QuateVel.Tests {
       return pasta;
     }
 
+    /// <summary>"Salvar notas em pdf" da nota numa pasta nova, que responde "Concluído!"; devolve o arquivo gravado nela.</summary>
+    private string salvaNotasEmPdf(int idNota, List<string> mensagens) {
+      var pasta = pastaNova();
+      mensagens.Clear();
+      seleciona(idNota);
+      escolhePasta(tela.Campo<FolderBrowserDialog>("folderDialog"), pasta);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnSalvarNotasEmPdf");
+      Assert.Equal("Concluído!", mensagens.Single());
+      return Directory.GetFiles(pasta).Single();
+    }
+
     /// <summary>Visualizar da nota e o seu "Salvar PDF" no arquivo indicado; devolve a mensagem que responde.</summary>
     private string salvaPdfDoVisualizar(int idNota, string arquivo) {
       var mensagens = new List<string>();
@@ -345,18 +357,11 @@ namespace QuateVel.Tests {
       clica("mnSalvarNotasEmPdf");
       Assert.Equal("Operação não disponível para notas fiscais de Curitiba - PR!", mensagens.Single());
 
-      var pasta = pastaNova();
-      mensagens.Clear();
-      seleciona(10);
-      escolhePasta(tela.Campo<FolderBrowserDialog>("folderDialog"), pasta);
-      respondeMensagens(mensagens, DialogResult.OK);
-      clica("mnSalvarNotasEmPdf");
-      Assert.Equal("Concluído!", mensagens.Single());
-      var arquivo = Directory.GetFiles(pasta).Single();
+      var arquivo = salvaNotasEmPdf(10, mensagens);
       Assert.Equal("512 - COOPERATIVA VALE DO IGUACU.pdf", Path.GetFileName(arquivo));
       using (var pdf = PdfSharp.Pdf.IO.PdfReader.Open(arquivo, PdfSharp.Pdf.IO.PdfDocumentOpenMode.Import))
         Assert.Equal("NFS-e 512", pdf.Info.Title);
-      Assert.Equal(pasta, Login.GetPreferencia("NotasFiscaisDeServicosNomeDaPasta"));
+      Assert.Equal(Path.GetDirectoryName(arquivo), Login.GetPreferencia("NotasFiscaisDeServicosNomeDaPasta"));
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
@@ -371,15 +376,8 @@ namespace QuateVel.Tests {
       clica("mnFaturar");
       Assert.Equal("Confirma o faturamento?", mensagens.Last());
 
-      var pasta = pastaNova();
-      mensagens.Clear();
-      seleciona(13);
-      escolhePasta(tela.Campo<FolderBrowserDialog>("folderDialog"), pasta);
-      respondeMensagens(mensagens, DialogResult.OK);
-      clica("mnSalvarNotasEmPdf");
-      Assert.Equal("Concluído!", mensagens.Single());
+      var arquivo = salvaNotasEmPdf(13, mensagens);
       var nota = gravada(13);
-      var arquivo = Directory.GetFiles(pasta).Single();
       Assert.StartsWith($"{nota.NumeroDaNota} - COOPERATIVA VALE DO IGUACU", Path.GetFileName(arquivo));
       var dados = new[] { nota.NumeroDaNota.ToString("000000"), nota.CodigoDeVerificacao, "COOPERATIVA VALE DO IGUACU", "950,00", nota.ValorTotalLiquido.ToString("N2") };
       Assert.All(dados, t => Assert.Contains(t, textoDoPdf(arquivo)));
