@@ -296,6 +296,16 @@ namespace QuateVel.Tests {
       var pdf = Path.Combine(pastaNova(), "NFSe 77.pdf");
       Assert.Equal("Arquivo gravado em " + pdf, salvaPdfDoVisualizar(14, pdf));
       Assert.Contains("000077 Código de verificação J4U8Y1B6", textoDoPdf(pdf));
+
+      // O e-mail de uma nota do Gif leva o endereço de validação da chave de acesso, não o PDF temporário desta máquina.
+      Banco.ModelosDeEmail.Add(new ModeloDeEmailDTO { Id = 2, IdEmpresa = 5, Tipo = "Nota fiscal de serviços", IdConta = 1, Assunto = "NFS-e", Texto = "[LinkConsulta]" });
+      seleciona(10);
+      Tela.QuandoAbrir<ConsultaNotaFiscalDeServicosView>(f => {
+        campos["tbMensagem"] = f.Campo<TextBox>("tbMensagem").Text;
+        f.Campo<Button>("btCancelar").PerformClick();
+      });
+      clica("btVisualizar");
+      Assert.Equal($"<a href=\"{endereco}?chave={gravada(10).ChaveDeAcesso}\">Nota Fiscal 512</a>", campos["tbMensagem"]);
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 
@@ -349,13 +359,18 @@ namespace QuateVel.Tests {
 
     [Fact]
     public void SalvarNotasEmPdfGravaANotaDoGifNaPastaEscolhida() {
-      Servicos.FaturaNotaFiscalDeServicos(Login.SessionId, new List<int> { 10 });
+      Servicos.FaturaNotaFiscalDeServicos(Login.SessionId, new List<int> { 11 });
       abreTela();
       var mensagens = new List<string>();
       seleciona(4);
       respondeMensagens(mensagens, DialogResult.OK);
       clica("mnSalvarNotasEmPdf");
       Assert.Equal("Operação não disponível para notas fiscais de Curitiba - PR!", mensagens.Single());
+      mensagens.Clear();
+      seleciona(11);
+      respondeMensagens(mensagens, DialogResult.OK);
+      clica("mnSalvarNotasEmPdf");
+      Assert.Equal("Para esta operação selecione apenas RPS já convertidos em notas fiscais!", mensagens.Single());
 
       var arquivo = salvaNotasEmPdf(10, mensagens);
       Assert.Equal("512 - COOPERATIVA VALE DO IGUACU.pdf", Path.GetFileName(arquivo));

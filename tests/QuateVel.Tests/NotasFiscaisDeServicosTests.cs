@@ -124,6 +124,29 @@ namespace QuateVel.Tests {
     }
 
     [Fact]
+    public void IncluirComClienteSemMunicipioNoModoFrotaSemAContaDeFrotasParametrizada() {
+      Banco.Parametros.Single(p => p.Nome == "JMK_CUSTOMIZACAO_COMPRAS").Valor = "true";
+      Banco.Parametros.Single(p => p.Nome == "CONTA_CONTABIL_RECEITAS_GESTAO_DE_FROTAS").Valor = "";
+      Banco.ClientesFornecedores.Single(c => c.Id == 11).Municipio = null;
+      Cache.ParametroDeSistemaCache.Atualiza();
+      Cache.ClienteFornecedorCache.Atualiza();
+      Tela.QuandoAbrir<SelecaoDeEmpresaView>(f => f.Seleciona("FILIAL CURITIBA"));
+      NotaFiscalDeServicosDTO editada = null;
+      Tela.QuandoAbrir<NotaFiscalDeServicosView>(ed => {
+        editada = ed.Campo<NotaFiscalDeServicosViewModel>("viewModel").Nota;
+        Tela.QuandoAbrir<FSelecionaClienteFornecedor>(f => f.Seleciona("vale do iguacu"));
+        campo<Button>(ed, "btSelecionarCliente").PerformClick();
+        campo<Control>(ed, "tbValorTotalDosServicos").Digita("1000,00");
+        campo<Button>(ed, "btCancelar").PerformClick();
+      });
+      tela.Chama("view_KeyDown", tela, new KeyEventArgs(Keys.Insert));
+
+      Assert.Equal(("COOPERATIVA VALE DO IGUACU", null), (editada.NomeDoCliente, editada.MunicipioDoCliente));
+      Assert.Equal(new[] { "0 1000,00" }, editada.Receitas.Select(r => $"{r.IdContaContabil} {r.Valor:0.00}"));
+      Tela.SemMensagensInesperadas();
+    }
+
+    [Fact]
     public void GerarDaFilaComModeloSemEditarPedeOsParametrosEIncluiOsRpsDeUmaVez() {
       Banco.Parametros.Single(p => p.Nome == "DORNEVO_FATURAMENTO_POR_EMPENHO").Valor = "true";
       Facilities.Caches.Cache.ParametroDeSistemaCache.Atualiza();
@@ -141,11 +164,16 @@ namespace QuateVel.Tests {
         campo<CheckBox>(f, "ckEditarNotas").Checked = false;
         campo<Button>(f, "btOk").PerformClick();
       });
+      var mensagens = new List<string>();
       Tela.QuandoAbrir<ParametrosParaNotasFiscaisDeServicosView>(f => {
+        Tela.RespondeMensagem(DialogResult.OK, mensagens);
+        campo<Button>(f, "btOk").PerformClick();
         campo<ComboBox>(f, "cbServicoISS").SelectedValue = 3;
         campo<Button>(f, "btOk").PerformClick();
       });
       botao("btIncluirAPartirDaFila");
+
+      Assert.Equal("Código da atividade não informamdo!", mensagens.Single().Trim());
 
       var novas = Banco.NotasFiscaisDeServicos.Where(n => n.Id > 15).ToList();
       Assert.Equal(new[] { 6, 7 }, novas.SelectMany(n => n.Itens).Select(i => i.IdFaturavel.Value).OrderBy(i => i));
@@ -357,6 +385,8 @@ namespace QuateVel.Tests {
       var reembolso = Assert.Single(gravadaComReembolso.Reembolsos);
       Assert.Equal(("PEDAGIO", 150m, 10m), (reembolso.Descricao, reembolso.ValorDoReembolso, reembolso.ValorDoDesconto));
       Assert.Equal((140m, 3340m), (gravadaComReembolso.ValorDoReembolso, gravadaComReembolso.ValorTotalDaNota));
+      editorVM.CalculaValorTotalDosServicos();
+      Assert.Equal(3200m - 140m, editorVM.ValorTotalDosServicos);
       Tela.SemMensagensInesperadas();
     }
 

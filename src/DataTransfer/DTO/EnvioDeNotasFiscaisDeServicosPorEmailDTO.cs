@@ -25,7 +25,7 @@ namespace DataTransfer.DTO {
 
       /// <summary>Os links de consulta das notas, a partir das suas URLs.</summary>
       public List<string> Links => Notas.Where(n => !string.IsNullOrEmpty(n.Url))
-                                        .Select(n => $"<a href={n.Url}>Nota Fiscal {n.NumeroDaNota}</a><br/>").ToList();
+                                        .Select(n => $"<a href=\"{n.Url}\">Nota Fiscal {n.NumeroDaNota}</a><br/>").ToList();
     }
 
     public class Nota {

@@ -190,14 +190,14 @@ namespace QuateVel.ViewModels
 				Nota.NumeroDoEnderecoDoCliente = Cliente?.Numero;
 				Nota.NomeFantasiaDoCliente = Cliente?.NomeFantasia;
 				Nota.NomeDoCliente = Cliente?.Nome;
-				Nota.MunicipioDoCliente = Cliente?.Municipio.Nome;
+				Nota.MunicipioDoCliente = Cliente?.Municipio?.Nome;
 				Nota.InscricaoMunicipalDoCliente = Cliente?.InscricaoMunicipal;
 				Nota.InscricaoEstadualDoCliente = Cliente?.InscricaoEstadual;
 				Nota.EstadoDoCliente = Cliente?.Municipio?.SiglaDoEstado;
 				Nota.EnderecoDoCliente = Cliente?.Logradouro;
 				Nota.ComplementoDoEnderecoDoCliente = Cliente?.Complemento;
-				Nota.CodigoTomDoMunicipioDoCliente = Cliente?.Municipio.CodigoTom;
-				Nota.CodigoDoIbgeDoMunicipioDoCliente = Cliente?.Municipio.CodigoIBGE;
+				Nota.CodigoTomDoMunicipioDoCliente = Cliente?.Municipio?.CodigoTom;
+				Nota.CodigoDoIbgeDoMunicipioDoCliente = Cliente?.Municipio?.CodigoIBGE;
 				Nota.ClientePessoaJuridica = Cliente?.Juridica ?? false;
 				Nota.CepDoCliente = Cliente?.Cep;
 				Nota.BairroDoCliente = Cliente?.Bairro;
@@ -362,7 +362,7 @@ namespace QuateVel.ViewModels
 			set
 			{
 				if (decimal.Equals(ValorTotalDosServicos, value)) return;
-				var deveCriarReceitaGestaoDeFrotas = IsCustomizacaoFrotas && Nota.ValorTotalDosServicos == decimal.Zero && value > decimal.Zero && Nota.Receitas.All(r => r.IdContaContabil != ContaContabilReceitasGestaoDeFrotas.Id);
+				var deveCriarReceitaGestaoDeFrotas = IsCustomizacaoFrotas && Nota.ValorTotalDosServicos == decimal.Zero && value > decimal.Zero && Nota.Receitas.All(r => r.IdContaContabil != (ContaContabilReceitasGestaoDeFrotas?.Id ?? 0));
 				Nota.ValorTotalDosServicos = value;
 				if(deveCriarReceitaGestaoDeFrotas) criaReceitaGestaoDeFrotas();
 				Calculator.CalculaBaseDasRetencoes(Plataforma, Nota, ValorMinimoRetencaoPisCofinsCsll);
@@ -703,7 +703,7 @@ namespace QuateVel.ViewModels
 			if (IsPlataformaNFSeCuritiba) return CacheLocal.ServicosISS;
 			if (IsPlataformaNFSeElotech) return CacheLocal.ServicosISS;
 			if (IsPlataformaNFSeSonner) return CacheLocal.ServicosISS;
-			if (IsPlataformaNFSeElotech) return CacheLocal.ServicosISS.Where(s => s.CodigoCnae != null);
+			if (IsPlataformaNFSeIpm) return CacheLocal.ServicosISS.Where(s => s.CodigoCnae != null);
 			if(IsPlataformaNFSeGif) return CacheLocal.ServicosISS.Where(s => s.CodigoMunicipal != null);
 			if(IsPlataformaNFSeBethaSistemas) return CacheLocal.ServicosISS;
 			return CacheLocal.ServicosISS;

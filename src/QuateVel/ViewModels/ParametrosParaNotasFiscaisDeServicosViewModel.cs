@@ -66,7 +66,7 @@ namespace QuateVel.ViewModels
 		}
 
 		public string DescricaoDoServicoISS
-		{ get { return ServicoISS.Codigo + " - " + ServicoISS.Descricao; } }
+		{ get { return ServicoISS?.Codigo + " - " + ServicoISS?.Descricao; } }
 		public string NomeDoMunicipioDePrestacao
 		{ get { return MunicipioDePrestacao?.Nome + " - " + MunicipioDePrestacao?.SiglaDoEstado; } }
 
@@ -132,7 +132,7 @@ namespace QuateVel.ViewModels
 
 			if (this.parametros.NaturezaTributacaoMunicipal == 0)
 				sb.AppendLine("Tributação ISS não informada!");
-			if (this.parametros.IdServicoISS == 0)
+			if ((this.parametros.IdServicoISS ?? 0) == 0)
 				sb.AppendLine("Código da atividade não informamdo!");
 
 			if (sb.Length > 0)

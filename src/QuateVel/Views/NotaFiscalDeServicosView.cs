@@ -159,7 +159,10 @@ namespace QuateVel.Views {
       btOk.Click += (s, e) => { ValidateChildren(); gridReceitas.EndEdit(); viewModel.Salva(); };
       gridReceitas.CellBeginEdit += gridReceitas_CellBeginEdit;
       gridReceitas.CurrentCellChanged += (s, e) => mostraReceitaAtual();
-      gridReceitas.DataError += (s, e) => e.ThrowException = false;
+      gridReceitas.DataError += (s, e) => {
+        e.ThrowException = false;
+        if (!(gridReceitas.EditingControl is TextBox t && decimal.TryParse(t.Text, System.Globalization.NumberStyles.Any, System.Globalization.CultureInfo.CurrentCulture, out _))) showMessage("Valor incorreto!");
+      };
       cbContaDeReceita.SelectedIndexChanged += (s, e) => aplicaContaDeReceita();
       cbUnidadeDeNegocio.SelectedIndexChanged += (s, e) => aplicaUnidadeDeNegocio();
       viewModel.PropertyChanged += viewModel_PropertyChanged;

@@ -76,7 +76,7 @@ namespace QuateVel.Views {
       mostraNomeDoMunicipioDePrestacao();
     }
 
-    /// <summary>A descrição do serviço só existe com um serviço escolhido (o view model a monta sem testar nulo).</summary>
+    /// <summary>A descrição do serviço só existe com um serviço escolhido.</summary>
     private void mostraDescricaoDoServicoISS() {
       lbDescricaoDoServicoISS.Text = viewModel.ServicoISS == null ? string.Empty : viewModel.DescricaoDoServicoISS;
     }

@@ -380,7 +380,7 @@ namespace QuateVel.ViewModels {
                     throw new Exception($"Operação não disponível para notas fiscais de {MunicipioNFSe.Nome}!");
 
                 var notas = indices.Select(i => Notas[i].Nota);
-                if (notas.Any(p => p.IdFatura.HasValue == false)) {
+                if (notas.Any(p => string.IsNullOrEmpty(p.CodigoDeVerificacao))) {
                     view.showInfo("Para esta operação selecione apenas RPS já convertidos em notas fiscais!");
                     return;
                 }
@@ -564,7 +564,6 @@ namespace QuateVel.ViewModels {
                 var empresa = Cache.EmpresaCache.Consulta(nota.IdEmpresa);
                 var atualizada = view.EditaNota(nota, empresa, true);
                 if (!atualizada) return;
-                view.EditaNota(nota, empresa, true);
             } catch (Exception ex) {
                 view.showMessage(ex);
             } finally {
@@ -618,7 +617,7 @@ namespace QuateVel.ViewModels {
                     Tipo = "Nota fiscal de serviços"
                 };
                 view.showDefaultCursor();
-                var formulario = new ModeloDeEmailView(contas,modelo,VariaveisDeNotaFiscalDeServicos.Variaveis);
+                using var formulario = new ModeloDeEmailView(contas,modelo,VariaveisDeNotaFiscalDeServicos.Variaveis);
                 formulario.ShowDialog();
             } catch (Exception ex) {
                 view.showMessage(ex);
@@ -758,9 +757,10 @@ namespace QuateVel.ViewModels {
                 return pdfBuilder.GeraPdf(bytes);
             } else if (IsPlataformaNFSeSonner) {
                 var url = UrlBase + "/" + nota.CodigoDeVerificacao;
-                var web = new WebClient();
+                using var web = new WebClient();
                 string html = web.DownloadString(url);
                 var index = html.IndexOf(@"relatorioNotaFiscal.action?id=", StringComparison.Ordinal);
+                if (index < 0) throw new Exception($"Link do relatório da nota {nota.NumeroDaNota} não encontrado na página da prefeitura!");
                 string link = (UrlBase + "/" + html.Substring(index, 46)).Replace("/documento", string.Empty);
                 var bytes = web.DownloadData(link);
                 return new MemoryStream(bytes);

@@ -8,7 +8,7 @@ namespace QuateVel.Calculators
     {
         public void CalculaValorTotalDosServicos(NotaFiscalDeServicosDTO nota)
         {
-            if (nota.ValorDoReembolso != 0) return;
+            if (nota.Itens == null) return;
 
             try
             {

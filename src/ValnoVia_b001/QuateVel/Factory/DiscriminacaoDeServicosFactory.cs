@@ -32,7 +32,7 @@ namespace QuateVel.Factory
             if (faturaveis == null || !faturaveis.Any())
                 throw new Exception("Nenhum serviço a faturar selecionado!");
 
-            if ((modelo.Texto.Contains("[Percentagem Taxa De Administracao]") || modelo.Texto.Contains("[Percentagem Taxa De Administracao]")) && cliente.TaxaDeAdministracao == 0)
+            if ((modelo.Texto.Contains("[Percentagem Taxa De Administracao]") || modelo.Texto.Contains("[Valor Taxa De Administracao]")) && cliente.TaxaDeAdministracao == 0)
                 throw new Exception($"O modelo {modelo.Nome} requer que a taxa de administração seja previamente informada no cadastro do cliente!");
 
             if (modelo.Texto.Contains("[Nome do Departamento]"))

@@ -9,6 +9,7 @@ using GRBase.viewModel;
 using GRNFSe.Gif;
 using Infra.TypeExtension;
 using PdfUtility;
+using QuateVel.Model.Aplicacao;
 using WebserviceClients.Rest;
 using File = System.IO.File;
 using Path = System.IO.Path;
@@ -131,10 +132,11 @@ namespace QuateVel.ViewModels
         {
             get
             {
-                var webClient = new WebClient();
+                using var webClient = new WebClient();
                 var htmlPage = webClient.DownloadString(Url);
                 var indice = htmlPage.IndexOf("relatorioNotaFiscal.action?id=", StringComparison.Ordinal);
-                var reportUrl = (UrlBase + "/" + htmlPage.Substring(indice, 100)).Replace("/documento", string.Empty);
+                if (indice < 0) throw new Exception("Link do relatório da nota não encontrado na página da prefeitura!");
+                var reportUrl = (UrlBase + "/" + htmlPage.Substring(indice, Math.Min(100, htmlPage.Length - indice))).Replace("/documento", string.Empty);
                 var index = reportUrl.IndexOf("\"", StringComparison.Ordinal);
                 var url = reportUrl.Truncate(index);
                 var pdfFileName = Path.GetTempPath() + "\\" + FileNameFacilities.FileNameFromCurrentDateTime() + ".pdf";
@@ -151,7 +153,7 @@ namespace QuateVel.ViewModels
         {
             get
             {
-                    var webClient = new WebClient();
+                    using var webClient = new WebClient();
                     var pdfFileName = Path.GetTempPath() + "\\" + FileNameFacilities.FileNameFromCurrentDateTime() + ".pdf";
 
                     webClient.DownloadFile(Url, pdfFileName);
@@ -205,7 +207,8 @@ namespace QuateVel.ViewModels
 
         string substituiTexto(string texto)
         {
-            texto = texto.Replace("[LinkConsulta]", $"<a href={Url}>Nota Fiscal {nota.NumeroDaNota}</a>");
+            var link = IsPlataformaNFSeGif ? string.Format(new NotaFiscalDeServicosFacilities().MontaUrlDeValidacao(PlataformaNFSeVO.Gif), nota.ChaveDeAcesso) : Url;
+            texto = texto.Replace("[LinkConsulta]", $"<a href=\"{link}\">Nota Fiscal {nota.NumeroDaNota}</a>");
             texto = texto.Replace("[NomeDaEmpresa]", nota.NomeDaEmpresa);
             texto = texto.Replace("[NomeDoCliente]", nota.NomeDoCliente);
             texto = texto.Replace("[NumeroDaNota]", nota.NumeroDaNota.ToString("#,###"));

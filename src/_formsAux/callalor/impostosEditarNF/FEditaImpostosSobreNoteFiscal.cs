@@ -15,6 +15,7 @@ namespace QuateVel
     {
         private readonly NotaFiscalDeServicosDTO nota;
         private readonly bool modoConsulta;
+        private Font fonteNegrito;
 
         private Button btCancelar;
         private Button btOk;
@@ -179,7 +180,7 @@ namespace QuateVel
             if (e.RowIndex < 0) return;
             var c = (NotaFiscalDeServicosDTO.Imposto)gridImpostos.Rows[e.RowIndex].DataBoundItem;
             if (c.IsTotal && !e.CellStyle.Font.Bold)
-                e.CellStyle.Font = new Font(gridImpostos.DefaultCellStyle.Font.Name, gridImpostos.DefaultCellStyle.Font.Size, FontStyle.Bold);
+                e.CellStyle.Font = fonteNegrito ?? (fonteNegrito = new Font(gridImpostos.DefaultCellStyle.Font.Name, gridImpostos.DefaultCellStyle.Font.Size, FontStyle.Bold));
         }
 
         private void gridImpostos_CellFormatting(object sender, DataGridViewCellFormattingEventArgs e)

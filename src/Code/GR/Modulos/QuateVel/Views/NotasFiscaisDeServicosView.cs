@@ -172,8 +172,8 @@ namespace QuateVel.Views
         public bool EditaParametros(ParametrosParaNotasFiscaisDeServicosDTO parametros, EmpresaDTO empresa)
         {
             var f = new ParametrosParaNotasFiscaisDeServicosView(parametros, empresa);
-            f.ShowDialog();
             f.Owner = this;
+            f.ShowDialog();
             return f.DialogResult == DialogResult.OK;
         }
 
