@@ -312,14 +312,19 @@ namespace QuateVel.Tests {
 
     [Fact]
     public void VerificarRequisitosMostraAsNotasDoFornecedor() {
+      var notaDoFornecedor = Banco.Faturaveis.Single(f => f.Id == 13).NotasFiscaisDeEntrada.Single();
+      (notaDoFornecedor.ValorPecas, notaDoFornecedor.ValorServicos) = (1000m, 50m);
       seleciona(13);
       var linhasDaVerificacao = -1;
+      var erros = "";
       Tela.QuandoAbrir<VerificacaoDeFaturavelView>(f => {
         linhasDaVerificacao = f.Campo<DataGridView>("grid").Rows.Count;
+        erros = string.Join(" ", new[] { "picturePecasOk", "pictureErroPecas", "pictureServicosOk", "pictureErroServicos" }.Select(n => n + ":" + f.Campo<PictureBox>(n).Visible));
         f.Campo<Button>("btFechar").PerformClick();
       });
       tela.Campo<ToolStripButton>("btVerificarRequisitosParaFaturamento").PerformClick();
       Assert.True(linhasDaVerificacao > 0);
+      Assert.Equal("picturePecasOk:False pictureErroPecas:True pictureServicosOk:False pictureErroServicos:True", erros);
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 

@@ -397,7 +397,7 @@ namespace QuateVel.ViewModels {
         var retorno = new ImportadorDeDocumentosCompartilhados(view).Importa(descricao, "Contrato de Serviços", contratoVM.Contrato.Id);
         if (!retorno)
           return;
-        contratoVM.Contrato.NumeroDeArquivos = contratoVM.Contrato.NumeroDeArquivos.GetValueOrDefault(1);
+        contratoVM.Contrato.NumeroDeArquivos = contratoVM.Contrato.NumeroDeArquivos.GetValueOrDefault() + 1;
         Contratos.ResetBindings();
       }
       catch(ArgumentOutOfRangeException) {}
@@ -459,7 +459,9 @@ namespace QuateVel.ViewModels {
         Contratos.ResetBindings();
       } catch (Exception ex) {
         view.showMessage(ex);
-        Contratos.AddItem(new SumarioVM(Contratos));
+        if (!(Contratos.LastOrDefault() is SumarioVM)) Contratos.AddItem(new SumarioVM(Contratos));
+        Contratos.RaiseListChangedEvents = true;
+        Contratos.ResetBindings();
       }
       finally {
         view.showDefaultCursor();

@@ -28,7 +28,7 @@ namespace QuateVel.ViewModels
 					.Where(n => n.ValorPecas != decimal.Zero)
 					.Select(n => n.ValorPecas)
 					.Sum();
-				return (this.verificacao.ValorPecas.GetValueOrDefault() - vp) <= this.Tolerancia;
+				return Math.Abs(this.verificacao.ValorPecas.GetValueOrDefault() - vp) <= this.Tolerancia;
 			}
 		}
 		public bool ErroPecas
@@ -42,7 +42,7 @@ namespace QuateVel.ViewModels
 					.Where(n => n.ValorServicos != decimal.Zero)
 					.Select(n => n.ValorServicos)
 					.Sum();
-				return (this.verificacao.ValorServicos.GetValueOrDefault() - vs) <= this.Tolerancia;
+				return Math.Abs(this.verificacao.ValorServicos.GetValueOrDefault() - vs) <= this.Tolerancia;
 			}
 		}
 		public bool ErroServicos

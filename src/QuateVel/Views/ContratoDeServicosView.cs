@@ -132,7 +132,7 @@ namespace QuateVel.Views {
     }
 
     public bool EditaItemDeContrato(ContratoDeServicosDTO contrato, ContratoDeServicosDTO.ItemDTO item, bool isModoConsulta) {
-      var f = new ItemDeContratoDeServicosView(contrato, item, isModoConsulta);
+      using var f = new ItemDeContratoDeServicosView(contrato, item, isModoConsulta);
       f.ShowDialog(this);
       gridItens.Refresh();
       return f.DialogResult == DialogResult.OK;

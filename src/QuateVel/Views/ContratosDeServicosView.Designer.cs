@@ -27,7 +27,7 @@ namespace QuateVel.Views {
     }
 
     public bool EditaContrato(DataTransfer.DTO.ContratoDeServicosDTO contrato, bool modoConsulta) {
-      var f = new ContratoDeServicosView(contrato, modoConsulta) { Owner = this };
+      using var f = new ContratoDeServicosView(contrato, modoConsulta) { Owner = this };
       f.ShowDialog();
       return f.DialogResult == DialogResult.OK;
     }
@@ -139,7 +139,7 @@ namespace QuateVel.Views {
     }
 
     private void mnSelecionarColunas_Click(object sender, EventArgs e) {
-      var f = new GRBase.selecao.FSelecionaColunas(GetType().Name, grid.Columns);
+      using var f = new GRBase.selecao.FSelecionaColunas(GetType().Name, grid.Columns);
       if (f.ShowDialog() != DialogResult.OK) return;
       grid.Refresh();
     }

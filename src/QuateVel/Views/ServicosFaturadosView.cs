@@ -11,6 +11,7 @@ namespace QuateVel.Views {
   /// <summary>"Serviços faturados": os serviços dos recibos faturados nos períodos de faturamento e de vencimento, com o recebido de cada fatura.</summary>
   public class ServicosFaturadosView : GenericFormChild, IServicosFaturadosView {
     private readonly ServicosFaturadosViewModel viewModel;
+    private Font fonteNegrito;
     internal readonly ToolStripButton btAtualizar = new ToolStripButton("Atualizar") { ToolTipText = "Atualizar (F5)" };
     internal readonly ToolStripDropDownButton btFiltrar = new ToolStripDropDownButton("Filtrar");
     internal readonly Label lbPeriodoDeFaturamento = new Label { AutoSize = true, Anchor = AnchorStyles.Left };
@@ -68,7 +69,7 @@ namespace QuateVel.Views {
       btFiltrar.DropDownItemClicked += (s, e) => viewModel.Filtra(e.ClickedItem.Tag as string);
       grid.ColumnHeaderMouseClick += (s, e) => viewModel.Ordena(grid.Columns[e.ColumnIndex].DataPropertyName);
       grid.CellFormatting += (s, e) => {
-        if (e.RowIndex >= 0 && grid.Rows[e.RowIndex].DataBoundItem is ServicosFaturadosViewModel.Rodape) e.CellStyle.Font = new Font(grid.Font, FontStyle.Bold);
+        if (e.RowIndex >= 0 && grid.Rows[e.RowIndex].DataBoundItem is ServicosFaturadosViewModel.Rodape) e.CellStyle.Font = fonteNegrito ?? (fonteNegrito = new Font(grid.Font, FontStyle.Bold));
       };
       grid.DataError += (s, e) => e.ThrowException = false;
       KeyDown += (s, e) => { if (e.KeyCode == Keys.F5) viewModel.AtualizaView(); };

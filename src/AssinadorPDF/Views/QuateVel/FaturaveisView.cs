@@ -553,7 +553,7 @@ namespace QuateVel.Views
         {
             try
             {
-                var form = new FConfiguraImpressao();
+                using var form = new FConfiguraImpressao();
                 if (form.ShowDialog() != DialogResult.OK) return;
 
                 showWaitCursor();

@@ -281,6 +281,8 @@ namespace QuateVel.ViewModels
       }
       catch (Exception ex)
       {
+        Detalhes.RaiseListChangedEvents = true;
+        Detalhes.ResetBindings();
         view.showMessage(ex);
       }
       finally

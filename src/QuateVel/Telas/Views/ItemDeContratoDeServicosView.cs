@@ -86,13 +86,13 @@ namespace QuateVel.Views {
         }
 
         public Servico SelecionaServico() {
-            FSelecionaServico f = new FSelecionaServico(CacheLocal.Servicos);
+            using FSelecionaServico f = new FSelecionaServico(CacheLocal.Servicos);
 
             return f.ShowDialog() != DialogResult.OK ? null : f.ServicoSelecionado;
         }
 
         public ClienteFornecedorDTO SelecionaSacado(List<ClienteFornecedorDTO> clientes) {
-            FSelecionaClienteFornecedor f = new FSelecionaClienteFornecedor(clientes);
+            using FSelecionaClienteFornecedor f = new FSelecionaClienteFornecedor(clientes);
 
             return f.ShowDialog() != DialogResult.OK ? null : f.ClienteFornecedorSelecionado;
         }
@@ -281,7 +281,7 @@ namespace QuateVel.Views {
 
                 int rowIndex = this.gridParcelas.RowCount - 1;
                 this.gridParcelas.CurrentCell = this.gridParcelas.Rows[rowIndex].Cells[0];
-            } catch { }
+            } catch (ArgumentOutOfRangeException) { } catch (Exception ex) { showMessage(ex); }
 
             return;
         }

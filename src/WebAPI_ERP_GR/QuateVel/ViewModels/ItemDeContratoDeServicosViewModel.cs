@@ -381,6 +381,9 @@ namespace QuateVel.ViewModels
         {
             try
             {
+                if (ModoConsulta)
+                    return;
+
                 var parcela = Item.Parcelas[indice];
 
                 parcela.Situacao = "Aguardando autorização";

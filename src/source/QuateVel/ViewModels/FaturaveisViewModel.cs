@@ -94,7 +94,7 @@ namespace QuateVel.ViewModels {
           view.showDefaultCursor();
         }
 
-        return clientes;
+        return clientes ?? new List<GenericoVO>();
       }
     }
     public bool       IsCustomizacaoFrotas => Cache.ParametroDeSistemaCache.ValorDeParametroAsBool("DORNEVO_CUSTOMIZACAO_COMPRAS");
@@ -392,6 +392,9 @@ namespace QuateVel.ViewModels {
       catch(Exception excecao) {
         view.showMessage(excecao);
       } 
+      finally {
+        view.showDefaultCursor();
+      }
     }
     public void ConsultaLog(IEnumerable<int> indices) {
       try {
@@ -736,6 +739,9 @@ namespace QuateVel.ViewModels {
         Detalhes.RaiseListChangedEvents = true;
         Detalhes.ResetBindings();
       } catch(Exception excecao) {
+        if (!(Detalhes.LastOrDefault() is Sumario)) Detalhes.AddItem(new Sumario(this));
+        Detalhes.RaiseListChangedEvents = true;
+        Detalhes.ResetBindings();
         view.showMessage(excecao);
       } finally {
         view.showDefaultCursor();
@@ -760,8 +766,8 @@ namespace QuateVel.ViewModels {
         var identificadores = Servicos2.AlteraSituacaoDeFaturaveis(Login.SessionId,dto).ToDictionary(i => i.Id);
         foreach(var i in indices) {
           var item = Detalhes[i].Item;
-          item.Situacao = situacao;
           if (!identificadores.ContainsKey(item.Id)) continue;
+          item.Situacao = situacao;
 
           var identificador     = identificadores[item.Id];
           item.TimeStamp        = identificador.TimeStamp;
