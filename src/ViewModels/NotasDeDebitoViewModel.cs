@@ -267,6 +267,9 @@ namespace QuateVel.ViewModels
 			}
 			catch (Exception e)
 			{
+				if (!(this.Notas.LastOrDefault() is SumarioViewModel)) this.Notas.AddItem(new SumarioViewModel(this.Notas));
+				this.Notas.RaiseListChangedEvents = true;
+				this.Notas.ResetBindings();
 				this.view.showMessage(e);
 			}
 			finally
@@ -363,6 +366,7 @@ namespace QuateVel.ViewModels
 				if (!isToConfirm) return;
 
 				adapta(nota, proxy.Nota);
+				this.Notas.ResetBindings();
 			}
 			catch (ArgumentOutOfRangeException) { }
 			catch (Exception e) { this.view.showMessage(e); }

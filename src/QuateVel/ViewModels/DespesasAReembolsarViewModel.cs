@@ -150,6 +150,8 @@ namespace QuateVel.ViewModels
             }
             catch (Exception error)
             {
+                Itens.RaiseListChangedEvents = true;
+                Itens.ResetBindings();
                 view.showMessage(error);
             }
             finally

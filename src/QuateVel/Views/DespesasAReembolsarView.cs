@@ -43,14 +43,14 @@ namespace QuateVel.Views
 
         public bool EditaNota(NotaDeDebitoDTO nota, bool isModoConsulta)
         {
-            var dialog = new NotaDeDebitoView(nota, isModoConsulta);
+            using var dialog = new NotaDeDebitoView(nota, isModoConsulta);
             dialog.ShowDialog();
             return dialog.DialogResult == DialogResult.OK;
         }
 
         public bool EditaItem(NotaDeDebitoDTO.Item item, bool isModoConsulta)
         {
-            var dialog = new ItemDeNotaDeDebitoView(item, isModoConsulta);
+            using var dialog = new ItemDeNotaDeDebitoView(item, isModoConsulta);
             dialog.ShowDialog();
             return dialog.DialogResult == DialogResult.OK;
         }
@@ -73,7 +73,7 @@ namespace QuateVel.Views
 
         public bool EditaFatura(FaturaDTO faturaDTO, bool modoConsulta)
         {
-            var dialog = new FaturaView(faturaDTO, false);
+            using var dialog = new FaturaView(faturaDTO, modoConsulta);
             dialog.ShowDialog();
             return dialog.DialogResult == DialogResult.OK;
         }

@@ -58,7 +58,7 @@ namespace QuateVel.Views
 
         public Boolean EditaNota(NotaDeDebitoDTO nota, Boolean isModoConsulta)
         {
-            var form = new GRBase.servicos.Views.NotaDeDebitoView(nota, isModoConsulta);
+            using var form = new GRBase.servicos.Views.NotaDeDebitoView(nota, isModoConsulta);
             form.ShowDialog();
             return form.DialogResult == DialogResult.OK;
         }
@@ -85,7 +85,7 @@ namespace QuateVel.Views
 
         public Boolean EditaFatura(FaturaDTO faturaDTO, Boolean modoConsulta)
         {
-            var form = new FaturaView(faturaDTO, false);
+            var form = new FaturaView(faturaDTO, modoConsulta);
             form.ShowDialog();
             return form.DialogResult == DialogResult.OK;
         }

@@ -435,7 +435,7 @@ namespace QuateVel
         DescricaoParaNF = Folha.DescricaoParaNF,
       };
 
-      var view = new FEditaItemDeFolhaDeServico(Folha, novoItem, false);
+      using var view = new FEditaItemDeFolhaDeServico(Folha, novoItem, false);
       if (view.ShowDialog() != DialogResult.OK) return;
 
       Folha.Itens.Add(view.Item);
@@ -460,7 +460,7 @@ namespace QuateVel
 
       if (itemSelecionado == null) return;
 
-      var view = new FEditaItemDeFolhaDeServico(Folha, itemSelecionado.Clone(), modoConsulta);
+      using var view = new FEditaItemDeFolhaDeServico(Folha, itemSelecionado.Clone(), modoConsulta);
       view.ShowDialog();
 
       if (view.DialogResult != DialogResult.OK) return;
@@ -705,6 +705,7 @@ namespace QuateVel
       {
         components.Dispose();
       }
+      if (disposing) fonteNegrito?.Dispose();
       base.Dispose(disposing);
     }
 

@@ -92,7 +92,7 @@ namespace GRBase.servicos.Views {
     }
 
     private void selecionaFornecedor() {
-      var f = new FSelecionaClienteFornecedor(Cache.ClienteFornecedorCache.ClientesAtivos);
+      using var f = new FSelecionaClienteFornecedor(Cache.ClienteFornecedorCache.ClientesAtivos);
       if (f.ShowDialog(this) != DialogResult.OK || f.ClienteFornecedorSelecionado == null) return;
       idFornecedor = f.ClienteFornecedorSelecionado.Id;
       tbNomeDoFornecedor.Text = f.ClienteFornecedorSelecionado.Nome;

@@ -62,8 +62,8 @@ namespace QuateVel.Views
         {
             try
             {
-                showDefaultCursor();
-                var form = new SelecaoDeContaContabilView(viewModel.Contas);
+                showWaitCursor();
+                using var form = new SelecaoDeContaContabilView(viewModel.Contas);
                 form.ShowDialog();
                 if (form.DialogResult != DialogResult.OK)
                     return;
@@ -75,7 +75,7 @@ namespace QuateVel.Views
 
         private void btSelecionarUnidadeDeNegocio_Click(object sender, EventArgs e)
         {
-            var form = new FSelecionaUnidadeDeNegocio(viewModel.UnidadesDeNegocio);
+            using var form = new FSelecionaUnidadeDeNegocio(viewModel.UnidadesDeNegocio);
             if (form.ShowDialog() != DialogResult.OK)
                 return;
             viewModel.AlteraUnidadeDeNegocio(form.UnidadeSelecionada);
@@ -86,7 +86,7 @@ namespace QuateVel.Views
             try
             {
                 showWaitCursor();
-                var form = new FSelecionaServico(viewModel.Servicos);
+                using var form = new FSelecionaServico(viewModel.Servicos);
                 form.ShowDialog();
                 if (form.DialogResult != DialogResult.OK)
                     return;

@@ -830,7 +830,7 @@ namespace QuateVel
 							int index = this.grid.SelectedRows[0].Index;
 							ReciboDeServicosProxy reciboDeServicosProxy = this.grid.Rows[index].DataBoundItem as ReciboDeServicosProxy;
 							string titulo = string.Format("Recibo de serviços {0}", reciboDeServicosProxy.Id);
-							FHistoricoDeTransacoesPorObjeto fHistoricoDeTransacoesPorObjeto = new FHistoricoDeTransacoesPorObjeto("RECIBOS DE SERVIÇOS", reciboDeServicosProxy.Id, titulo);
+							using FHistoricoDeTransacoesPorObjeto fHistoricoDeTransacoesPorObjeto = new FHistoricoDeTransacoesPorObjeto("RECIBOS DE SERVIÇOS", reciboDeServicosProxy.Id, titulo);
 							fHistoricoDeTransacoesPorObjeto.ShowDialog();
 						}
 					}
