@@ -32,7 +32,7 @@ namespace PdfUtility {
     protected void initDocument(Rectangle pageSize, float marginLeft, float marginRight, float marginTop, float marginBottom) {
       stream = new MemoryStream();
       document = new Document(pageSize, marginLeft, marginRight, marginTop, marginBottom);
-      PdfWriter.GetInstance(document, stream);
+      PdfWriter.GetInstance(document, stream).CloseStream = false;
       table = null;
       currentFont = ARIAL_8_NORMAL;
     }

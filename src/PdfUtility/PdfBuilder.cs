@@ -43,7 +43,7 @@ namespace PdfUtility {
       var numericas = colunas.Select(c => ConteudoDaGrade.EhNumerica(grid, c)).ToList();
       var stream = new MemoryStream();
       var documento = new Document(papel, 20, 20, 20, 20);
-      PdfWriter.GetInstance(documento, stream);
+      PdfWriter.GetInstance(documento, stream).CloseStream = false;
       var rodape = string.Format("{0} - {1:dd/MM/yyyy HH:mm} - Página ", nomeDoAplicativo, DateTime.Now);
       documento.Footer = new HeaderFooter(new Phrase(rodape, CORPO), true) { Alignment = Element.ALIGN_RIGHT, BorderWidth = 0 };
       documento.Open();

@@ -65,7 +65,7 @@ namespace iTextSharp.text {
       if (pdf == null)
         return;
       FechaPagina();
-      pdf.Save(Escritor.Saida, false);
+      pdf.Save(Escritor.Saida, Escritor.CloseStream);
       pdf.Dispose();
       pdf = null;
     }

@@ -15,7 +15,7 @@ namespace Domain.service {
         lista.Clear();
         foreach (var i in (IList)copia) lista.Add(i);
       } else {
-        JsonConvert.PopulateObject(JsonConvert.SerializeObject(copia), destino);
+        JsonConvert.PopulateObject(JsonConvert.SerializeObject(copia), destino, new JsonSerializerSettings { ObjectCreationHandling = ObjectCreationHandling.Replace });
       }
     }
   }

@@ -18,8 +18,11 @@ namespace GRBase.components {
       base.OnKeyPress(e);
       var f = CultureInfo.CurrentCulture.NumberFormat;
       var c = e.KeyChar.ToString();
-      var aceita = char.IsDigit(e.KeyChar) || char.IsControl(e.KeyChar)
-                   || (AllowedDecimalPlaces > 0 && c == f.NumberDecimalSeparator)
+      var restante = Text.Remove(SelectionStart, SelectionLength);
+      var separador = restante.IndexOf(f.NumberDecimalSeparator, System.StringComparison.Ordinal);
+      var aceita = (char.IsDigit(e.KeyChar) && (separador < 0 || SelectionStart <= separador || restante.Length - separador - 1 < AllowedDecimalPlaces))
+                   || char.IsControl(e.KeyChar)
+                   || (AllowedDecimalPlaces > 0 && c == f.NumberDecimalSeparator && separador < 0)
                    || (AllowGroupSeparator && c == f.NumberGroupSeparator)
                    || (AllowNegative && c == f.NegativeSign)
                    || (AllowSpace && e.KeyChar == ' ');

@@ -216,7 +216,8 @@ namespace GRBase.generico {
     }
 
     public void ApresentaHistoricoDeTransacoes(string objeto, int idObjeto, string titulo) {
-      new FHistoricoDeTransacoesPorObjeto(objeto, idObjeto, titulo).ShowDialog(this);
+      using (var form = new FHistoricoDeTransacoesPorObjeto(objeto, idObjeto, titulo))
+        form.ShowDialog(this);
     }
 
     public void ConsultaDocumentosVinculados(string titulo, string tipoDeDocumento, int idDocumento) {

@@ -42,7 +42,7 @@ namespace QuateVel
         {
             if (state.Text == null || combo.Text.Length < 3)
                 state.Items = source;
-            else if (combo.Text == null || combo.Text.Length < state.Text.Length)
+            else if (combo.Text == null || !combo.Text.ToLowerInvariant().Contains(state.Text.ToLowerInvariant()))
                 state.Items = source.Where(s => s.ToLowerInvariant().Contains(combo.Text.ToLowerInvariant())).ToArray();
             else
                 state.Items = state.Items.Where(s => s.ToLowerInvariant().Contains(combo.Text.ToLowerInvariant())).ToArray();
