@@ -7,6 +7,7 @@ using System.Linq;
 using System.Net;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using Constants;
 using Constants.Constants;
 using Constants.VO;
 using Domain.selectable;
@@ -229,7 +230,7 @@ namespace QuateVel.ViewModels {
                 var notasJaTransmitidas =
                     IsPlataformaNFSeIpm
                         ? notasCompletas.Where(n => n.NumeroDaNota > 0)
-                        : notasCompletas.Where(nota => nota.IdLoteDeRPS > 0 && (nota.SituacaoDoLoteDeRPS != 3 || !string.IsNullOrWhiteSpace(nota.CodigoDeVerificacao)));
+                        : notasCompletas.Where(nota => nota.IdLoteDeRPS > 0 && (nota.SituacaoDoLoteDeRPS != SituacaoNFSeEnum.ProcessadoComErro || !string.IsNullOrWhiteSpace(nota.CodigoDeVerificacao)));
                 if (notasJaTransmitidas.Any()) throw new Exception("Entre as notas selecionadas há uma ou mais que já foram transmitidas!");
 
                 if (!view.Confirma("Confirma envio do lote?")) return;
@@ -250,7 +251,7 @@ namespace QuateVel.ViewModels {
                     NumeroDoLote = RestClient.Get<int>("ServicosAPI/NumeroDoUltimoLote", empresa.Id, SerieDoLoteNFSe()) + 1,
                     IdEmpresa = empresa.Id,
                     NomeDaEmpresa = empresa.Nome,
-                    Notas = notasCompletas.Select(n => n).ToList()
+                    Notas = notasCompletas.ToList()
                 };
 
                 var plataformaMunicipio = MunicipioNFSeVO.Municipio(empresa.MunicipioNFSe)?.Plataforma;
@@ -389,9 +390,9 @@ namespace QuateVel.ViewModels {
                 if (path == null) return;
                 Login.SetPreferencia("NotasFiscaisDeServicosNomeDaPasta", path);
                 
-                var notasSelecionadas = notas.Select(p => p.Id).ToList();
+                var idsDasNotasSelecionadas = notas.Select(p => p.Id).ToList();
                 view.showWaitCursor();
-                var notasIdentificadas = Servicos.ListaNotasIdentificadas(Login.SessionId, notasSelecionadas);
+                var notasIdentificadas = Servicos.ListaNotasIdentificadas(Login.SessionId, idsDasNotasSelecionadas);
                 view.showDefaultCursor();
                 if (IsPlataformaNFSeGif) SalvaNotasEmPdfGif(notasIdentificadas, path);
                 else SalvaNotasEmPdfNaoGif(notasIdentificadas, path);
@@ -407,10 +408,10 @@ namespace QuateVel.ViewModels {
             try {
                 ValidadorDeIndices.Valida(indices, Notas.LastIndex - 1);
 
-                var notasSelecionadas = indices.Select(i => Notas[i].Nota.Id).ToList();
+                var idsDasNotasSelecionadas = indices.Select(i => Notas[i].Nota.Id).ToList();
 
                 view.showWaitCursor();
-                var dados = Servicos.ListaNotasFiscaisParaEnvioPorEmail(Login.SessionId, notasSelecionadas);
+                var dados = Servicos.ListaNotasFiscaisParaEnvioPorEmail(Login.SessionId, idsDasNotasSelecionadas);
                 var enviado = view.EnviaEmail(dados);
                 if (enviado) view.showInfo("Concluído!");
 
@@ -427,7 +428,7 @@ namespace QuateVel.ViewModels {
                 var empresa = selecionaEmpresa();
                 if (empresa == null) return false;
                 validaEmpresa(empresa);
-                var osParametrosIniciaisDoServidor = new ParametrosParaNotasFiscaisDeServicosDTO
+                var parametros = new ParametrosParaNotasFiscaisDeServicosDTO
                 {
                     IdServicoISS = Login.GetPreferenciaAsInt("ID_SERVICO_ISS"),
                     IdContaDeReceita = Login.GetPreferenciaAsInt("ID_CONTA_DE_RECEITA", 0),
@@ -437,13 +438,13 @@ namespace QuateVel.ViewModels {
                     DataDeVencimento = RecentData.NotaFiscalDeServicos?.DataDeVencimento,
                     IdCfop = Login.GetPreferenciaAsInt("CFOP", CacheLocal.CfopsUtilizaveisEmNFSe.First().Id)
                 };
-                var osParametrosDoServidor = RestClient.Post<NotaFiscalDeServicosDTO>("ServicosAPI/NotasFiscaisDeServicos/CriaNota",osParametrosIniciaisDoServidor);
-                var rpsCriado = view.EditaNota(osParametrosDoServidor, empresa, false);
+                var notaCriada = RestClient.Post<NotaFiscalDeServicosDTO>("ServicosAPI/NotasFiscaisDeServicos/CriaNota",parametros);
+                var rpsCriado = view.EditaNota(notaCriada, empresa, false);
                 if (!rpsCriado) return false;
                 var nota = new NotaVM(new Nota());
-                adapta(osParametrosDoServidor, nota);
+                adapta(notaCriada, nota);
                 if (Notas.Any()) Notas.InsertNewItem(Notas.LastIndex, nota);
-                view.AtualizaArvore(osParametrosDoServidor);
+                view.AtualizaArvore(notaCriada);
                 return true;
             }catch(Exception ex){
                 view.showMessage(ex);
@@ -468,7 +469,7 @@ namespace QuateVel.ViewModels {
                     if (modeloSelecionado == null) return;
                     modelo = Cache.ModeloDeDocumentoCache.Consulta(modeloSelecionado.Id);
                 }
-                var osParametrosIniciaisDoServidor = new ParametrosParaNotasFiscaisDeServicosDTO
+                var parametros = new ParametrosParaNotasFiscaisDeServicosDTO
                 {
                     IdEmpresa = empresa.Id,
                     IdModeloDeDocumento = modelo?.Id,
@@ -479,26 +480,25 @@ namespace QuateVel.ViewModels {
                     IdMunicipioDePrestacao = Login.GetPreferenciaAsInt("IdMunicipioPrestacaoDoServico",empresa.EnderecoDaSede.IdMunicipio),
                     NaturezaTributacaoMunicipal = Login.GetPreferenciaAsInt("NaturezaTributacaoMunicipal",empresa.NaturezaTributacaoMunicipal ?? 0)
                 };
-                var parametrosPosVerficacao = osParametrosIniciaisDoServidor;
                 if (!Preferencias.IsEditarNotas) {
-                    var temParametros = view.EditaParametros(parametrosPosVerficacao, empresa);
+                    var temParametros = view.EditaParametros(parametros, empresa);
                     if (!temParametros) return;
-                    Login.SetPreferencia("NaturezaTributacaoMunicipal",parametrosPosVerficacao.NaturezaTributacaoMunicipal);
-                    Login.SetPreferencia("ID_SERVICO_ISS",parametrosPosVerficacao.IdServicoISS);
-                    Login.SetPreferencia("IdMunicipioPrestacaoDoServico",parametrosPosVerficacao.IdMunicipioDePrestacao);
+                    Login.SetPreferencia("NaturezaTributacaoMunicipal",parametros.NaturezaTributacaoMunicipal);
+                    Login.SetPreferencia("ID_SERVICO_ISS",parametros.IdServicoISS);
+                    Login.SetPreferencia("IdMunicipioPrestacaoDoServico",parametros.IdMunicipioDePrestacao);
                 }
-                var osDadosGeradosNoServidor = RestClient.Post<List<NotaFiscalDeServicosDTO>>("ServicosAPI/NotasFiscaisDeServicos/CriaNotas",parametrosPosVerficacao);
-                if (!osDadosGeradosNoServidor.Any()) return;
+                var notasGeradas = RestClient.Post<List<NotaFiscalDeServicosDTO>>("ServicosAPI/NotasFiscaisDeServicos/CriaNotas",parametros);
+                if (!notasGeradas.Any()) return;
                 var calculadoraDeNotas = new NotaFiscalDeServicosCalculator();
                 var plataformaMunicipio = MunicipioNFSeVO.Municipio(empresa.MunicipioNFSe).Plataforma;
-                foreach (var nota in osDadosGeradosNoServidor) {
+                foreach (var nota in notasGeradas) {
                     calculadoraDeNotas.CalculaBaseDasRetencoes(plataformaMunicipio, nota, ValorMinimoRetencaoPisCofinsCsll);
                     calculadoraDeNotas.CalculaNota(plataformaMunicipio, nota);
                 }
 
                 if (Preferencias.IsEditarNotas) {
-                    var notaModelo = osDadosGeradosNoServidor.First();
-                    foreach (var nota in osDadosGeradosNoServidor) {
+                    var notaModelo = notasGeradas.First();
+                    foreach (var nota in notasGeradas) {
                         nota.IdServicoISS = notaModelo.IdServicoISS;
                         nota.DescricaoDoServicoISS = notaModelo.DescricaoDoServicoISS;
                         nota.CodigoCnae = notaModelo.CodigoCnae;
@@ -507,14 +507,14 @@ namespace QuateVel.ViewModels {
                         notaModelo = nota;
                     }
                 } else {
-                    foreach (var nota in osDadosGeradosNoServidor) {
+                    foreach (var nota in notasGeradas) {
                         new NotaFiscalDeServicosValidator().Valida(nota, empresa);
                         if (nota.Impostos.Any()) nota.Impostos.Remove(nota.Impostos.Last());
                     }
                     view.showWaitCursor();
-                    Servicos.IncluiRPSs(Login.SessionId, osDadosGeradosNoServidor);
+                    Servicos.IncluiRPSs(Login.SessionId, notasGeradas);
                     view.showDefaultCursor();
-                    view.AtualizaArvore(osDadosGeradosNoServidor.Last());
+                    view.AtualizaArvore(notasGeradas.Last());
                 }
             } catch (Exception ex) {
                 view.showMessage(ex);
@@ -562,8 +562,7 @@ namespace QuateVel.ViewModels {
                 var notaVM = Notas[indices.First()];
                 var nota = RestClient.Get<NotaFiscalDeServicosDTO>("ServicosAPI/NotasFiscaisDeServicos/ConsultaNota",notaVM.Nota.Id);
                 var empresa = Cache.EmpresaCache.Consulta(nota.IdEmpresa);
-                var atualizada = view.EditaNota(nota, empresa, true);
-                if (!atualizada) return;
+                view.EditaNota(nota, empresa, true);
             } catch (Exception ex) {
                 view.showMessage(ex);
             } finally {
@@ -715,9 +714,9 @@ namespace QuateVel.ViewModels {
         void SalvaNotasEmPdfGif(List<NotaFiscalDeServicosDTO> notasSelecionadas, string path) {
             Regex exp = new Regex("[^a-z;A-Z;0-9;\\s;áéíóúàèìòùâêîôûãõçÁÉÍÓÚÀÈÌÒÙÂÊÎÔÛÃÕÇ-]");
             foreach (var notaSelecionada in notasSelecionadas) {
-                string cfop = GetCFOP(notaSelecionada);
-                var nomeBase = String.IsNullOrEmpty(cfop) ? "{0} - {1}{2}" : "{0} - {1} - {2}";
-                string nomeArquivo = String.Format(nomeBase, notaSelecionada.NumeroDaNota, notaSelecionada.NomeDoCliente, cfop);
+                string complemento = GetCentroDeCustosUnidadeOuDepartamento(notaSelecionada);
+                var nomeBase = String.IsNullOrEmpty(complemento) ? "{0} - {1}{2}" : "{0} - {1} - {2}";
+                string nomeArquivo = String.Format(nomeBase, notaSelecionada.NumeroDaNota, notaSelecionada.NomeDoCliente, complemento);
                 nomeArquivo = Path.Combine(path, exp.Replace(nomeArquivo, "") + ".pdf");
                 string base64 = NFSeGifService.ObtemNotaEmPdf(Empresa,notaSelecionada.NumeroDaNota,notaSelecionada.Serie);
                 File.WriteAllBytes(nomeArquivo, Convert.FromBase64String(base64));
@@ -727,20 +726,20 @@ namespace QuateVel.ViewModels {
         void SalvaNotasEmPdfNaoGif(List<NotaFiscalDeServicosDTO> notasSelecionadas, string path) {
 
             Regex exp = new Regex("[^a-z;A-Z;0-9;\\s;áéíóúàèìòùâêîôûãõçÁÉÍÓÚÀÈÌÒÙÂÊÎÔÛÃÕÇ-]");
-            bool SeporOsArquivos = IsCustomizacaoGestaoDeFrotas && view.Confirma("Gerar um arquivo por OS?");
+            bool isUmArquivoPorOS = IsCustomizacaoGestaoDeFrotas && view.Confirma("Gerar um arquivo por OS?");
             foreach (var notaSelecionada in notasSelecionadas) {
                 var nota = ObtemNotaEmPdfNaoGif(notaSelecionada);
                 if (nota == null) continue;
-                if (SeporOsArquivos) {
+                if (isUmArquivoPorOS) {
                     foreach (var item in notaSelecionada.Itens) {
                         var nomeDoArquivo = $@"NF {notaSelecionada.NumeroDaNota} - {item.Descricao.Trim()}";
                         nomeDoArquivo = exp.Replace(nomeDoArquivo, @"") + @".pdf";
                         FileWriter.Write(nota, path, nomeDoArquivo);
                     }
                 } else {
-                    string cfop = GetCFOP(notaSelecionada);
-                    var nomeBase = String.IsNullOrEmpty(cfop) ? "{0} - {1}{2}" : "{0} - {1} - {2}";
-                    string nomeArquivo = String.Format(nomeBase,notaSelecionada.NumeroDaNota,notaSelecionada.NomeDoCliente,cfop);
+                    string complemento = GetCentroDeCustosUnidadeOuDepartamento(notaSelecionada);
+                    var nomeBase = String.IsNullOrEmpty(complemento) ? "{0} - {1}{2}" : "{0} - {1} - {2}";
+                    string nomeArquivo = String.Format(nomeBase,notaSelecionada.NumeroDaNota,notaSelecionada.NomeDoCliente,complemento);
                     nomeArquivo = exp.Replace(nomeArquivo,"") + ".pdf";
                     FileWriter.Write(nota,path,nomeArquivo);
                 }
@@ -768,7 +767,7 @@ namespace QuateVel.ViewModels {
             return null;
         }
 
-        internal static string GetCFOP(NotaFiscalDeServicosDTO nota) {
+        internal static string GetCentroDeCustosUnidadeOuDepartamento(NotaFiscalDeServicosDTO nota) {
 
             var itemComCentroDeCusto = nota.Itens.FirstOrDefault(i => i.NomeDoCentroDeCustos != null && i.NomeDoCentroDeCustos.Trim().Length > 0);
             if (itemComCentroDeCusto != null) return itemComCentroDeCusto.NomeDoCentroDeCustos.Trim();
@@ -783,7 +782,7 @@ namespace QuateVel.ViewModels {
         }
 
         internal static List<Faturavel> GetFaturaveis(IEnumerable<FaturavelDTO> faturaveisSelecionados) {
-            var retorno = faturaveisSelecionados.Select(f =>
+            return faturaveisSelecionados.Select(f =>
                 new Faturavel {
                     Id = f.Id,
                     ValorAFaturar = f.Origem == "Ordem de serviço"
@@ -792,8 +791,7 @@ namespace QuateVel.ViewModels {
                     ValorPecas = f.ValorMateriais.GetValueOrDefault(),
                     ValorServicos = f.ValorServicos.GetValueOrDefault(),
                     ValorRetencoes = f.ValorRetencoes
-                });
-            return retorno.ToList();
+                }).ToList();
         }
 
         bool IncluiNota(NotaFiscalDeServicosDTO nota, EmpresaDTO empresa) {
@@ -857,7 +855,7 @@ namespace QuateVel.ViewModels {
 
             readonly ExtendedBindingList<NotaVM> notas;
 
-            IEnumerable<NotaVM> BaseDeCalculo => notas.Take(notas.Count - 1).Where(n => !n.DataDoCancelamento.HasValue).AsEnumerable();
+            IEnumerable<NotaVM> BaseDeCalculo => notas.Take(notas.Count - 1).Where(n => !n.DataDoCancelamento.HasValue);
 
             public override DateTime? DataDeEmissao => default(DateTime?);
 
