@@ -336,7 +336,7 @@ namespace QuateVel.Tests {
       public readonly List<Exception> Erros = new List<Exception>();
       public Func<ReembolsosDeNotaDeServicosViewModel, bool> Edicao;
 
-      public bool EditaReeembolsos(List<NotaFiscalDeServicosDTO.Reembolso> reembolsos, bool isModoConsulta) {
+      public bool EditaReembolsos(List<NotaFiscalDeServicosDTO.Reembolso> reembolsos, bool isModoConsulta) {
         Janela = new ReembolsosDeNotaDeServicosViewModel(this, reembolsos, isModoConsulta);
         return Edicao(Janela);
       }

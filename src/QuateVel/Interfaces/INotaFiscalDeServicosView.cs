@@ -7,6 +7,6 @@ namespace QuateVel.Interfaces
 {
     public interface INotaFiscalDeServicosView : IView
     {
-        Boolean EditaReeembolsos(List<NotaFiscalDeServicosDTO.Reembolso> reembolsos, Boolean isModoConsulta);
+        Boolean EditaReembolsos(List<NotaFiscalDeServicosDTO.Reembolso> reembolsos, Boolean isModoConsulta);
     }
 }

@@ -40,8 +40,7 @@ namespace QuateVel.ViewModels
 		{
 			get
 			{
-				var municipioNFSeVO = MunicipioNFSeVO.Municipio(Empresa.MunicipioNFSe);
-				return municipioNFSeVO?.Plataforma;
+				return MunicipioNFSeVO.Municipio(Empresa.MunicipioNFSe)?.Plataforma;
 			}
 		}
 
@@ -145,8 +144,8 @@ namespace QuateVel.ViewModels
 			get
 			{
 				if(Nota.IdCliente == 0) return null;
-				var oido = CacheLocal.OrigensDeIntegracao.FirstOrDefault(o => o.IdCliente == Nota.IdCliente);
-				return oido == null ? null : Cache.ContaContabilCache.ConsultaContaPorId(oido.IdContaDebito);
+				var origem = CacheLocal.OrigensDeIntegracao.FirstOrDefault(o => o.IdCliente == Nota.IdCliente);
+				return origem == null ? null : Cache.ContaContabilCache.ConsultaContaPorId(origem.IdContaDebito);
 			}
 		}
 
@@ -503,7 +502,7 @@ namespace QuateVel.ViewModels
 		public void EditaReembolsos()
 		{
 			var clones = Nota.ClonaReembolsos();
-			var ok = view.EditaReeembolsos(clones, false);
+			var ok = view.EditaReembolsos(clones, false);
 			if(!ok) return;
 			Nota.Reembolsos = clones;
 			Nota.ValorDoReembolso = Nota.Reembolsos.Sum(r => r.ValorLiquido);
@@ -656,7 +655,7 @@ namespace QuateVel.ViewModels
 				view.showWaitCursor();
 				ServicosISS.RaiseListChangedEvents = false;
 				ServicosISS.ClearAll();
-				var lista = serviceMunicipio();
+				var lista = servicosISSDaPlataforma();
 				foreach (var servico in lista.OrderBy(s => s.CodigoFormatado))
 				{
 					ServicosISS.AddItem(new LookupItem(servico.Id, servico.Caption, servico));
@@ -698,7 +697,7 @@ namespace QuateVel.ViewModels
 			}
 		}
 
-		private IEnumerable<ServicoISSDTO> serviceMunicipio()
+		private IEnumerable<ServicoISSDTO> servicosISSDaPlataforma()
 		{
 			if (IsPlataformaNFSeCuritiba) return CacheLocal.ServicosISS;
 			if (IsPlataformaNFSeElotech) return CacheLocal.ServicosISS;
@@ -741,14 +740,14 @@ namespace QuateVel.ViewModels
 		private void criaReceitaGestaoDeFrotas()
 		{
 			var contaContabil = ContaContabilReceitasGestaoDeFrotas;
-			var cliembente = Cache.ClienteFornecedorCache.Consulta(Nota.IdCliente);
-			var unidadeDeNegocio = Cache.UnidadeDeNegocioCache.Consulta(cliembente?.IdUnidadeDeNegocio);
+			var clienteDaNota = Cache.ClienteFornecedorCache.Consulta(Nota.IdCliente);
+			var unidadeDeNegocio = Cache.UnidadeDeNegocioCache.Consulta(clienteDaNota?.IdUnidadeDeNegocio);
 			var receita = new NotaFiscalDeServicosDTO.Receita
 			{
 				CodigoReduzidoDaContaContabil = contaContabil?.CodigoReduzido ?? 0,
 				IdContaContabil = contaContabil?.Id ?? 0,
 				IdNota = Nota.Id,
-				IdUnidadeDeNegocio = cliembente?.IdUnidadeDeNegocio,
+				IdUnidadeDeNegocio = clienteDaNota?.IdUnidadeDeNegocio,
 				NomeDaContaContabil = contaContabil == null ? null : $"{contaContabil.CodigoReduzido} - {contaContabil.Nome}",
 				NomeDaUnidadeDeNegocio = unidadeDeNegocio == null ? null : $"{unidadeDeNegocio.Id} - {unidadeDeNegocio.Nome}",
 				Valor = Nota.ValorTotalDosServicos

@@ -238,7 +238,7 @@ namespace QuateVel.Views {
       btCancelar.Text = "Fechar";
     }
 
-    public bool EditaReeembolsos(List<NotaFiscalDeServicosDTO.Reembolso> reembolsos, bool isModoConsulta) {
+    public bool EditaReembolsos(List<NotaFiscalDeServicosDTO.Reembolso> reembolsos, bool isModoConsulta) {
       try {
         return abreJanelaDeReembolsos(reembolsos, isModoConsulta || viewModel.ModoConsulta);
       } catch (Exception ex) when (ex is System.IO.FileNotFoundException || ex is TypeLoadException) {
