@@ -36,15 +36,15 @@ namespace QuateVel
 
         #region binding
 
-        private BindingList<NotaFiscalDeServicosDTO.Imposto> dl;
+        private BindingList<NotaFiscalDeServicosDTO.Imposto> impostos;
 
         public BindingList<NotaFiscalDeServicosDTO.Imposto> Impostos
         {
-            get => dl;
+            get => impostos;
             set
             {
-                if (Equals(dl, value)) return;
-                dl = value;
+                if (Equals(impostos, value)) return;
+                impostos = value;
                 NotifyPropertyChanged("Impostos");
             }
         }
@@ -178,8 +178,8 @@ namespace QuateVel
         private void gridImpostos_CellPainting(object sender, DataGridViewCellPaintingEventArgs e)
         {
             if (e.RowIndex < 0) return;
-            var c = (NotaFiscalDeServicosDTO.Imposto)gridImpostos.Rows[e.RowIndex].DataBoundItem;
-            if (c.IsTotal && !e.CellStyle.Font.Bold)
+            var imposto = (NotaFiscalDeServicosDTO.Imposto)gridImpostos.Rows[e.RowIndex].DataBoundItem;
+            if (imposto.IsTotal && !e.CellStyle.Font.Bold)
                 e.CellStyle.Font = fonteNegrito ?? (fonteNegrito = new Font(gridImpostos.DefaultCellStyle.Font.Name, gridImpostos.DefaultCellStyle.Font.Size, FontStyle.Bold));
         }
 

@@ -52,8 +52,8 @@ namespace QuateVel.Factory
                 if (invalidos)
                     throw new Exception($"Para utilização do modelo {modelo.Nome} selecione apenas serviços a faturar relacionados a unidades!");
 
-                var departamentosDistintos = faturaveis.Select(f => f.NomeDaUnidade).Distinct().Count();
-                if (departamentosDistintos > 1)
+                var unidadesDistintas = faturaveis.Select(f => f.NomeDaUnidade).Distinct().Count();
+                if (unidadesDistintas > 1)
                     throw new Exception($"Para utilização do modelo {modelo.Nome} selecione serviços a faturar de apenas uma unidade!");
             }
 
@@ -63,8 +63,8 @@ namespace QuateVel.Factory
                 if (invalidos)
                     throw new Exception($"Para utilização do modelo {modelo.Nome} selecione apenas serviços a faturar relacionados a centros de custos!");
 
-                var departamentosDistintos = faturaveis.Select(f => f.NomeDoCentroDeCustos).Distinct().Count();
-                if (departamentosDistintos > 1)
+                var centrosDeCustosDistintos = faturaveis.Select(f => f.NomeDoCentroDeCustos).Distinct().Count();
+                if (centrosDeCustosDistintos > 1)
                     throw new Exception($"Para utilização do modelo {modelo.Nome} selecione serviços a faturar de apenas um centro de custos!");
             }
 

@@ -11,8 +11,6 @@ using Infra.TypeExtension;
 using PdfUtility;
 using QuateVel.Model.Aplicacao;
 using WebserviceClients.Rest;
-using File = System.IO.File;
-using Path = System.IO.Path;
 
 namespace QuateVel.ViewModels
 {
@@ -90,11 +88,11 @@ namespace QuateVel.ViewModels
                         throw new Exception("Empresa não encontrada");
                     
                     var arquivo = NFSeGifService.ObtemNotaEmPdf(empresaOrigem, nota.NumeroDaNota, nota.Serie);
-                    var temArquivo = Path.GetTempPath() + FileNameFacilities.FileNameFromCurrentDateTime() + ".pdf";
+                    var arquivoTemporario = Path.GetTempPath() + FileNameFacilities.FileNameFromCurrentDateTime() + ".pdf";
                     
-                    File.WriteAllBytes(temArquivo, Convert.FromBase64String(arquivo));
+                    File.WriteAllBytes(arquivoTemporario, Convert.FromBase64String(arquivo));
                     
-                    url = temArquivo;
+                    url = arquivoTemporario;
                 }
 
                 if (url == null)

@@ -42,7 +42,7 @@ namespace QuateVel.ViewModels
                 if (this.isBotoesHabilitados == value)
                     return;
                 this.isBotoesHabilitados = value;
-                this.OnPropertyChanged(br.IsBotoesHabilitados);
+                this.OnPropertyChanged(nameof(IsBotoesHabilitados));
             }
         }
 
@@ -56,17 +56,17 @@ namespace QuateVel.ViewModels
                 if (IsAnexarNotasEmPdf == value)
                     return;
                 Facilities.classes.Login.SetPreferencia("AnexarNotasFiscaisDeServicosEmPdf", value);
-                this.OnPropertyChanged(br.IsAnexarNotasEmPdf);
+                this.OnPropertyChanged(nameof(IsAnexarNotasEmPdf));
             }
         }
 
-        public bool IsPlataformaNFSeNula => this.MunicipioNFSe == null || this.MunicipioNFSe.Plataforma == (PlataformaNFSeVO)null;
-        public bool IsPlataformaNFSeCuritiba => this.MunicipioNFSe?.Plataforma != (PlataformaNFSeVO)null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Curitiba;
-        public bool IsPlataformaNFSeElotech => this.MunicipioNFSe?.Plataforma != (PlataformaNFSeVO)null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Elotech;
-        public bool IsPlataformaNFSeIpm => this.MunicipioNFSe?.Plataforma != (PlataformaNFSeVO)null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Ipm;
-        public bool IsPlataformaNFSeSonner => this.MunicipioNFSe?.Plataforma != (PlataformaNFSeVO)null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Sonner;
-        public bool IsPlataformaNFSeGif => this.MunicipioNFSe?.Plataforma != (PlataformaNFSeVO)null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Gif;
-        public bool IsPlataformaNFSeBethaSistemas => this.MunicipioNFSe?.Plataforma != (PlataformaNFSeVO)null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.BethaSistemas;
+        public bool IsPlataformaNFSeNula => this.MunicipioNFSe == null || this.MunicipioNFSe.Plataforma == null;
+        public bool IsPlataformaNFSeCuritiba => this.MunicipioNFSe?.Plataforma != null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Curitiba;
+        public bool IsPlataformaNFSeElotech => this.MunicipioNFSe?.Plataforma != null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Elotech;
+        public bool IsPlataformaNFSeIpm => this.MunicipioNFSe?.Plataforma != null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Ipm;
+        public bool IsPlataformaNFSeSonner => this.MunicipioNFSe?.Plataforma != null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Sonner;
+        public bool IsPlataformaNFSeGif => this.MunicipioNFSe?.Plataforma != null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.Gif;
+        public bool IsPlataformaNFSeBethaSistemas => this.MunicipioNFSe?.Plataforma != null && this.MunicipioNFSe.Plataforma == PlataformaNFSeVO.BethaSistemas;
 
         public bool IsSolicitarConfirmacaoDeLeitura
         {
@@ -76,7 +76,7 @@ namespace QuateVel.ViewModels
                 if (this.IsSolicitarConfirmacaoDeLeitura == value)
                     return;
                 Facilities.classes.Login.SetPreferencia("NotasFiscaisDeServicosSolicitarConfirmacaoDeLeituraDeEmail", value);
-                this.OnPropertyChanged(br.IsSolicitarConfirmacaoDeLeitura);
+                this.OnPropertyChanged(nameof(IsSolicitarConfirmacaoDeLeitura));
             }
         }
 
@@ -199,7 +199,7 @@ namespace QuateVel.ViewModels
             var empresa = EmpresaCache.Consulta(this.envio.IdEmpresa);
             var municipio = MunicipioNFSeVO.Municipio(empresa.MunicipioNFSe);
 
-            if (municipio.Plataforma == (PlataformaNFSeVO)null)
+            if (municipio.Plataforma == null)
                 throw new Exception("Município de emissão da NFS-e não definido no cadastro da empresa!");
 
             var urlValidacao = new NotaFiscalDeServicosFacilities().MontaUrlDeValidacao(municipio.Plataforma);
@@ -243,8 +243,8 @@ namespace QuateVel.ViewModels
 
                         nota.NomeDoArquivoDeNota = fileFullName;
 
-                        var logo = notaService.LoadImage(nota.Url);
-                        var pdf = pdfBuilder.GeraPdf(logo);
+                        var imagem = notaService.LoadImage(nota.Url);
+                        var pdf = pdfBuilder.GeraPdf(imagem);
 
                         FileWriter.Write(pdf, Path.GetTempPath(), fileName);
                     }
@@ -358,7 +358,7 @@ namespace QuateVel.ViewModels
                     if (string.Equals(this.Destinatarios, value, StringComparison.Ordinal))
                         return;
                     this.Cliente.Destinatarios = value;
-                    this.OnPropertyChanged(br.Destinatarios);
+                    this.OnPropertyChanged(nameof(Destinatarios));
                 }
             }
             public bool AtualizarCadastro
@@ -369,7 +369,7 @@ namespace QuateVel.ViewModels
                     if (this.AtualizarCadastro == value)
                         return;
                     this.Cliente.AtualizarCadastro = value;
-                    this.OnPropertyChanged(br.AtualizarCadastro);
+                    this.OnPropertyChanged(nameof(AtualizarCadastro));
                 }
             }
             public Image Imagem => Cliente.Arquivos != null && Cliente.Arquivos.Any() ? Properties.Resources.attach : Properties.Resources.bullet_branco;

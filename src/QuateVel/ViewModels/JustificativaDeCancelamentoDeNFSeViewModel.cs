@@ -41,14 +41,14 @@ namespace QuateVel.ViewModels
         private void Valida()
         {
             var msg = new StringBuilder();
-            var vJustificativaInformada = !string.IsNullOrEmpty(Justificativa);
-            if (!vJustificativaInformada) msg.AppendLine("Justificativa não informada!");
-            if (vJustificativaInformada)
+            var isJustificativaInformada = !string.IsNullOrEmpty(Justificativa);
+            if (!isJustificativaInformada) msg.AppendLine("Justificativa não informada!");
+            if (isJustificativaInformada)
             {
                 var justificativa = Justificativa.Trim();
                 if (justificativa.Length < 15) msg.AppendLine("A justificativa deve conter pelo menos 15 caracteres!");
             }
-            if (vJustificativaInformada)
+            if (isJustificativaInformada)
             {
                 var justificativa = Justificativa.Trim();
                 if (justificativa.Length > 100) msg.AppendLine("A justificativa deve conter no máximo 100 caracteres!");

@@ -13,7 +13,7 @@ namespace QuateVel.Model.Aplicacao {
     /// Elotech os mesmos e {3} a data de emissão (yyyy-MM-dd); Sonner e Betha {0} código de verificação; Gif {0} chave de acesso.
     /// IPM publica o link de cada nota (LinkNFSe): devolve "{0}". Plataforma nula: exceção.</summary>
     public string MontaUrlDeValidacao(PlataformaNFSeVO plataforma) {
-      if (plataforma == (PlataformaNFSeVO)null)
+      if (plataforma == null)
         throw new Exception("Município de emissão da NFS-e não definido no cadastro da empresa!");
 
       if (plataforma == PlataformaNFSeVO.Ipm)
