@@ -96,7 +96,6 @@ namespace QuateVel.Views
         public override void AtribuiDataSources()
         {
             this.grid.DataSource = this.viewModel.Notas;
-            return;
         }
 
         public override void AtribuiPermissoes()
@@ -263,8 +262,6 @@ namespace QuateVel.Views
             {
                 this.showDefaultCursor();
             }
-
-            return;
         }
 
         private void view_KeyDown(object sender, KeyEventArgs e)
