@@ -277,9 +277,9 @@ namespace QuateVel
 					this.carregaArvore();
 					this.selecionaNodeDefault();
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -377,9 +377,9 @@ namespace QuateVel
 					base.showWaitCursor();
 					this.carregaRecibos();
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -428,9 +428,9 @@ namespace QuateVel
 						}
 					}
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -483,9 +483,9 @@ namespace QuateVel
 						}
 					}
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -529,9 +529,9 @@ namespace QuateVel
 						}
 					}
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -559,9 +559,9 @@ namespace QuateVel
 					CacheLocal.Servicos = null;
 					this.carregaRecibos();
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -605,9 +605,9 @@ namespace QuateVel
 						}
 					}
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -687,9 +687,9 @@ namespace QuateVel
 						}
 					}
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -744,9 +744,9 @@ namespace QuateVel
 						}
 					}
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -778,9 +778,9 @@ namespace QuateVel
 				}
 				ExcelUtility.XlsViewer.View(this.grid, Presentation.Infra.Context.Context.NomeDoAplicativo, text);
 			}
-			catch (Exception e2)
+			catch (Exception ex)
 			{
-				base.showMessage(e2);
+				base.showMessage(ex);
 			}
 		}
 
@@ -807,9 +807,9 @@ namespace QuateVel
 				}
 				base.exportToPdf(this.grid, text, null, Presentation.Infra.Context.Context.NomeDoAplicativo, false);
 			}
-			catch (Exception e2)
+			catch (Exception ex)
 			{
-				base.showMessage(e2);
+				base.showMessage(ex);
 			}
 		}
 
@@ -836,9 +836,9 @@ namespace QuateVel
 					}
 				}
 			}
-			catch (Exception e2)
+			catch (Exception ex)
 			{
-				base.showMessage(e2);
+				base.showMessage(ex);
 			}
 		}
 
@@ -874,9 +874,9 @@ namespace QuateVel
 						}
 					}
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
@@ -912,9 +912,9 @@ namespace QuateVel
 						}
 					}
 				}
-				catch (Exception e2)
+				catch (Exception ex)
 				{
-					base.showMessage(e2);
+					base.showMessage(ex);
 				}
 			}
 			finally
