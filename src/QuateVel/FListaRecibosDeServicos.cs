@@ -177,25 +177,25 @@ namespace QuateVel
 
 		private void carregaArvore()
 		{
-			List<ResumoDeRecibosDeServicosDTO> list = WebserviceClients.Services.Servicos2.ListaResumoDeRecibosDeServicos(Login.SessionId);
+			List<ResumoDeRecibosDeServicosDTO> resumos = WebserviceClients.Services.Servicos2.ListaResumoDeRecibosDeServicos(Login.SessionId);
 			this.treeView.Nodes.Clear();
-			TreeNode treeNode = this.treeView.Nodes.Add("RECIBOS DE SERVIÇOS");
-			foreach (ResumoDeRecibosDeServicosDTO resumoDeRecibosDeServicosDTO in list)
+			TreeNode mainNode = this.treeView.Nodes.Add("RECIBOS DE SERVIÇOS");
+			foreach (ResumoDeRecibosDeServicosDTO resumo in resumos)
 			{
-				TreeNode parentNode = this.buscaOuCriaNode(treeNode, resumoDeRecibosDeServicosDTO.NomeDaEmpresa, resumoDeRecibosDeServicosDTO.IdEmpresa);
-				TreeNode parentNode2 = this.buscaOuCriaNode(parentNode, resumoDeRecibosDeServicosDTO.Ano.ToString("0000"), resumoDeRecibosDeServicosDTO.Ano);
-				TreeNode treeNode2 = this.buscaOuCriaNode(parentNode2, resumoDeRecibosDeServicosDTO.Mes.ToString("00"), resumoDeRecibosDeServicosDTO.Mes);
-				treeNode2.ImageIndex = 1;
-				treeNode2.SelectedImageIndex = 1;
-				treeNode2.Tag = resumoDeRecibosDeServicosDTO.Mes;
+				TreeNode empresaNode = this.buscaOuCriaNode(mainNode, resumo.NomeDaEmpresa, resumo.IdEmpresa);
+				TreeNode anoNode = this.buscaOuCriaNode(empresaNode, resumo.Ano.ToString("0000"), resumo.Ano);
+				TreeNode mesNode = this.buscaOuCriaNode(anoNode, resumo.Mes.ToString("00"), resumo.Mes);
+				mesNode.ImageIndex = 1;
+				mesNode.SelectedImageIndex = 1;
+				mesNode.Tag = resumo.Mes;
 			}
-			treeNode.Expand();
+			mainNode.Expand();
 		}
 
 		private void carregaRecibos()
 		{
-			TreeNode treeNode = this.treeView.SelectedNode;
-			if (treeNode.Level <= 2)
+			TreeNode node = this.treeView.SelectedNode;
+			if (node.Level <= 2)
 			{
 				this.filterManager = new FilterManager<ReciboDeServicosProxy>(new List<ReciboDeServicosProxy>());
 				this.btAlterar.Enabled = false;
@@ -203,14 +203,14 @@ namespace QuateVel
 			}
 			else
 			{
-				TreeNode parent = treeNode.Parent.Parent;
-				int idEmpresa = (int)parent.Tag;
+				TreeNode empresaNode = node.Parent.Parent;
+				int idEmpresa = (int)empresaNode.Tag;
 				this.btAlterar.Enabled = Login.PodeAcessar(502);
 				this.btExcluir.Enabled = Login.PodeAcessar(503);
-				int mes = (int)treeNode.Tag;
-				int ano = (int)treeNode.Parent.Tag;
-				List<ReciboDeServicosProxy> source = WebserviceClients.Services.Servicos2.ListaRecibosDeServicosDaEmpresaNoMes(Login.SessionId, idEmpresa, ano, mes);
-				this.filterManager = new FilterManager<ReciboDeServicosProxy>(source);
+				int mes = (int)node.Tag;
+				int ano = (int)node.Parent.Tag;
+				List<ReciboDeServicosProxy> recibos = WebserviceClients.Services.Servicos2.ListaRecibosDeServicosDaEmpresaNoMes(Login.SessionId, idEmpresa, ano, mes);
+				this.filterManager = new FilterManager<ReciboDeServicosProxy>(recibos);
 			}
 			this.calculaTotais();
 			this.grid.DataSource = this.filterManager.FilteredData;
@@ -342,14 +342,14 @@ namespace QuateVel
 			{
 				return;
 			}
-			string[] array = new string[]
+			string[] colunas = new string[]
 			{
 				"ValorTotal",
 				"ValorDoDesconto",
 				"ValorTotalLiquido"
 			};
-			DataGridViewColumn dataGridViewColumn = this.grid.Columns[e.ColumnIndex];
-			if (array.Contains(dataGridViewColumn.Name))
+			DataGridViewColumn coluna = this.grid.Columns[e.ColumnIndex];
+			if (colunas.Contains(coluna.Name))
 			{
 				return;
 			}
@@ -416,14 +416,14 @@ namespace QuateVel
 						if (reciboDeServicosView.DialogResult == DialogResult.OK)
 						{
 							this.calculaTotais();
-							TreeNode parentNode = this.buscaOuCriaNode(this.treeView.Nodes[0], reciboDeServicos.NomeDaEmpresa, reciboDeServicos.IdEmpresa);
-							TreeNode parentNode2 = this.buscaOuCriaNode(parentNode, reciboDeServicos.DataDeEmissao.Year.ToString("0000"), reciboDeServicos.DataDeEmissao.Year);
-							TreeNode treeNode = this.buscaOuCriaNode(parentNode2, reciboDeServicos.DataDeEmissao.Month.ToString("00"), reciboDeServicos.DataDeEmissao.Month);
-							treeNode.ImageIndex = 1;
-							treeNode.SelectedImageIndex = 1;
-							treeNode.Tag = reciboDeServicos.DataDeEmissao.Month;
-							this.treeView.SelectedNode = treeNode;
-							treeNode.EnsureVisible();
+							TreeNode empresaNode = this.buscaOuCriaNode(this.treeView.Nodes[0], reciboDeServicos.NomeDaEmpresa, reciboDeServicos.IdEmpresa);
+							TreeNode anoNode = this.buscaOuCriaNode(empresaNode, reciboDeServicos.DataDeEmissao.Year.ToString("0000"), reciboDeServicos.DataDeEmissao.Year);
+							TreeNode mesNode = this.buscaOuCriaNode(anoNode, reciboDeServicos.DataDeEmissao.Month.ToString("00"), reciboDeServicos.DataDeEmissao.Month);
+							mesNode.ImageIndex = 1;
+							mesNode.SelectedImageIndex = 1;
+							mesNode.Tag = reciboDeServicos.DataDeEmissao.Month;
+							this.treeView.SelectedNode = mesNode;
+							mesNode.EnsureVisible();
 							this.treeView_AfterSelect(this.treeView, null);
 						}
 					}
@@ -641,15 +641,15 @@ namespace QuateVel
 					{
 						throw new Exception("Para emitir recibos de serviços é necessário que exista pelo menos uma conta contábil de receita ativa no plano de contas!");
 					}
-					List<EmpresaDTO> list = (from emp in Cache.EmpresaCache.EmpresasAtivas
+					List<EmpresaDTO> empresas = (from emp in Cache.EmpresaCache.EmpresasAtivas
 					orderby emp.Nome
 					select emp).ToList<EmpresaDTO>();
-					if (!list.Any<EmpresaDTO>())
+					if (!empresas.Any<EmpresaDTO>())
 					{
 						throw new Exception("Não há empresas ativas!");
 					}
-					EmpresaDTO empresaDTO = list.First<EmpresaDTO>();
-					if (list.Count > 1)
+					EmpresaDTO empresaDTO = empresas.First<EmpresaDTO>();
+					if (empresas.Count > 1)
 					{
 						using (SelecaoDeEmpresaView selecaoDeEmpresaView = new SelecaoDeEmpresaView())
 						{
@@ -674,15 +674,15 @@ namespace QuateVel
 							List<int> idsDosFaturaveis = faturaveisSelecionados.Select((FaturavelDTO f) => f.Id).ToList<int>();
 							WebserviceClients.Services.Servicos2.GeraRecibosAPartirDeFaturaveis(Login.SessionId, idsDosFaturaveis);
 							FaturavelDTO faturavelDTO = faturaveisSelecionados.First<FaturavelDTO>();
-							string text = Cache.EmpresaCache.Consulta(faturavelDTO.IdEmpresa).Nome;
-							TreeNode parentNode = this.buscaOuCriaNode(this.treeView.Nodes[0], text, faturavelDTO.IdEmpresa);
-							TreeNode parentNode2 = this.buscaOuCriaNode(parentNode, DateTime.Today.Year.ToString("0000"), DateTime.Today.Year);
-							TreeNode treeNode = this.buscaOuCriaNode(parentNode2, DateTime.Today.Month.ToString("00"), DateTime.Today.Month);
-							treeNode.ImageIndex = 1;
-							treeNode.SelectedImageIndex = 1;
-							treeNode.Tag = DateTime.Today.Month;
-							this.treeView.SelectedNode = treeNode;
-							treeNode.EnsureVisible();
+							string nomeDaEmpresa = Cache.EmpresaCache.Consulta(faturavelDTO.IdEmpresa).Nome;
+							TreeNode empresaNode = this.buscaOuCriaNode(this.treeView.Nodes[0], nomeDaEmpresa, faturavelDTO.IdEmpresa);
+							TreeNode anoNode = this.buscaOuCriaNode(empresaNode, DateTime.Today.Year.ToString("0000"), DateTime.Today.Year);
+							TreeNode mesNode = this.buscaOuCriaNode(anoNode, DateTime.Today.Month.ToString("00"), DateTime.Today.Month);
+							mesNode.ImageIndex = 1;
+							mesNode.SelectedImageIndex = 1;
+							mesNode.Tag = DateTime.Today.Month;
+							this.treeView.SelectedNode = mesNode;
+							mesNode.EnsureVisible();
 							this.treeView_AfterSelect(this.treeView, null);
 						}
 					}
@@ -714,7 +714,7 @@ namespace QuateVel
 					}
 					else
 					{
-						List<ReciboDeServicosProxy> list = this.grid.Rows.Cast<DataGridViewRow>().Where(delegate (DataGridViewRow row)
+						List<ReciboDeServicosProxy> recibosSelecionados = this.grid.Rows.Cast<DataGridViewRow>().Where(delegate (DataGridViewRow row)
 						{
 							bool selected = row.Selected;
 							return selected;
@@ -724,19 +724,19 @@ namespace QuateVel
 							result = (row.DataBoundItem as ReciboDeServicosProxy);
 							return result;
 						}).ToList<ReciboDeServicosProxy>();
-						List<ReciboDeServicosProxy> source = list.Where(delegate (ReciboDeServicosProxy recibo)
+						List<ReciboDeServicosProxy> recibosFaturados = recibosSelecionados.Where(delegate (ReciboDeServicosProxy recibo)
 						{
 							int? idFatura = recibo.IdFatura;
 							return idFatura != null;
 						}).ToList<ReciboDeServicosProxy>();
-						if (source.Any<ReciboDeServicosProxy>())
+						if (recibosFaturados.Any<ReciboDeServicosProxy>())
 						{
 							base.showInfo("Para esta operação selecione apenas recibos não faturados!");
 						}
 						else if (base.Confirma("Confirma a emissão da(s) fatura(s)?"))
 						{
 							base.showWaitCursor();
-							int[] idsDosRecibos = (from recibo in list
+							int[] idsDosRecibos = (from recibo in recibosSelecionados
 							where recibo.Id > 0
 							select recibo.Id).ToArray<int>();
 							WebserviceClients.Services.Vendas.EmiteFaturasDeRecibosDeServicos(Login.SessionId, idsDosRecibos);
@@ -764,19 +764,19 @@ namespace QuateVel
 				{
 					mesEAnoDTO = new MesEAnoDTO { MesAsString = ((int)this.treeView.SelectedNode.Tag).ToString("00"), AnoAsString = ((int)this.treeView.SelectedNode.Parent.Tag).ToString("0000") };
 				}
-				string text = this.Text;
+				string titulo = this.Text;
 				if (mesEAnoDTO != null)
 				{
-					text = string.Concat(new string[]
+					titulo = string.Concat(new string[]
 					{
-						text,
+						titulo,
 						" - ",
 						mesEAnoDTO.MesAsString,
 						"/",
 						mesEAnoDTO.AnoAsString
 					});
 				}
-				ExcelUtility.XlsViewer.View(this.grid, Presentation.Infra.Context.Context.NomeDoAplicativo, text);
+				ExcelUtility.XlsViewer.View(this.grid, Presentation.Infra.Context.Context.NomeDoAplicativo, titulo);
 			}
 			catch (Exception ex)
 			{
@@ -793,19 +793,19 @@ namespace QuateVel
 				{
 					mesEAnoDTO = new MesEAnoDTO { MesAsString = ((int)this.treeView.SelectedNode.Tag).ToString("00"), AnoAsString = ((int)this.treeView.SelectedNode.Parent.Tag).ToString("0000") };
 				}
-				string text = this.Text;
+				string titulo = this.Text;
 				if (mesEAnoDTO != null)
 				{
-					text = string.Concat(new string[]
+					titulo = string.Concat(new string[]
 					{
-						text,
+						titulo,
 						" - ",
 						mesEAnoDTO.MesAsString,
 						"/",
 						mesEAnoDTO.AnoAsString
 					});
 				}
-				base.exportToPdf(this.grid, text, null, Presentation.Infra.Context.Context.NomeDoAplicativo, false);
+				base.exportToPdf(this.grid, titulo, null, Presentation.Infra.Context.Context.NomeDoAplicativo, false);
 			}
 			catch (Exception ex)
 			{
