@@ -220,35 +220,30 @@ namespace QuateVel
 
 		private void calculaTotais()
 		{
-			ReciboDeServicosProxy reciboDeServicosProxy = this.filterManager.FilteredData.Where(delegate (ReciboDeServicosProxy nota)
+			ReciboDeServicosProxy totalizador = this.filterManager.FilteredData.Where(delegate (ReciboDeServicosProxy recibo)
 			{
-				int num = nota.Id;
-				return num == 0;
+				return recibo.Id == 0;
 			}).FirstOrDefault<ReciboDeServicosProxy>();
-			if (reciboDeServicosProxy == null)
+			if (totalizador == null)
 			{
-				reciboDeServicosProxy = new ReciboDeServicosProxy();
-				this.filterManager.FilteredData.Add(reciboDeServicosProxy);
+				totalizador = new ReciboDeServicosProxy();
+				this.filterManager.FilteredData.Add(totalizador);
 			}
-			reciboDeServicosProxy.ValorTotal = this.filterManager.FilteredData.Where(delegate (ReciboDeServicosProxy recibo)
+			totalizador.ValorTotal = this.filterManager.FilteredData.Where(delegate (ReciboDeServicosProxy recibo)
 			{
-				int id = recibo.Id;
-				return id > 0;
+				return recibo.Id > 0;
 			}).Select(delegate (ReciboDeServicosProxy recibo)
 			{
-				decimal valorTotal = recibo.ValorTotal;
-				return valorTotal;
+				return recibo.ValorTotal;
 			}).Sum();
-			reciboDeServicosProxy.ValorDoDesconto = this.filterManager.FilteredData.Where(delegate (ReciboDeServicosProxy recibo)
+			totalizador.ValorDoDesconto = this.filterManager.FilteredData.Where(delegate (ReciboDeServicosProxy recibo)
 			{
-				int id = recibo.Id;
-				return id > 0;
+				return recibo.Id > 0;
 			}).Select(delegate (ReciboDeServicosProxy recibo)
 			{
-				decimal valorDoDesconto = recibo.ValorDoDesconto;
-				return valorDoDesconto;
+				return recibo.ValorDoDesconto;
 			}).Sum();
-			reciboDeServicosProxy.ValorTotalLiquido = reciboDeServicosProxy.ValorTotal - reciboDeServicosProxy.ValorDoDesconto;
+			totalizador.ValorTotalLiquido = totalizador.ValorTotal - totalizador.ValorDoDesconto;
 			this.filterManager.FilteredData.ResetItem(this.filterManager.FilteredData.Count - 1);
 		}
 
@@ -716,18 +711,14 @@ namespace QuateVel
 					{
 						List<ReciboDeServicosProxy> recibosSelecionados = this.grid.Rows.Cast<DataGridViewRow>().Where(delegate (DataGridViewRow row)
 						{
-							bool selected = row.Selected;
-							return selected;
+							return row.Selected;
 						}).Select(delegate (DataGridViewRow row)
 						{
-							ReciboDeServicosProxy result;
-							result = (row.DataBoundItem as ReciboDeServicosProxy);
-							return result;
+							return row.DataBoundItem as ReciboDeServicosProxy;
 						}).ToList<ReciboDeServicosProxy>();
 						List<ReciboDeServicosProxy> recibosFaturados = recibosSelecionados.Where(delegate (ReciboDeServicosProxy recibo)
 						{
-							int? idFatura = recibo.IdFatura;
-							return idFatura != null;
+							return recibo.IdFatura != null;
 						}).ToList<ReciboDeServicosProxy>();
 						if (recibosFaturados.Any<ReciboDeServicosProxy>())
 						{
