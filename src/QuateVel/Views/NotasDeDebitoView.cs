@@ -65,14 +65,14 @@ namespace QuateVel.Views
 
         public void AtualizaTreeView(int idEmpresa, string nomeDaEmpresa, int ano, int mes)
         {
-            TreeNode empresa = this.buscaOuCriaNode(this.treeView.Nodes[0], nomeDaEmpresa, idEmpresa);
-            TreeNode ano_ = this.buscaOuCriaNode(empresa, ano.ToString("0000"), ano);
-            TreeNode mes_ = this.buscaOuCriaNode(ano_, mes.ToString("00"), mes);
-            mes_.ImageIndex = 1;
-            mes_.SelectedImageIndex = 1;
-            mes_.Tag = mes;
-            this.treeView.SelectedNode = mes_;
-            mes_.EnsureVisible();
+            TreeNode empresaNode = this.buscaOuCriaNode(this.treeView.Nodes[0], nomeDaEmpresa, idEmpresa);
+            TreeNode anoNode = this.buscaOuCriaNode(empresaNode, ano.ToString("0000"), ano);
+            TreeNode mesNode = this.buscaOuCriaNode(anoNode, mes.ToString("00"), mes);
+            mesNode.ImageIndex = 1;
+            mesNode.SelectedImageIndex = 1;
+            mesNode.Tag = mes;
+            this.treeView.SelectedNode = mesNode;
+            mesNode.EnsureVisible();
             treeView_AfterSelect(this.treeView, null);
         }
 
@@ -272,14 +272,14 @@ namespace QuateVel.Views
         {
             try
             {
-                MesEAnoDTO _mes = null;
+                MesEAnoDTO mesEAno = null;
                 if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 3)
-                    _mes = new MesEAnoDTO { MesAsString = this.treeView.SelectedNode.Text, AnoAsString = this.treeView.SelectedNode.Parent.Text };
-                string Title = this.Text;
-                if (_mes != null)
-                    Title += " - " + _mes.MesAsString + "/" + _mes.AnoAsString;
+                    mesEAno = new MesEAnoDTO { MesAsString = this.treeView.SelectedNode.Text, AnoAsString = this.treeView.SelectedNode.Parent.Text };
+                string titulo = this.Text;
+                if (mesEAno != null)
+                    titulo += " - " + mesEAno.MesAsString + "/" + mesEAno.AnoAsString;
                 this.showWaitCursor();
-                XlsViewer.View(this.grid, Context.NomeDoAplicativo, Title);
+                XlsViewer.View(this.grid, Context.NomeDoAplicativo, titulo);
             }
             catch (Exception ex)
             {
@@ -295,14 +295,14 @@ namespace QuateVel.Views
             try
             {
 
-                MesEAnoDTO _mes = null;
+                MesEAnoDTO mesEAno = null;
                 if (this.treeView.SelectedNode != null && this.treeView.SelectedNode.Level == 3)
-                    _mes = new MesEAnoDTO { MesAsString = this.treeView.SelectedNode.Text, AnoAsString = this.treeView.SelectedNode.Parent.Text };
-                string Title = this.Text;
-                if (_mes != null)
-                    Title += " - " + _mes.MesAsString + "/" + _mes.AnoAsString;
+                    mesEAno = new MesEAnoDTO { MesAsString = this.treeView.SelectedNode.Text, AnoAsString = this.treeView.SelectedNode.Parent.Text };
+                string titulo = this.Text;
+                if (mesEAno != null)
+                    titulo += " - " + mesEAno.MesAsString + "/" + mesEAno.AnoAsString;
                 this.showWaitCursor();
-                this.exportToPdf(this.grid, Title, null, Context.NomeDoAplicativo, false);
+                this.exportToPdf(this.grid, titulo, null, Context.NomeDoAplicativo, false);
             }
             catch (Exception ex)
             {
