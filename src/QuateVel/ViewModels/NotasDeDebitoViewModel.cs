@@ -435,10 +435,10 @@ namespace QuateVel.ViewModels
 				var nota = this.Notas[indices.First()];
 
 				this.view.showWaitCursor();
-				var proxy = Servicos2.ConsultaNotaDeDebito(Login.SessionId, nota.Id.Value);
-				if (proxy == null) throw new Exception("Nota não encontrada!");
+				var dto = Servicos2.ConsultaNotaDeDebito(Login.SessionId, nota.Id.Value);
+				if (dto == null) throw new Exception("Nota não encontrada!");
 
-				this.view.EditaNota(proxy, true);
+				this.view.EditaNota(dto, true);
 			}
 			catch (ArgumentOutOfRangeException) { }
 			catch (Exception e) { this.view.showMessage(e); }
