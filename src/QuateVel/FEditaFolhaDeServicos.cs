@@ -397,7 +397,7 @@ namespace QuateVel
           item.IdUnidade = Folha.IdUnidade;
           item.NomeDaUnidade = Folha.NomeDaUnidade;
           item.DiaDeVencimento = Folha.DiaDeVencimento;
-          item.Valor = Convert.ToDecimal(item.ValorUnitario * item.Quantidade);
+          item.Valor = item.ValorUnitario * item.Quantidade;
         }
 
         btSelecionarUnidadeDeMedida.Visible = !Folha.IdItemDeContrato.HasValue;
@@ -561,7 +561,7 @@ namespace QuateVel
           item.NomeDaUnidade = Folha.NomeDaUnidade;
           item.DiaDeVencimento = Folha.DiaDeVencimento;
           item.IdSacado = Folha.IdSacado;
-          item.Valor = Convert.ToDecimal(item.ValorUnitario * item.Quantidade);
+          item.Valor = item.ValorUnitario * item.Quantidade;
         }
 
         grid.Refresh();

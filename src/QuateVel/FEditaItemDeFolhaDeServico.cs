@@ -113,7 +113,7 @@ namespace QuateVel
 
         private void calculaValor()
         {
-            Item.Valor = Convert.ToDecimal(Item.ValorUnitario * Item.Quantidade);
+            Item.Valor = Item.ValorUnitario * Item.Quantidade;
             tbValorTotal.DataBindings[0].ReadValue();
         }
 
