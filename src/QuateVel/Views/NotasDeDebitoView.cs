@@ -95,8 +95,8 @@ namespace QuateVel.Views
         #region inicializadores
         TreeNode buscaOuCriaNode(TreeNode parentNode, string texto, int tag)
         {
-            foreach (TreeNode node1 in parentNode.Nodes)
-                if (node1.Text == texto) return node1;
+            foreach (TreeNode node in parentNode.Nodes)
+                if (node.Text == texto) return node;
             TreeNode result = parentNode.Nodes.Add(texto);
             result.Tag = tag;
             return result;
