@@ -152,11 +152,11 @@ namespace QuateVel.Tests {
 
     [Fact]
     public void OsIconesDasLinhasMostramAptidaoEObservacoes() {
-      Assert.Equal(2, linhas.Single(l => l.Item?.Id == 13).ImageIndex1);
-      Assert.Equal(1, linhas.Single(l => l.Item?.Id == 12).ImageIndex1);
+      Assert.Equal(2, linhas.Single(l => l.Item?.Id == 13).IndiceDaImagemAptoParaFaturamento);
+      Assert.Equal(1, linhas.Single(l => l.Item?.Id == 12).IndiceDaImagemAptoParaFaturamento);
       var comObservacoes = Banco.Faturaveis.First(f => !string.IsNullOrEmpty(f.Observacoes)).Id;
-      Assert.Equal(3, linhas.Single(l => l.Item?.Id == comObservacoes).ImageIndex2);
-      Assert.Equal(1, linhas.Single(l => l.Item?.Id == 16).ImageIndex2);
+      Assert.Equal(3, linhas.Single(l => l.Item?.Id == comObservacoes).IndiceDaImagemPossuiObservacoes);
+      Assert.Equal(1, linhas.Single(l => l.Item?.Id == 16).IndiceDaImagemPossuiObservacoes);
       var coluna = grid.Columns["ImagemPossuiObservacoes"].Index;
       var linha = linhas.ToList().FindIndex(l => l.Item?.Id == comObservacoes);
       Assert.IsAssignableFrom<System.Drawing.Image>(grid.Rows[linha].Cells[coluna].FormattedValue);
@@ -242,7 +242,7 @@ namespace QuateVel.Tests {
       });
       clica("miEditarObservacoes");
       Assert.Equal("Faturar junto com a OS 5012", gravado(16).Observacoes);
-      Assert.Equal(3, linhas.Single(l => l.Item?.Id == 16).ImageIndex2);
+      Assert.Equal(3, linhas.Single(l => l.Item?.Id == 16).IndiceDaImagemPossuiObservacoes);
 
       string[] historico = null;
       Tela.QuandoAbrir<FHistoricoDeTransacoesPorObjeto>(h => {
@@ -408,7 +408,7 @@ namespace QuateVel.Tests {
       clica("miAjustarValor");
       Assert.Equal(-70m, gravado(12).ValorAjuste);
       Assert.Equal(gravado(12).ValorTotal - 70m, linhas.Single(l => l.Item?.Id == 12).ValorTotalAjustado);
-      Assert.Equal(3, linhas.Single(l => l.Item?.Id == 12).ImageIndex2);
+      Assert.Equal(3, linhas.Single(l => l.Item?.Id == 12).IndiceDaImagemPossuiObservacoes);
       Assert.True(Tela.MensagensInesperadas.Count == 0, string.Join("\n", Tela.MensagensInesperadas));
     }
 

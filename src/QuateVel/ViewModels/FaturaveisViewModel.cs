@@ -276,12 +276,12 @@ namespace QuateVel.ViewModels {
       try {
         indices.Valida(Detalhes.Count - 2);
 
-        var dta = view.EditaData(DateTime.Today, null, null);
-        if (dta == null) return;
+        var dataDeVencimento = view.EditaData(DateTime.Today, null, null);
+        if (dataDeVencimento == null) return;
         
         var alteracao = new AlteracaoDeVencimentoDeFaturavelDTO
         {
-          DataDeVencimento = dta.Value,
+          DataDeVencimento = dataDeVencimento.Value,
           Identificadores = new List<IdentificadorDTO>()
         };
 
@@ -301,7 +301,7 @@ namespace QuateVel.ViewModels {
           if (!identificadores.ContainsKey(item.Id)) continue;
 
           var identificador = identificadores[item.Id];
-          item.DataDeVencimento = dta.Value;
+          item.DataDeVencimento = dataDeVencimento.Value;
           item.TimeStamp = identificador.TimeStamp;
         }
 
@@ -454,8 +454,8 @@ namespace QuateVel.ViewModels {
         if(compensados.Any()) throw new Exception("Operação não permitida para serviços compensados com faturamento antecipado!");
         var cancelados    = selecionados.Where(f => f.Situacao == "Cancelado");
         if(cancelados.Any()) throw new Exception("Operação não permitida para serviços cancelados!");
-        var quantiaEmpresas = selecionados.Select(f => f.Item.IdEmpresa).Distinct().Count();
-        if (quantiaEmpresas > 1) throw new Exception("Para esta operação selecione serviços de apenas uma empresa prestadora!");  
+        var quantidadeDeEmpresas = selecionados.Select(f => f.Item.IdEmpresa).Distinct().Count();
+        if (quantidadeDeEmpresas > 1) throw new Exception("Para esta operação selecione serviços de apenas uma empresa prestadora!");  
         var empresa         = Cache.EmpresaCache.Consulta(selecionados.First().Item.IdEmpresa);
         view.EmiteRelatorioDeFaturaveis(empresa, selecionados);
       }
@@ -595,9 +595,9 @@ namespace QuateVel.ViewModels {
           return;
         }
 
-        var itensOS = itens.Select(d => d.Item.IdOrigem).Distinct().Count();
-        var itensCliente = itens.Select(d => d.Item.IdCliente).Distinct().Count();
-        if (itensOS > 1 || itensCliente > 1)  {
+        var quantidadeDeOS = itens.Select(d => d.Item.IdOrigem).Distinct().Count();
+        var quantidadeDeClientes = itens.Select(d => d.Item.IdCliente).Distinct().Count();
+        if (quantidadeDeOS > 1 || quantidadeDeClientes > 1)  {
           view.showInfo("Operação não permitida para ordens de serviços diferentes!");
           return;
         }
@@ -891,8 +891,8 @@ namespace QuateVel.ViewModels {
       public virtual decimal? ValorTotalLiquidoNFs => Item.ValorTotalLiquidoNFs == 0m ? (decimal?)null : Item.ValorTotalLiquidoNFs;
       public virtual decimal? ValorTotalLiquidoNFsAjustado => Item.ValorTotalLiquidoNFs == 0m ? (decimal?)null : Item.ValorTotalLiquidoNFs + Item.ValorAjuste;
       public virtual string   AptoParaFaturamento => Item.AptoParaFaturamento(tolerancia) ? "Sim" : "Não";
-      public virtual int      ImageIndex1 => Item.AptoParaFaturamento(tolerancia) ? 1 : 2;
-      public virtual int    ImageIndex2 => Item.PossuiObservacoes ? 3 : 1;
+      public virtual int      IndiceDaImagemAptoParaFaturamento => Item.AptoParaFaturamento(tolerancia) ? 1 : 2;
+      public virtual int    IndiceDaImagemPossuiObservacoes => Item.PossuiObservacoes ? 3 : 1;
       public virtual string   NumerosNFsCanceladas => Item.NumerosNFsCanceladas;
       public virtual string   Obervacoes => Item.Observacoes;
       public virtual decimal SaldoFaturamentoAntecipado => Item.SaldoFaturamentoAntecipado;
@@ -937,7 +937,7 @@ namespace QuateVel.ViewModels {
         Item.Observacoes      = observacoes.Texto;
         Item.PossuiObservacoes      = !string.IsNullOrEmpty(observacoes.Texto);
         Item.TimeStamp              = observacoes.TimeStamp;
-        notify(nameof(ImageIndex2));
+        notify(nameof(IndiceDaImagemPossuiObservacoes));
       }
     }
     public class Sumario : Detalhe {
@@ -981,8 +981,8 @@ namespace QuateVel.ViewModels {
       public override decimal? ValorTotalLiquidoNFs => owner.Detalhes.Take(owner.Detalhes.Count - 1).Sum(d => d.ValorTotalLiquidoNFs);
       public override decimal? ValorTotalLiquidoNFsAjustado => owner.Detalhes.Take(owner.Detalhes.Count - 1).Sum(d => d.ValorTotalLiquidoNFsAjustado);
       public override string   AptoParaFaturamento => null;
-      public override int      ImageIndex1 => 1;
-      public override int    ImageIndex2 => 1;
+      public override int      IndiceDaImagemAptoParaFaturamento => 1;
+      public override int    IndiceDaImagemPossuiObservacoes => 1;
       public override string   NumerosNFsCanceladas => null;
       public override string   Obervacoes => null;
       public override decimal SaldoFaturamentoAntecipado => owner.Detalhes.Take(owner.Detalhes.Count - 1).Sum(d => d.SaldoFaturamentoAntecipado);

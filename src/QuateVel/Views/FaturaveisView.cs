@@ -216,7 +216,7 @@ namespace QuateVel.Views
             try
             {
                 var detalhe = viewModel.Detalhes[e.RowIndex];
-                e.Value = imageList.Images[detalhe.ImageIndex1];
+                e.Value = imageList.Images[detalhe.IndiceDaImagemAptoParaFaturamento];
             }
             catch
             {
@@ -229,7 +229,7 @@ namespace QuateVel.Views
             try
             {
                 var detalhe = viewModel.Detalhes[e.RowIndex];
-                e.Value = imageList.Images[detalhe.ImageIndex2];
+                e.Value = imageList.Images[detalhe.IndiceDaImagemPossuiObservacoes];
             }
             catch
             {
