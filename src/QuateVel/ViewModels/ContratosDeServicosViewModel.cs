@@ -35,7 +35,7 @@ namespace QuateVel.ViewModels {
         if (String.Equals(textoBusca, value, StringComparison.Ordinal))
           return;
         textoBusca = value;
-        br.TextoBusca();
+        notify(nameof(TextoBusca));
         Contratos.Search(textoBusca, 1);
       }
     }
@@ -45,7 +45,7 @@ namespace QuateVel.ViewModels {
       set {
         if (isIncluirContratosAtivos == value) return;
         isIncluirContratosAtivos = value;
-        br.IncluirContratosAtivos();
+        notify(nameof(IncluirContratosAtivos));
         recuperaContratos();
         carregaContratos();
       }
@@ -56,7 +56,7 @@ namespace QuateVel.ViewModels {
       set {
         if (isIncluirContratosInativos == value) return;
         isIncluirContratosInativos = value;
-        br.IncluirContratosInativos();
+        notify(nameof(IncluirContratosInativos));
         recuperaContratos();
         carregaContratos();
       }
@@ -80,8 +80,8 @@ namespace QuateVel.ViewModels {
         set {
           if(Equals(empresa, value)) return;
           empresa = value;
-          br.NomeDaEmpresa();
-          br.Empresa();
+          notify(nameof(NomeDaEmpresa));
+          notify(nameof(Empresa));
         }
       }
 
@@ -90,8 +90,8 @@ namespace QuateVel.ViewModels {
         set {
           if(Equals(unidadeDeNegocio, value)) return;
           unidadeDeNegocio = value;
-          br.NomeDaUnidadeDeNegocio();
-          br.UnidadeDeNegocio();
+          notify(nameof(NomeDaUnidadeDeNegocio));
+          notify(nameof(UnidadeDeNegocio));
         }
       }
 
@@ -100,9 +100,9 @@ namespace QuateVel.ViewModels {
         set {
           if(Equals(cliente, value)) return;
           cliente = value;
-          br.NomeDoCliente();
-          br.CnpjCpfDoCliente();
-          br.Cliente();
+          notify(nameof(NomeDoCliente));
+          notify(nameof(CnpjCpfDoCliente));
+          notify(nameof(Cliente));
         }
       }
 
@@ -111,8 +111,8 @@ namespace QuateVel.ViewModels {
         set {
           if(Equals(representante, value)) return;
           representante = value;
-          br.NomeDoRepresentante();
-          br.Representante();
+          notify(nameof(NomeDoRepresentante));
+          notify(nameof(Representante));
         }
       }
 

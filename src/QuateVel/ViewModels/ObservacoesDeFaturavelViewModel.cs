@@ -31,7 +31,7 @@ namespace QuateVel.ViewModels
             {
                 if (String.Equals(this.Observacoes, value, StringComparison.Ordinal)) return;
                 this.observacoes.Texto = (value == null || value.Trim().Length == 0 ? null : value);
-                OnPropertyChanged(br.Observacoes);
+                OnPropertyChanged(nameof(Observacoes));
             }
         }
 
