@@ -402,13 +402,13 @@ namespace QuateVel.ViewModels
 
                 view.showWaitCursor();
 
-                ContratoDeServicosDTO r = RestClient.Post<ContratoDeServicosDTO>("ServicosAPI/ContratosDeServicos/SalvaContrato", contrato);
+                ContratoDeServicosDTO contratoSalvo = RestClient.Post<ContratoDeServicosDTO>("ServicosAPI/ContratosDeServicos/SalvaContrato", contrato);
 
-                Login.SetPreferencia("ID_CLIENTE", r.IdCliente);
-                Login.SetPreferencia("ID_EMPRESA", r.IdEmpresa);
+                Login.SetPreferencia("ID_CLIENTE", contratoSalvo.IdCliente);
+                Login.SetPreferencia("ID_EMPRESA", contratoSalvo.IdEmpresa);
 
-                contrato.Id = r.Id;
-                contrato.TimeStamp = r.TimeStamp;
+                contrato.Id = contratoSalvo.Id;
+                contrato.TimeStamp = contratoSalvo.TimeStamp;
                 contrato.NomeDaEmpresa = Cache.EmpresaCache.Consulta(contrato.IdEmpresa)?.RazaoSocial;
                 contrato.NomeDaUnidadeDeNegocio = Cache.UnidadeDeNegocioCache.Consulta(contrato.IdUnidadeDeNegocio)?.Nome;
 

@@ -140,7 +140,7 @@ namespace QuateVel.ViewModels {
       public virtual decimal ValorRecebido => Contrato.ValorRecebido;
       public virtual decimal ValorAReceber => Contrato.Valor.GetValueOrDefault() - Contrato.ValorRecebido;
 
-      public virtual Image Imagem => Contrato.NumeroDeArquivos > 0 ? GRBase.Properties.Resources.attach : (Image)TransparentBitmap.Bitmap;
+      public virtual Image Imagem => Contrato.NumeroDeArquivos > 0 ? GRBase.Properties.Resources.attach : TransparentBitmap.Bitmap;
 
       public ContratoVM() { }
 
@@ -262,9 +262,9 @@ namespace QuateVel.ViewModels {
         var unidadeDeNegocio = Cache.UnidadeDeNegocioCache.Consulta(contratoDTO.IdUnidadeDeNegocio);
         var cliente = Cache.ClienteFornecedorCache.Consulta(contratoDTO.IdCliente);
         var representante = Cache.ClienteFornecedorCache.Consulta(contratoDTO.IdRepresentante);
-        var item1 = new ContratoVM(item, empresa, unidadeDeNegocio, cliente, representante);
-        item1.Adapta(contratoDTO);
-        Contratos.InsertNewItem(Contratos.LastIndex, item1);
+        var contratoVM = new ContratoVM(item, empresa, unidadeDeNegocio, cliente, representante);
+        contratoVM.Adapta(contratoDTO);
+        Contratos.InsertNewItem(Contratos.LastIndex, contratoVM);
         CacheLocal.ContratosDeServicosAtivos = null;
         Sumario.NotifyAll();
       }
