@@ -446,12 +446,12 @@ namespace QuateVel.ViewModels
 
             if (Item.FormaDeRemuneracao != "Apuração mensal" && Item.FormaDeRemuneracao != "Sem faturamento")
             {
-                var noVenciment = Item.Parcelas.Where(p => p.DataDeVencimento == DateTime.MinValue);
-                if (noVenciment.Any())
+                var parcelasComDataIncorreta = Item.Parcelas.Where(p => p.DataDeVencimento == DateTime.MinValue);
+                if (parcelasComDataIncorreta.Any())
                     sb.AppendLine("Há uma ou mais parcelas com vencimento incorreto!");
 
-                var novalor = Item.Parcelas.Where(p => p.Valor <= 0);
-                if (novalor.Any())
+                var parcelasComValorIncorreto = Item.Parcelas.Where(p => p.Valor <= 0);
+                if (parcelasComValorIncorreto.Any())
                     sb.AppendLine("Há uma ou mais parcelas com valor incorreto!");
             }
 
