@@ -168,8 +168,8 @@ namespace QuateVel.ViewModels
 
         private Dictionary<string, List<FaturaveisViewModel.Detalhe>> agrupaDetalhesPorUnidade()
         {
-            var itensSemDepartamento = detalhes.Where(d => string.IsNullOrEmpty(d.NomeDaUnidade));
-            if (itensSemDepartamento.Any())
+            var itensSemUnidade = detalhes.Where(d => string.IsNullOrEmpty(d.NomeDaUnidade));
+            if (itensSemUnidade.Any())
                 throw new Exception("A opção de quebra de arquivo por unidade só pode ser usada se todos os serviços selecionados possuírem indicação de unidade!");
 
             var grupos = new Dictionary<string, List<FaturaveisViewModel.Detalhe>>();
@@ -185,8 +185,8 @@ namespace QuateVel.ViewModels
 
         private Dictionary<string, List<FaturaveisViewModel.Detalhe>> agrupaDetalhesPorCentroDeCustos()
         {
-            var itensSemDepartamento = detalhes.Where(d => string.IsNullOrEmpty(d.NomeDoCentroDeCustos));
-            if (itensSemDepartamento.Any())
+            var itensSemCentroDeCustos = detalhes.Where(d => string.IsNullOrEmpty(d.NomeDoCentroDeCustos));
+            if (itensSemCentroDeCustos.Any())
                 throw new Exception("A opção de quebra de arquivo por centro de custos só pode ser usada se todos os serviços selecionados possuírem indicação de centro de custo!");
 
             var grupos = new Dictionary<string, List<FaturaveisViewModel.Detalhe>>();
