@@ -24,11 +24,11 @@ namespace QuateVel.ViewModels
 		{
 			get
 			{
-				decimal vp = this.verificacao.NotasFiscais
+				decimal valorPecasDasNotas = this.verificacao.NotasFiscais
 					.Where(n => n.ValorPecas != decimal.Zero)
 					.Select(n => n.ValorPecas)
 					.Sum();
-				return Math.Abs(this.verificacao.ValorPecas.GetValueOrDefault() - vp) <= this.Tolerancia;
+				return Math.Abs(this.verificacao.ValorPecas.GetValueOrDefault() - valorPecasDasNotas) <= this.Tolerancia;
 			}
 		}
 		public bool ErroPecas
@@ -38,11 +38,11 @@ namespace QuateVel.ViewModels
 		{
 			get
 			{
-				decimal vs = this.verificacao.NotasFiscais
+				decimal valorServicosDasNotas = this.verificacao.NotasFiscais
 					.Where(n => n.ValorServicos != decimal.Zero)
 					.Select(n => n.ValorServicos)
 					.Sum();
-				return Math.Abs(this.verificacao.ValorServicos.GetValueOrDefault() - vs) <= this.Tolerancia;
+				return Math.Abs(this.verificacao.ValorServicos.GetValueOrDefault() - valorServicosDasNotas) <= this.Tolerancia;
 			}
 		}
 		public bool ErroServicos
@@ -52,9 +52,9 @@ namespace QuateVel.ViewModels
 		{
 			get
 			{
-				int n = this.verificacao.NotasFiscais.Count;
-				int c = this.verificacao.NotasFiscais.Count(nf => nf.IdArquivoPdf.HasValue || nf.JustificativasPdf > 0);
-				return this.verificacao.ExigeNotaFiscalEmPdf && (n != 0 && c == n);
+				int quantidadeDeNotas = this.verificacao.NotasFiscais.Count;
+				int notasAtendidas = this.verificacao.NotasFiscais.Count(nf => nf.IdArquivoPdf.HasValue || nf.JustificativasPdf > 0);
+				return this.verificacao.ExigeNotaFiscalEmPdf && (quantidadeDeNotas != 0 && notasAtendidas == quantidadeDeNotas);
 			}
 		}
 		public bool ErroPdfs
@@ -64,17 +64,17 @@ namespace QuateVel.ViewModels
 		{
 			get
 			{
-				decimal vp = this.verificacao.NotasFiscais
+				decimal valorPecasDasNotas = this.verificacao.NotasFiscais
 					.Sum(n => n.ValorPecas);
-				if (vp == decimal.Zero)
+				if (valorPecasDasNotas == decimal.Zero)
 					return true;
 
 				var notas = this.verificacao.NotasFiscais
 					.Where(n => n.ValorPecas > decimal.Zero)
 					.ToList();
-				int n = notas.Count;
-				int c = notas.Count(nf => nf.IdArquivoXml.HasValue || nf.JustificativasXml > 0);
-				return this.verificacao.ExigeNotaFiscalEmXml && (n != 0 && c == n);
+				int quantidadeDeNotas = notas.Count;
+				int notasAtendidas = notas.Count(nf => nf.IdArquivoXml.HasValue || nf.JustificativasXml > 0);
+				return this.verificacao.ExigeNotaFiscalEmXml && (quantidadeDeNotas != 0 && notasAtendidas == quantidadeDeNotas);
 			}
 		}
 		public bool ErroXmls
@@ -84,9 +84,9 @@ namespace QuateVel.ViewModels
 		{
 			get
 			{
-				int n = this.verificacao.NotasFiscais.Count;
-				int c = this.verificacao.NotasFiscais.Count(nf => nf.IdArquivoRSE.HasValue || nf.JustificativasRse > 0);
-				return this.verificacao.ExigeRequisicaoDeServicoExterno && (n != 0 && c > 0);
+				int quantidadeDeNotas = this.verificacao.NotasFiscais.Count;
+				int notasAtendidas = this.verificacao.NotasFiscais.Count(nf => nf.IdArquivoRSE.HasValue || nf.JustificativasRse > 0);
+				return this.verificacao.ExigeRequisicaoDeServicoExterno && (quantidadeDeNotas != 0 && notasAtendidas > 0);
 			}
 		}
 		public bool ErroRSE
