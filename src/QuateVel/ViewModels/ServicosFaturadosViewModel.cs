@@ -321,10 +321,10 @@ namespace QuateVel.ViewModels
       public event PropertyChangedEventHandler PropertyChanged;
 
       public Detalhe() { }
-      public Detalhe(DataTransfer.DTO.ServicoFaturadoDTO servicoFaturado, object owner)
+      public Detalhe(DataTransfer.DTO.ServicoFaturadoDTO servicoFaturado, ServicosFaturadosViewModel owner)
       {
         this.servicoFaturado = servicoFaturado;
-        this.owner = owner as ServicosFaturadosViewModel;
+        this.owner = owner;
       }
 
       public virtual string IdRecibo { get { return servicoFaturado.IdRecibo.ToString("#,000"); } }

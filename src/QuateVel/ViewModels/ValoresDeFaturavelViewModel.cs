@@ -57,8 +57,7 @@ namespace QuateVel.ViewModels
 			{
 				this.view.showWaitCursor();
 				this.valida();
-				var ts = Servicos2.AlteraValoresDeFaturavel(Login.SessionId, this.valores);
-				this.valores.TimeStamp = ts;
+				this.valores.TimeStamp = Servicos2.AlteraValoresDeFaturavel(Login.SessionId, this.valores);
 				this.view.Fecha(true);
 			}
 			catch (Exception ex)
