@@ -5,7 +5,6 @@ using GRBase.generico;
 using GRBase.generico.Views;
 using GRBase.selecao;
 using GRBase.servicos.Views;
-using GRBase.sutil;
 using QuateVel.Interfaces;
 using QuateVel.ViewModels;
 using System;

@@ -1,2 +1,0 @@
-// Namespace only imported by DespesasAReembolsarView; nothing in it is used.
-namespace GRBase.sutil { }
