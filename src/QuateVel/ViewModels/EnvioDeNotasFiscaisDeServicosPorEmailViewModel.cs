@@ -288,8 +288,8 @@ namespace QuateVel.ViewModels
             foreach (var cliente in this.envio.Clientes)
             {
                 var texto = this.substituiVariaveis(this.envio.ModeloDeEmail.Texto, cliente);
-                texto = texto.Replace("\r\n", "\n").Replace(Convert.ToString('\n'), "<br/>");
-                texto = texto.Replace(Convert.ToString('\r'), "<br/>");
+                texto = texto.Replace("\r\n", "\n").Replace("\n", "<br/>");
+                texto = texto.Replace("\r", "<br/>");
                 texto = "<p style='font-family: Calibri,Tahoma, Arial; font-size: 11pt'>" + texto + "</p>";
 
                 var parametros = new ParametrosParaEMail
