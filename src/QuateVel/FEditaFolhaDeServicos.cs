@@ -167,8 +167,8 @@ namespace QuateVel
 
         grid.ClearSelection();
 
-        var nfsExists = Folha.Itens.Where(item => !item.IsTotal && item.NumeroDaNotaOuRPS != null);
-        if (nfsExists.Any()) modoConsulta = true;
+        var itensComNota = Folha.Itens.Where(item => !item.IsTotal && item.NumeroDaNotaOuRPS != null);
+        if (itensComNota.Any()) modoConsulta = true;
 
         if (!modoConsulta) return;
 
